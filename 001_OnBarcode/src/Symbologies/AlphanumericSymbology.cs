@@ -1,0 +1,188 @@
+using System;
+
+namespace Symbologies
+{
+    internal class AlphanumericSymbology : aa.BarcodeSymbology
+    {
+        static int NoBlock = 1; // tracker only
+        static int Ascender = 2; // ascender bar
+        static int Descender = 3; // descender bar
+        static int FullBlock = 4; // full bar
+        static int ModuleWidth = 1;  // module width
+        static int CodewordLength = 4;  // bars per codeword
+        static char[] CheckCharacters = { '0', '1', '2', '3', '4',  '5', '6', '7',  '8', '9',
+                             'A', 'B', 'C', 'D', 'E',  'F', 'G', 'H',  'I', 'J',
+                             'K', 'L', 'M', 'N', 'O',  'P', 'Q', 'R',  'S', 'T',
+                             'U', 'V', 'W', 'X', 'Y',  'Z' };
+        static int[] StartPattern = {Ascender};
+        static int[] StopPattern = {FullBlock};
+        /// <summary>
+        /// Bar patterns of the codewords '0'-'9' followed by 'A'-'Z'
+        /// </summary>
+        static int[][] Patterns = {
+            new int[] { NoBlock, NoBlock, FullBlock, FullBlock },
+            new int[] { NoBlock, Descender, Ascender, FullBlock },
+            new int[] { NoBlock, Descender, FullBlock, Ascender },
+            new int[] { Descender, NoBlock, Ascender, FullBlock },
+            new int[] { Descender, NoBlock, FullBlock, Ascender },
+            new int[] { Descender, Descender, Ascender, Ascender },
+            new int[] { NoBlock, Ascender, Descender, FullBlock },
+            new int[] { NoBlock, FullBlock, NoBlock, FullBlock },
+            new int[] { NoBlock, FullBlock, Descender, Ascender },
+            new int[] { Descender, Ascender, NoBlock, FullBlock },
+            new int[] { Descender, Ascender, Descender, Ascender },
+            new int[] { Descender, FullBlock, NoBlock, Ascender },
+            new int[] { NoBlock, Ascender, FullBlock, Descender },
+            new int[] { NoBlock, FullBlock, Ascender, Descender },
+            new int[] { NoBlock, FullBlock, FullBlock, NoBlock },
+            new int[] { Descender, Ascender, Ascender, Descender },
+            new int[] { Descender, Ascender, FullBlock, NoBlock },
+            new int[] { Descender, FullBlock, Ascender, NoBlock },
+            new int[] { Ascender, NoBlock, Descender, FullBlock },
+            new int[] { Ascender, Descender, NoBlock, FullBlock },
+            new int[] { Ascender, Descender, Descender, Ascender },
+            new int[] { FullBlock, NoBlock, NoBlock, FullBlock },
+            new int[] { FullBlock, NoBlock, Descender, Ascender },
+            new int[] { FullBlock, Descender, NoBlock, Ascender },
+            new int[] { Ascender, NoBlock, FullBlock, Descender },
+            new int[] { Ascender, Descender, Ascender, Descender },
+            new int[] { Ascender, Descender, FullBlock, NoBlock },
+            new int[] { FullBlock, NoBlock, Ascender, Descender },
+            new int[] { FullBlock, NoBlock, FullBlock, NoBlock },
+            new int[] { FullBlock, Descender, Ascender, NoBlock },
+            new int[] { Ascender, Ascender, Descender, Descender },
+            new int[] { Ascender, FullBlock, NoBlock, Descender },
+            new int[] { Ascender, FullBlock, Descender, NoBlock },
+            new int[] { FullBlock, Ascender, NoBlock, Descender },
+            new int[] { FullBlock, Ascender, Descender, NoBlock },
+            new int[] { FullBlock, FullBlock, NoBlock, NoBlock } };
+
+        public AlphanumericSymbology()
+        {
+            // Set the symbology default values
+            jm = 39;
+            jn = 7.4f;
+            jp = 1.24f;
+            js = 0.333333f; // Tracker coordinate
+            jq = 0.666666f; // Ascender coordinate
+            jr = 0.666666f; // Descender coordinate
+            kc = aa.BarcodeSymbology.jl;
+            kd = aa.BarcodeSymbology.jk;
+            ke = aa.BarcodeSymbology.jj;
+            kf = aa.BarcodeSymbology.jk;
+            kg = 2;
+            kh = 0;
+        }
+
+        protected override bool validate(int aCharVal)
+        {
+            return (aCharVal >= 48 && aCharVal <= 57)
+                || (aCharVal >= 65 && aCharVal <= 90);
+        }
+
+        public sealed override int[] validate(int[] srcValSeq)
+        {
+            return Elements.BarcodeInput.filterFunctionCharacter(srcValSeq);
+        }
+
+        public override int[] convertCodeword(Elements.BarcodeInput userInput)
+        {
+            return userInput.getValidMsgValSeq(true);
+        }
+
+        public sealed override int[] appendCheckSum(int[] codewordSeq)
+        {
+            int codewordLen = codewordSeq.Length;
+            int checkSumRow = 0;
+            int checkSumCol = 0;
+            for (int i = 0; i < codewordLen; i++)
+            {
+                int rawCodewordVal = codewordSeq[codewordLen - 1 - i];
+                if (rawCodewordVal >= '0' && rawCodewordVal <= '9')
+                {
+                    checkSumRow += (rawCodewordVal - '0' + 1) % 6;
+                    checkSumCol += (rawCodewordVal - '0') / 6 + 1;
+                }
+                else if (rawCodewordVal >= 'A' && rawCodewordVal <= 'Z')
+                {
+                    checkSumRow += (rawCodewordVal - 'A' + 11) % 6;
+                    checkSumCol += (rawCodewordVal - 'A' + 10) / 6 + 1;
+                }
+            }
+            checkSumRow = checkSumRow % 6;
+            checkSumRow = checkSumRow == 0 ? 6 : checkSumRow;
+            checkSumCol = checkSumCol % 6;
+            checkSumCol = checkSumCol == 0 ? 6 : checkSumCol;
+            int[] resultCodewordSeq = new int[codewordSeq.Length + 1];
+            resultCodewordSeq[codewordSeq.Length] = CheckCharacters[(checkSumCol - 1) * 6 + checkSumRow - 1];
+            Array.Copy(codewordSeq, 0, resultCodewordSeq, 0, codewordSeq.Length);
+            return resultCodewordSeq;
+        }
+
+        public override Rendering.BarElement[] translate(int[] codewordSeq) {
+            Rendering.BarElement[] barSeq = new Rendering.BarElement[calculateLength(codewordSeq)];
+            for (int i = 0; i < barSeq.Length; i++) {
+                barSeq[i] = new Rendering.BarElement();
+            }
+
+            int barcount = 0;
+            barcount = emitBars(barSeq, barcount, StartPattern, false);
+            for (int i = 0; i < codewordSeq.Length; i++) {
+                if (codewordSeq[i] >= '0' && codewordSeq[i] <= '9') {
+                    int codewordval = codewordSeq[i] - '0';
+                    barcount = emitBars(barSeq, barcount, Patterns[codewordval], false);
+                } else if (codewordSeq[i] >= 'A' && codewordSeq[i] <= 'Z') {
+                    int codewordval = codewordSeq[i] - 'A' + 10;
+                    barcount = emitBars(barSeq, barcount, Patterns[codewordval], false);
+                }
+            }
+            emitBars(barSeq, barcount, StopPattern, true);
+            return barSeq;
+        }
+
+        public override Rendering.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq) {
+            // If not handle it here, return null
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the total number of bars for the codeword sequence
+        /// </summary>
+        private int calculateLength(int[] codewordSeq) {
+            int len = StartPattern.Length + StopPattern.Length;
+            len += codewordSeq.Length * CodewordLength;
+            return len;
+        }
+
+        private int emitBars(Rendering.BarElement[] barSeq, int count, int[] pattern, bool isStop) {
+            int k = count;
+            for (int l = 0; l < pattern.Length; l++) {
+                barSeq[k].setType(0);
+                if (pattern[l] == FullBlock) {
+                    barSeq[k].setTypeEx(1); // full bar
+                }
+                else if (pattern[l] == Ascender) {
+                    barSeq[k].setAscender(jq);
+                }
+                else if (pattern[l] == Descender) {
+                    barSeq[k].setDescender(jr);
+                }
+                else { // pattern[l] == NoBlock
+                    barSeq[k].setTracker(js);
+                }
+                barSeq[k].setModuleWidth(ModuleWidth);
+                barSeq[k].setInterval(l < pattern.Length - 1 || !isStop);
+                k++;
+            }
+            return k;
+        }
+
+        public override Rendering.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum) {
+            Rendering.HumanReadableText[] hriSeqWrapper = new Rendering.HumanReadableText[1];
+            hriSeqWrapper[0] = new Rendering.HumanReadableText();
+            hriSeqWrapper[0].textStr = F.CodewordTextConverter.convertToString(msgSeqVal);
+            hriSeqWrapper[0].distanceY = ka;
+            return hriSeqWrapper;
+        }
+    }
+}
