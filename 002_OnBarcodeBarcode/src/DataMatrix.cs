@@ -154,7 +154,7 @@ namespace OnBarcode.Barcode
 			this._barcode.setBarAlignment((int) this._barAlignment);
 			// Unit and rotation are translated through BarcodeUtils.apz rather than cast directly,
 			// unlike the other enums here.
-			this._barcode.setUOM(BarcodeUtils.apz(this._uom));
+			this._barcode.setUOM(BarcodeUtils.getIntUOM(this._uom));
 			
 			// Data Matrix modules are square, so the same X value is used for both bar width and
 			// bar height.
@@ -165,7 +165,7 @@ namespace OnBarcode.Barcode
 			this._barcode.setTopMargin(this._topMargin);
 			this._barcode.setBottomMargin(this._bottomMargin);
 			this._barcode.setResolution(this._resolution);			
-			this._barcode.setRotate(BarcodeUtils.apz(this._rotate));
+			this._barcode.setRotate(BarcodeUtils.getIntRotate(this._rotate));
 			
 			// Width and height default to 0; with AutoResize off the renderer then sizes the image
 			// from X and the margins.

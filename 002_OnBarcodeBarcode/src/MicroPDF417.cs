@@ -88,7 +88,7 @@ namespace OnBarcode.Barcode
 			this.barcodeInstance.setMacroFileIndex(this.macroFileIndex);
 			this.barcodeInstance.setAutoResizing(this.autoResize);
 			this.barcodeInstance.setBarAlignment((int) this.barAlignment);
-			this.barcodeInstance.setUOM(BarcodeUtils.getUOMString(this.uom));
+			this.barcodeInstance.setUOM(BarcodeUtils.getIntUOM(this.uom));
 			this.barcodeInstance.setBarWidth(this.x);
 			// Bar height is derived from the module width and the ratio. With the defaults, 2 /
 			// 0.3333333 gives a row height of about 6 units. A ratio of zero gives an infinite
@@ -99,7 +99,7 @@ namespace OnBarcode.Barcode
 			this.barcodeInstance.setTopMargin(this.topMargin);
 			this.barcodeInstance.setBottomMargin(this.bottomMargin);
 			this.barcodeInstance.setResolution(this.resolution);
-			this.barcodeInstance.setRotate(BarcodeUtils.getRotationString(this.rotate));
+			this.barcodeInstance.setRotate(BarcodeUtils.getIntRotate(this.rotate));
 			this.barcodeInstance.setBarcodeWidth(this.barcodeWidth);
 			this.barcodeInstance.setBarcodeHeight(this.barcodeHeight);
 			this.barcodeInstance.setForeColor(this.foreColor);

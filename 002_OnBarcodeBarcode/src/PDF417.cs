@@ -145,7 +145,7 @@ namespace OnBarcode.Barcode {
             this.fBarcode.setBarAlignment ((int) this.fBarAlignment);
             // UnitOfMeasure and Rotate go through BarcodeUtils.convert rather than a cast, so
             // their numbering is not tied to the encoder's.
-            this.fBarcode.setUOM (BarcodeUtils.convert (this.fUOM));
+            this.fBarcode.setUOM (BarcodeUtils.getIntUOM (this.fUOM));
             this.fBarcode.setBarWidth (this.fX);
             // The bar height is derived here rather than stored, as X divided by XtoYRatio. With
             // the defaults, 2 / 0.3333333 gives a height of about 6 units, three times the bar
@@ -156,7 +156,7 @@ namespace OnBarcode.Barcode {
             this.fBarcode.setTopMargin (this.fTopMargin);
             this.fBarcode.setBottomMargin (this.fBottomMargin);
             this.fBarcode.setResolution (this.fResolution);
-            this.fBarcode.setRotate (BarcodeUtils.convert (this.fRotate));
+            this.fBarcode.setRotate (BarcodeUtils.getIntRotate (this.fRotate));
             this.fBarcode.setBarcodeWidth (this.fBarcodeWidth);
             this.fBarcode.setBarcodeHeight (this.fBarcodeHeight);
             this.fBarcode.setForeColor (this.fForeColor);

@@ -1,9 +1,11 @@
-using aa;
-using Rendering;
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
 
 namespace Code11
 {
-	internal class Code11Symbology : BarcodeSymbology
+	internal class Code11Symbology : BasicSpec
 	{
 		private static int NarrowBar = 1;
 		private static int NarrowSpace = 1;
@@ -120,13 +122,13 @@ namespace Code11
 
 		public Code11Symbology()
 		{
-			jm = 1;
-			kc = BarcodeSymbology.jl;
-			kd = BarcodeSymbology.jk;
-			ke = BarcodeSymbology.jk;
-			kf = BarcodeSymbology.jk;
-			kg = 2;
-			kh = 0;
+			type = 1;
+			featureChecksum = BasicSpec.FEATURE_REQUIRED;
+			featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
+			featureBearerBar = BasicSpec.FEATURE_OPTIONAL;
+			featureHRI = BasicSpec.FEATURE_OPTIONAL;
+			quietZoneType = 2;
+			bearerBarType = 0;
 		}
 
 		protected override bool validate(int aCharVal)
@@ -136,20 +138,20 @@ namespace Code11
 
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			return Elements.BarcodeInput.filterFunctionCharacter(srcValSeq);
+			return UserInput.filterFunctionCharacter(srcValSeq);
 		}
 
-		public override int[] convertCodeword(Elements.BarcodeInput userInput)
+		public override int[] convertCodeword(UserInput userInput)
 		{
 			return userInput.getValidMsgValSeq(true);
 		}
 
 		public override int[] appendCheckSum(int[] codewordSeq)
 		{
-			int[] array = F.CodewordTextConverter.appendChecksum(codewordSeq, ComputeCheckCharacter(codewordSeq, 'C'));
+			int[] array = ConvertUtil.appendChecksum(codewordSeq, ComputeCheckCharacter(codewordSeq, 'C'));
 			if (codewordSeq.Length > 9)
 			{
-				array = F.CodewordTextConverter.appendChecksum(array, ComputeCheckCharacter(array, 'K'));
+				array = ConvertUtil.appendChecksum(array, ComputeCheckCharacter(array, 'K'));
 			}
 			return array;
 		}
@@ -184,12 +186,12 @@ namespace Code11
 			return 45;
 		}
 
-		public sealed override BarElement[] translate(int[] codewordSeq)
+		public sealed override AbstractBar[] translate(int[] codewordSeq)
 		{
-			BarElement[] array = new BarElement[CountBarElements(codewordSeq)];
+			AbstractBar[] array = new AbstractBar[CountBarElements(codewordSeq)];
 			for (int i = 0; i < array.Length; i++)
 			{
-				array[i] = new BarElement();
+				array[i] = new AbstractBar();
 			}
 			int num = 0;
 			num = AppendPattern(array, num, StartPattern, isLast: false);
@@ -209,7 +211,7 @@ namespace Code11
 			return array;
 		}
 
-		public override BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		public override AbstractBar[][] translate2D(int[] codewordSeq)
 		{
 			return null;
 		}
@@ -220,7 +222,7 @@ namespace Code11
 			return num + codewordSeq.Length * ElementsPerCharacter;
 		}
 
-		private int AppendPattern(BarElement[] elements, int position, int[] pattern, bool isLast)
+		private int AppendPattern(AbstractBar[] elements, int position, int[] pattern, bool isLast)
 		{
 			int num = position;
 			for (int k = 0; k < pattern.Length; k++)
@@ -240,18 +242,18 @@ namespace Code11
 			return num;
 		}
 
-		public override HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			HumanReadableText[] array = new HumanReadableText[1]
+			PaintableText[] array = new PaintableText[1]
 			{
-				new HumanReadableText()
+				new PaintableText()
 			};
-			if (hasChecksum && jz)
+			if (hasChecksum && showCheckSumChar)
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
-			array[0].textStr = F.CodewordTextConverter.convertToString(msgSeqVal);
-			array[0].distanceY = ka;
+			array[0].textStr = ConvertUtil.convertToString(msgSeqVal);
+			array[0].distanceY = textMarginInPixel;
 			return array;
 		}
 	}

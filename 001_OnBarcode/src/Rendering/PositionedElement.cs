@@ -6,7 +6,7 @@ namespace Rendering
 	/// <summary>
 	/// General B/S class which supports simple location functionality.
 	/// </summary>
-	internal abstract class PositionedElement : Bounds
+	internal abstract class PositionedElement : OnBarcode.Barcode.Inner.core.Rectangle
 	{
 		/// <summary>
 		/// Color of element.

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Rendering
 {
-    internal class QuietZone : ColoredArea
+    internal class QuietZone : OnBarcode.Barcode.Inner.core.PaintableRect
     {
         /// <summary>
         /// Tell how much space is reserved for the white space bar before the barcode in within the SymbolBitmap

@@ -1,17 +1,19 @@
 using System.Drawing;
 using System.Drawing.Imaging;
+using OnBarcode.Barcode.Inner.core;
+using Rectangle = OnBarcode.Barcode.Inner.core.Rectangle;
 
 namespace Rendering
 {
 	/// <summary>
 	/// Text element which support basic location, size, style and color.
 	/// </summary>
-	internal class TextBlock : PositionedElement
+	internal class TextBlock : PaintableRect
 	{
 		/// <summary>
 		/// Text.
 		/// </summary>
-		public HumanReadableText[] textStrs;
+		public PaintableText[] textStrs;
 
 		/// <summary>
 		/// Font.
@@ -36,7 +38,7 @@ namespace Rendering
 		/// <summary>
 		/// Enclosing boundary of the text.
 		/// </summary>
-		public Bounds boundary;
+		public Rectangle boundary;
 
 		/// <summary>
 		/// Constructs a new instance of TextBlock.
@@ -135,7 +137,7 @@ namespace Rendering
             // boundary as it was (null if never set). Only item positions count, not item sizes.
             if (xMin < xMax && yMin < yMax)
             {
-                boundary = new Bounds(xMin, yMin, xMax - xMin, yMax - yMin);
+                boundary = new Rectangle(xMin, yMin, xMax - xMin, yMax - yMin);
 			}
 		}
 

@@ -1,8 +1,12 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
 using System;
 
 namespace Symbologies
 {
-    internal class AlphanumericSymbology : aa.BarcodeSymbology
+    internal class AlphanumericSymbology : BasicSpec
     {
         static int NoBlock = 1; // tracker only
         static int Ascender = 2; // ascender bar
@@ -60,18 +64,18 @@ namespace Symbologies
         public AlphanumericSymbology()
         {
             // Set the symbology default values
-            jm = 39;
-            jn = 7.4f;
-            jp = 1.24f;
-            js = 0.333333f; // Tracker coordinate
-            jq = 0.666666f; // Ascender coordinate
-            jr = 0.666666f; // Descender coordinate
-            kc = aa.BarcodeSymbology.jl;
-            kd = aa.BarcodeSymbology.jk;
-            ke = aa.BarcodeSymbology.jj;
-            kf = aa.BarcodeSymbology.jk;
-            kg = 2;
-            kh = 0;
+            type = 39;
+            heightWidthRatio = 7.4f;
+            intervalWidthRatio = 1.24f;
+            trackFullRatio = 0.333333f; // Tracker coordinate
+            ascenderFullRatio = 0.666666f; // Ascender coordinate
+            descenderFullRatio = 0.666666f; // Descender coordinate
+            featureChecksum = BasicSpec.FEATURE_REQUIRED;
+            featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
+            featureBearerBar = BasicSpec.FEATURE_UNSUPPORTED;
+            featureHRI = BasicSpec.FEATURE_OPTIONAL;
+            quietZoneType = 2;
+            bearerBarType = 0;
         }
 
         protected override bool validate(int aCharVal)
@@ -82,10 +86,10 @@ namespace Symbologies
 
         public sealed override int[] validate(int[] srcValSeq)
         {
-            return Elements.BarcodeInput.filterFunctionCharacter(srcValSeq);
+            return UserInput.filterFunctionCharacter(srcValSeq);
         }
 
-        public override int[] convertCodeword(Elements.BarcodeInput userInput)
+        public override int[] convertCodeword(UserInput userInput)
         {
             return userInput.getValidMsgValSeq(true);
         }
@@ -119,10 +123,10 @@ namespace Symbologies
             return resultCodewordSeq;
         }
 
-        public override Rendering.BarElement[] translate(int[] codewordSeq) {
-            Rendering.BarElement[] barSeq = new Rendering.BarElement[calculateLength(codewordSeq)];
+        public override AbstractBar[] translate(int[] codewordSeq) {
+            AbstractBar[] barSeq = new AbstractBar[calculateLength(codewordSeq)];
             for (int i = 0; i < barSeq.Length; i++) {
-                barSeq[i] = new Rendering.BarElement();
+                barSeq[i] = new AbstractBar();
             }
 
             int barcount = 0;
@@ -140,7 +144,7 @@ namespace Symbologies
             return barSeq;
         }
 
-        public override Rendering.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq) {
+        public override AbstractBar[][] translate2D(int[] codewordSeq) {
             // If not handle it here, return null
             return null;
         }
@@ -154,7 +158,7 @@ namespace Symbologies
             return len;
         }
 
-        private int emitBars(Rendering.BarElement[] barSeq, int count, int[] pattern, bool isStop) {
+        private int emitBars(AbstractBar[] barSeq, int count, int[] pattern, bool isStop) {
             int k = count;
             for (int l = 0; l < pattern.Length; l++) {
                 barSeq[k].setType(0);
@@ -162,13 +166,13 @@ namespace Symbologies
                     barSeq[k].setTypeEx(1); // full bar
                 }
                 else if (pattern[l] == Ascender) {
-                    barSeq[k].setAscender(jq);
+                    barSeq[k].setAscender(ascenderFullRatio);
                 }
                 else if (pattern[l] == Descender) {
-                    barSeq[k].setDescender(jr);
+                    barSeq[k].setDescender(descenderFullRatio);
                 }
                 else { // pattern[l] == NoBlock
-                    barSeq[k].setTracker(js);
+                    barSeq[k].setTracker(trackFullRatio);
                 }
                 barSeq[k].setModuleWidth(ModuleWidth);
                 barSeq[k].setInterval(l < pattern.Length - 1 || !isStop);
@@ -177,11 +181,11 @@ namespace Symbologies
             return k;
         }
 
-        public override Rendering.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum) {
-            Rendering.HumanReadableText[] hriSeqWrapper = new Rendering.HumanReadableText[1];
-            hriSeqWrapper[0] = new Rendering.HumanReadableText();
-            hriSeqWrapper[0].textStr = F.CodewordTextConverter.convertToString(msgSeqVal);
-            hriSeqWrapper[0].distanceY = ka;
+        public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum) {
+            PaintableText[] hriSeqWrapper = new PaintableText[1];
+            hriSeqWrapper[0] = new PaintableText();
+            hriSeqWrapper[0].textStr = ConvertUtil.convertToString(msgSeqVal);
+            hriSeqWrapper[0].distanceY = textMarginInPixel;
             return hriSeqWrapper;
         }
     }

@@ -1,4 +1,4 @@
-namespace TrialWatermark
+namespace Trial
 {
     using System.Drawing;
 

@@ -137,7 +137,7 @@ namespace OnBarcode.Barcode.WinForms
 
             // The control is resized to fit the generated image. At 0 and 180 degrees the image's
             // width and height apply directly; at the other rotations they swap places.
-            if ((int)this.Rotate == (int)Rotate.Noration || this.Rotate == Rotate.Rotate180)
+            if ((int)this.Rotate == (int)Rotate.Rotate0 || this.Rotate == Rotate.Rotate180)
             {
                 this.Width = _barcode.getGeneratedImageWidthInPixel();
                 this.Height = _barcode.getGeneratedImageHeightInPixel();

@@ -1,6 +1,6 @@
 namespace OnBarcode.Barcode
 {
-    using TrialWatermark;
+    using Trial;
     using System;
     using System.Drawing;
     using System.Drawing.Imaging;

@@ -101,7 +101,7 @@ namespace OnBarcode.Barcode.ASPNET
             this._tmpBarcode.BarcodeHeight = this._barHeightSpecified;
             this._tmpBarcode.BackColor = this._backColor;
             this._tmpBarcode.ForeColor = this._foreColor;
-            this._tmpBarcode.generateBarcodeAttributes();
+            this._tmpBarcode.ApplySettings();
             output.AddAttribute(HtmlTextWriterAttribute.Src, this.convertURI(this.urlpath), false);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using OnBarcode.Barcode.BarcodeSDK;
 using System.IO;
 
 namespace OnBarcode.Barcode.ASPNET

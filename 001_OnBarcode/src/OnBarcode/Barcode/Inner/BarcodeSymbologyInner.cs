@@ -791,11 +791,11 @@ namespace OnBarcode.Barcode.Inner
 				// image is margins plus renderer.height wide and margins plus renderer.width tall.
 				if (this.rotate == ROTATION_0 || this.rotate == ROTATION_180)
 				{
-					this.image = new System.Drawing.Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+					this.image = new System.Drawing.Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				}
 				else
 				{
-					this.image = new System.Drawing.Bitmap(height, width, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+					this.image = new System.Drawing.Bitmap(height, width, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				}
 				Graphics g2d = Graphics.FromImage(image);
 

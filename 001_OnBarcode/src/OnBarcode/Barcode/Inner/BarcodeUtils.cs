@@ -1,10 +1,10 @@
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using OnBarcode.Barcode.Inner.core;
-using OnBarcode.Barcode.Inner.image;
+using OnBarcode.Barcode.Inner.images;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
-namespace OnBarcode.Barcode.Inner
+namespace OnBarcode.Barcode
 {
 	public class BarcodeUtils
 	{
@@ -133,6 +133,29 @@ namespace OnBarcode.Barcode.Inner
         {
             float sizeCM = getSizeCMfromPixel(resolution, sizePixel);
             return sizeCM / (float)2.54;
+        }
+        /// <summary>
+        /// Get the renderer's unit code of a unit of measure.
+        /// </summary>
+        public static int getIntUOM(UnitOfMeasure uom)
+        {
+            return (int)uom;
+        }
+
+        /// <summary>
+        /// Get the renderer's rotation code of a rotation.
+        /// </summary>
+        public static int getIntRotate(Rotate rotate)
+        {
+            return (int)rotate;
+        }
+
+        /// <summary>
+        /// Convert a size from one unit of measure to another.
+        /// </summary>
+        public static float getSize(UnitOfMeasure from, UnitOfMeasure to, float size, int resolution, bool allow0)
+        {
+            return getSize(getIntUOM(from), getIntUOM(to), size, resolution, allow0);
         }
 	}
 }

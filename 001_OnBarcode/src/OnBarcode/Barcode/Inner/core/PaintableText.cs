@@ -36,6 +36,10 @@ namespace OnBarcode.Barcode.Inner.core
         public int alignment;
         public int distanceX;
         public int distanceY;
+        /// <summary>
+        /// Kind of text: 1 is the minor (top) text, painted in the top text font and colour.
+        /// </summary>
+        public int textType;
 
         ///<summary>
         /// default constructor

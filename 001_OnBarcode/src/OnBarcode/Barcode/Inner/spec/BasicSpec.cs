@@ -212,7 +212,7 @@ namespace OnBarcode.Barcode.Inner.spec {
 
 		public abstract AbstractBar[] translate(int[] codewordSeq);
 
-		public AbstractBar[][] translate2D(int[] codewordSeqg) {
+		public virtual AbstractBar[][] translate2D(int[] codewordSeqg) {
 			return null;
 		}
 

@@ -275,7 +275,7 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 		/// </summary>
 		/// <param name="codewords">
 		/// </param>
-		public AbstractBar[][] translate2D(int[] codewords)
+		public override AbstractBar[][] translate2D(int[] codewords)
 		{
 			int symbol_row = SYMBOL_SIZE[sizeMode][0];
 			int symbol_col = SYMBOL_SIZE[sizeMode][1];

@@ -1,11 +1,11 @@
 using System.Drawing.Imaging;
 
-namespace Rendering
+namespace OnBarcode.Barcode.Inner.core
 {
 	/// <summary>
 	/// General B/S class which supports simple location functionality.
 	/// </summary>
-	internal class Bounds
+	public class Rectangle
 	{
 		/// <summary>
 		/// X coordinate of element.
@@ -30,7 +30,7 @@ namespace Rendering
 		/// <summary>
 		/// Constructs a new instance of Bounds.
 		/// </summary>
-		public Bounds()
+		public Rectangle()
 		{
 			// Fields are public and unchecked, so a negative width or height is kept as given.
 			x = 0;
@@ -46,12 +46,24 @@ namespace Rendering
 		/// <param name="y">Y coordinate value.</param>
 		/// <param name="width">Width.</param>
 		/// <param name="height">Height.</param>
-		public Bounds(int x, int y, int width, int height)
+		public Rectangle(int x, int y, int width, int height)
 		{
 			this.x = x;
 			this.y = y;
 			this.width = width;
 			this.height = height;
 		}
+	
+		/// <summary>X coordinate, as System.Drawing.Rectangle names it.</summary>
+		public int X { get { return x; } }
+
+		/// <summary>Y coordinate, as System.Drawing.Rectangle names it.</summary>
+		public int Y { get { return y; } }
+
+		/// <summary>Width, as System.Drawing.Rectangle names it.</summary>
+		public int Width { get { return width; } }
+
+		/// <summary>Height, as System.Drawing.Rectangle names it.</summary>
+		public int Height { get { return height; } }
 	}
 }

@@ -1,0 +1,58 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+
+namespace OnBarcode.Barcode.Inner.spec.codabar
+{
+	/// <summary>
+	/// Specification of this symbology: its encodation lands with the symbology's own work.
+	/// </summary>
+	public class cq : BasicSpec
+	{
+		char startChar = 'A';
+		char stopChar = 'A';
+
+		public cq()
+		{
+			type = 0;
+		}
+
+		public void setStartChar(char startChar)
+		{
+			this.startChar = startChar;
+		}
+
+		public void setStopChar(char stopChar)
+		{
+			this.stopChar = stopChar;
+		}
+		protected override bool validate(int aCharVal)
+		{
+			return true;
+		}
+
+		public override int[] validate(int[] srcValSeq)
+		{
+			return srcValSeq;
+		}
+
+		public override int[] convertCodeword(UserInput userInput)
+		{
+			return null;
+		}
+
+		public override int[] appendCheckSum(int[] codewordSeq)
+		{
+			return null;
+		}
+
+		public override AbstractBar[] translate(int[] codewordSeq)
+		{
+			return null;
+		}
+
+		public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		{
+			return null;
+		}
+	}
+}
