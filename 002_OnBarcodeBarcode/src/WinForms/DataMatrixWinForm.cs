@@ -158,30 +158,15 @@ namespace OnBarcode.Barcode.WinForms
             //	draw the barcode in the resolution of the graphics context
             int rss = dm.Resolution;
             dm.Resolution = (int)graphics.DpiX;        // set as screen dpi
-            dm.drawBarcode(graphics);
+            Bitmap image = dm.drawBarcode();
+            graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             // Restoring puts the encoder back to the Resolution property. For example, Resolution
             // 300 on a 96 dpi screen draws at 96 here, while drawBarcode() and SaveAsImage still
             // render at 300.
             dm.Resolution = rss;
-            //	always remember dipose graphics manually
-            if (graphics != null)
-            {
-                graphics.Dispose();
-                graphics = null;
-            }
-            // A quarter turn swaps the sides. For example, a 120 x 40 pixel image at Rotate90 or
-            // Rotate270 gives an 40 x 120 control.
-            if ((this.Rotate == Rotate.Rotate0) || (this.Rotate == Rotate.Rotate180))
-            {
-                //	adjust barcode size according to rotation
-                base.Width = dm.getGeneratedImageWidthInPixel();
-                base.Height = dm.getGeneratedImageHeightInPixel();
-            }
-            else
-            {
-                base.Width = dm.getGeneratedImageHeightInPixel();
-                base.Height = dm.getGeneratedImageWidthInPixel();
-            }
+            // The image is already turned for 90 and 270 degrees, so its sides are the control's.
+            base.Width = image.Width;
+            base.Height = image.Height;
         }
 
         /// <summary>

@@ -89,8 +89,8 @@ namespace OnBarcode.Barcode.WinForms
                 _Resolution = (int)screen.DpiX;
             }
             _Rotate = Linear.DefaultRotate;
-            _BarcodeWidth = this.Width;
-            _BarcodeHeight = this.Height;
+            _BarcodeWidth = Linear.DefaultBarcodeWidth;
+            _BarcodeHeight = Linear.DefaultBarcodeHeight;
             _ForeColor = Linear.DefaultForeColor;
             _BackColor = Linear.DefaultBackColor;
             _TopTextFont = Linear.DefaultTopTextFont;
@@ -218,30 +218,15 @@ namespace OnBarcode.Barcode.WinForms
             //	draw the barcode in the resolution of the graphics context
             int rss = lb.Resolution;
             lb.Resolution = (int)graphics.DpiX;        // set as screen dpi
-            lb.drawBarcode(graphics);
+            Bitmap image = lb.drawBarcode();
+            graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             // Restoring puts the encoder back to the Resolution property. For example, Resolution
             // 300 on a 96 dpi screen draws at 96 here, while drawBarcode() and SaveAsImage still
             // render at 300.
             lb.Resolution = rss;
-            //	always remember dipose graphics manually
-            if (graphics != null)
-            {
-                graphics.Dispose();
-                graphics = null;
-            }
-            // A quarter turn swaps the sides. For example, a 200 x 80 pixel image at Rotate90 or
-            // Rotate270 gives an 80 x 200 control.
-            if ((this.Rotate == Rotate.Rotate0) || (this.Rotate == Rotate.Rotate180))
-            {
-                //	adjust barcode size according to rotation
-                base.Width = lb.getGeneratedImageWidthInPixel();
-                base.Height = lb.getGeneratedImageHeightInPixel();
-            }
-            else
-            {
-                base.Width = lb.getGeneratedImageHeightInPixel();
-                base.Height = lb.getGeneratedImageWidthInPixel();
-            }
+            // The image is already turned for 90 and 270 degrees, so its sides are the control's.
+            base.Width = image.Width;
+            base.Height = image.Height;
         }
 
         /// <summary>

@@ -125,28 +125,14 @@ namespace OnBarcode.Barcode.WinForms
             // still use Resolution.
             _barcode.Resolution = (int)graphics.DpiX;
 
-            _barcode.drawBarcode(graphics);
+            Bitmap image = _barcode.drawBarcode();
+            graphics.DrawImage(image, 0, 0, image.Width, image.Height);
 
             _barcode.Resolution = orgDpi;
-                                   
-            if (graphics != null)
-            {
-                graphics.Dispose();
-                graphics = null;
-            }
 
-            // The control is resized to fit the generated image. At 0 and 180 degrees the image's
-            // width and height apply directly; at the other rotations they swap places.
-            if ((int)this.Rotate == (int)Rotate.Rotate0 || this.Rotate == Rotate.Rotate180)
-            {
-                this.Width = _barcode.getGeneratedImageWidthInPixel();
-                this.Height = _barcode.getGeneratedImageHeightInPixel();
-            }
-            else
-            {
-                this.Width = _barcode.getGeneratedImageHeightInPixel();
-                this.Height = _barcode.getGeneratedImageWidthInPixel();                
-            }
+            // The image is already turned for 90 and 270 degrees, so its sides are the control's.
+            this.Width = image.Width;
+            this.Height = image.Height;
         }
 
         /// <summary> 

@@ -113,26 +113,12 @@ namespace OnBarcode.Barcode.WinForms
             // Restoring it keeps bitmaps and saved files at the Resolution property.
             int oldResolution = microQRCode.Resolution;
             microQRCode.Resolution = (int)graphics.DpiX;
-            microQRCode.drawBarcode(graphics);
+            Bitmap image = microQRCode.drawBarcode();
+            graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             microQRCode.Resolution = oldResolution;
-            // The Graphics passed in, including the one from a paint event, is disposed here, so
-            // callers must not use it after this call.
-            if (graphics != null)
-            {
-                graphics.Dispose();
-                graphics = null;
-            }
-            // For rotation value 0 or 180 degrees the image keeps its width and height. For other
-            // values the two are swapped, so a 90-degree turn of a 40x20 image needs a 20x40
-            // control.
-            if (((int)this.Rotate) == 0 || this.Rotate == Rotate.Rotate180)
-            {
-                this.Width = microQRCode.getGeneratedImageWidthInPixel();
-                this.Height = microQRCode.getGeneratedImageHeightInPixel();
-            } else {
-                this.Width = microQRCode.getGeneratedImageHeightInPixel();
-                this.Height = microQRCode.getGeneratedImageWidthInPixel();
-            }
+            // The image is already turned for 90 and 270 degrees, so its sides are the control's.
+            this.Width = image.Width;
+            this.Height = image.Height;
         }
 
         /// <summary>

@@ -128,28 +128,14 @@ namespace OnBarcode.Barcode.WinForms
             // bitmaps and files use the Resolution property.
             int oldResolution = pdf417.Resolution;
             pdf417.Resolution = (int)graphics.DpiX;
-            pdf417.drawBarcode(graphics);
+            Bitmap image = pdf417.drawBarcode();
+            graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             pdf417.Resolution = oldResolution;
 
-            // The Graphics passed in is disposed here, including the one from OnPaint, so the
-            // caller must not draw with it afterwards.
-            if (graphics != null)
-            {
-                graphics.Dispose();
-                graphics = null;
-            }
 
-            // base is required because this class's Width and Height properties hold the barcode
-            // size, not the control size. Rotations other than 0 and 180 degrees swap the two
-            // dimensions.
-            if (((int)this.Rotate) == 0 || this.Rotate == Rotate.Rotate180)
-            {
-                base.Width = pdf417.getGeneratedImageWidthInPixel();
-                base.Height = pdf417.getGeneratedImageHeightInPixel();
-            } else {
-                base.Width = pdf417.getGeneratedImageHeightInPixel();
-                base.Height = pdf417.getGeneratedImageWidthInPixel();
-            }
+            // The image is already turned for 90 and 270 degrees, so its sides are the control's.
+            base.Width = image.Width;
+            base.Height = image.Height;
 	    }
 
         /// <summary>
