@@ -83,6 +83,7 @@ namespace OnBarcode.Barcode.ASPNET
             else
             {
                 barcode.drawBarcode(response.OutputStream);
+                response.End();
             }
         }
 
@@ -204,8 +205,8 @@ namespace OnBarcode.Barcode.ASPNET
         	queryString.Add ("ROTATE", (int)barcode.Rotate + "");
         	queryString.Add ("BARCODE-WIDTH", barcode.BarcodeWidth + "");
         	queryString.Add ("BARCODE-HEIGHT", barcode.BarcodeHeight + "");
-        	queryString.Add ("BACK-COLOR", barcode.BackColor.ToString());
-        	queryString.Add ("FORE-COLOR", barcode.ForeColor.ToString());
+        	queryString.Add ("BACK-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.BackColor.R, barcode.BackColor.G, barcode.BackColor.B));
+        	queryString.Add ("FORE-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.ForeColor.R, barcode.ForeColor.G, barcode.ForeColor.B));
             return queryString; 
         }
 

@@ -57,6 +57,7 @@ namespace OnBarcode.Barcode.ASPNET
 			} else {
 				//Just push the bitmap-stream to the client
 				barcode.drawBarcode(response.OutputStream);
+				response.End();
 			}
 		}
 
@@ -275,15 +276,15 @@ namespace OnBarcode.Barcode.ASPNET
 			parameters.Add("ROTATE", (int)barcode.Rotate + "");
 			parameters.Add("BARCODE-WIDTH", barcode.BarcodeWidth + "");
 			parameters.Add("BARCODE-HEIGHT", barcode.BarcodeHeight + "");
-			parameters.Add("BACK-COLOR", barcode.BackColor.ToString());
-			parameters.Add("FORE-COLOR", barcode.ForeColor.ToString());
+			parameters.Add("BACK-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.BackColor.R, barcode.BackColor.G, barcode.BackColor.B));
+			parameters.Add("FORE-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.ForeColor.R, barcode.ForeColor.G, barcode.ForeColor.B));
 			parameters.Add("TOP-TEXT-FONT", WebUtils.convertFont(barcode.TopTextFont));
-			parameters.Add("TOP-TEXT-COLOR", barcode.TopTextColor.ToString());
+			parameters.Add("TOP-TEXT-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.TopTextColor.R, barcode.TopTextColor.G, barcode.TopTextColor.B));
 			parameters.Add("SHOW-TEXT", barcode.ShowText + "");
 			parameters.Add("SHOW-CHECK-SUM-CHAR", barcode.ShowCheckSumChar + "");
 			parameters.Add("TEXT-FONT", WebUtils.convertFont(barcode.TextFont));
 			parameters.Add("TEXT-MARGIN", barcode.TextMargin + "");
-			parameters.Add("TEXT-COLOR", barcode.TextColor.ToString());
+			parameters.Add("TEXT-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.TextColor.R, barcode.TextColor.G, barcode.TextColor.B));
 			parameters.Add("FORMAT", WebUtils.convertImageFormat(barcode.Format));
 			parameters.Add("SUP-DATA", barcode.SupData);
 			parameters.Add("SUP-HEIGHT", barcode.SupHeight + "");

@@ -53,6 +53,7 @@ namespace OnBarcode.Barcode.ASPNET
                 }
             }
             micropdf417.drawBarcode(response.OutputStream);
+            response.End();
         }
 
         private static MicroPDF417 parseRequest(HttpRequest request)
@@ -183,8 +184,8 @@ namespace OnBarcode.Barcode.ASPNET
             http.Add("ROTATE", (int) barcode.Rotate + "");
             http.Add("BARCODE-WIDTH", barcode.BarcodeWidth + "");
             http.Add("BARCODE-HEIGHT", barcode.BarcodeHeight + "");
-            http.Add("BACK-COLOR", barcode.BackColor.ToString());
-            http.Add("FORE-COLOR", barcode.ForeColor.ToString());
+            http.Add("BACK-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.BackColor.R, barcode.BackColor.G, barcode.BackColor.B));
+            http.Add("FORE-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.ForeColor.R, barcode.ForeColor.G, barcode.ForeColor.B));
             return http;
         }
     }

@@ -63,6 +63,7 @@ namespace OnBarcode.Barcode.ASPNET
             {
                 // gif, jpeg, tiff or bmp
                 microqrcode.drawBarcode(response.OutputStream);
+                response.End();
             }
         }
 

@@ -66,6 +66,7 @@ namespace OnBarcode.Barcode.ASPNET
             {
                 // gif, jpeg, tiff or bmp
                 pdf417.drawBarcode(response.OutputStream);
+                response.End();
             }
         }
 

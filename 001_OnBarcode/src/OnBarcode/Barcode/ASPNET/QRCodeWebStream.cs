@@ -49,6 +49,7 @@ namespace OnBarcode.Barcode.ASPNET
                 }
             } else {
                 qrcode.drawBarcode(response.OutputStream);
+                response.End();
             }
         }
 
@@ -167,8 +168,8 @@ namespace OnBarcode.Barcode.ASPNET
             httpQueryString.Add("ROTATE", "" + (int)barcode.Rotate);
             httpQueryString.Add("BARCODE-WIDTH", "" + barcode.BarcodeWidth);
             httpQueryString.Add("BARCODE-HEIGHT", "" + barcode.BarcodeHeight);
-            httpQueryString.Add("BACK-COLOR", barcode.BackColor.ToString());
-            httpQueryString.Add("FORE-COLOR", barcode.ForeColor.ToString());
+            httpQueryString.Add("BACK-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.BackColor.R, barcode.BackColor.G, barcode.BackColor.B));
+            httpQueryString.Add("FORE-COLOR", string.Format("{0:X2}{1:X2}{2:X2}", barcode.ForeColor.R, barcode.ForeColor.G, barcode.ForeColor.B));
             return httpQueryString;
         }
     }

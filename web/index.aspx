@@ -1,0 +1,10 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="barcode" Namespace="OnBarcode.Barcode.ASPNET" Assembly="OnBarcode" %>
+<!DOCTYPE html>
+<html>
+<head><title>OnBarcode web-form controls</title></head>
+<body>
+	<p><barcode:LinearWebForm runat="server" Type="CODE11" Data="0123-4567" X="2" /></p>
+	<p><barcode:MicroPDF417WebForm runat="server" Data="MicroPDF417" X="2" /></p>
+</body>
+</html>

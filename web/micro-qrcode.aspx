@@ -1,0 +1,8 @@
+<%@ Page Language="C#" %>
+<%@ Import Namespace="OnBarcode.Barcode.ASPNET" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		MicroQRCodeWebStream.drawBarcode(Request, Response);
+	}
+</script>
