@@ -17,6 +17,11 @@ namespace b
 		/// </summary>
 		private const float MIN_MESSAGE_SIZE = 6f;
 
+		/// <summary>
+		/// Space, in pixels, kept between copies of the message.
+		/// </summary>
+		private const float MESSAGE_SPACING = 8f;
+
 		private bool trial = true;
 		private int frequency = 1;
 		private string content = "";
@@ -161,15 +166,15 @@ namespace b
 			using (Graphics measure = Graphics.FromImage(scratch))
 			{
 				Font smallest = new Font(this.fontName, MIN_MESSAGE_SIZE, this.fontStyle, GraphicsUnit.Pixel);
-				float smallestWidth = Math.Max(1f, measure.MeasureString(this.content, smallest).Width);
+				float smallestWidth = measure.MeasureString(this.content, smallest).Width + MESSAGE_SPACING;
 				// Fewer copies when even the smallest text does not fit a share of the width.
 				while (copies > 1 && smallestWidth * copies > image.Width)
 				{
 					copies--;
 				}
-				if (textFont == null || measure.MeasureString(this.content, textFont).Width * copies > image.Width)
+				if (textFont == null || (measure.MeasureString(this.content, textFont).Width + MESSAGE_SPACING) * copies > image.Width)
 				{
-					float fit = MIN_MESSAGE_SIZE * image.Width / copies / smallestWidth;
+					float fit = MIN_MESSAGE_SIZE * (image.Width / copies - MESSAGE_SPACING) / (smallestWidth - MESSAGE_SPACING);
 					textFont = new Font(this.fontName, Math.Max(MIN_MESSAGE_SIZE, Math.Min(fit, 16f)), this.fontStyle, GraphicsUnit.Pixel);
 				}
 				SizeF text = measure.MeasureString(this.content, textFont);
