@@ -1,3 +1,8 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
+using OnBarcode.Barcode.Inner.spec.upcean.a;
 namespace Barcodes.Issn
 {
     using System;
@@ -5,17 +10,17 @@ namespace Barcodes.Issn
     /// <summary>
     /// Symbology accepting twelve digits starting with 978 or 979, a separator and a two digit add-on.
     /// </summary>
-    internal class ValidatingSymbology : CheckedSymbologyBase
+    internal class ValidatingSymbology : Barcode13_2
     {
         public ValidatingSymbology()
         {
-            jm = 46;
-            jy = true;
+            type = 46;
+            typeWithAddOn = true;
         }
 
         public sealed override int[] validate(int[] srcValSeq)
         {
-            srcValSeq = global::Elements.BarcodeInput.filterFunctionCharacter(srcValSeq, 2752513);
+            srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752513);
             int[] result = null;
             if (srcValSeq.Length == mainDigitCount + 1 + addOnDigitCount && srcValSeq[mainDigitCount] == 2752513)
             {
@@ -29,9 +34,9 @@ namespace Barcodes.Issn
             return result;
         }
 
-        public Rendering.BarElement[] translate(int[] codewordSeq, int index)
+        public AbstractBar[] translate(int[] codewordSeq, int index)
         {
-            return lh(F.CodewordTextConverter.convertToString(codewordSeq));
+            return translateSupplementary2(ConvertUtil.convertToString(codewordSeq));
         }
 
         private static int mainDigitCount = 12;

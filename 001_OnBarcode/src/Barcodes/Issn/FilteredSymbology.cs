@@ -1,22 +1,28 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
+using OnBarcode.Barcode.Inner.spec.upcean.n;
 using System;
 
 namespace Barcodes.Issn
 {
-	internal class FilteredSymbology : TextSymbologyBase
+	internal class FilteredSymbology : BarcodeUPCE
 	{
-		private static int MainLength = 6;
+		// the number system digit that Linear puts before the six data digits, and those digits
+		private static int MainLength = 7;
 
 		private static int AddOnLength = 2;
 
 		public FilteredSymbology()
 		{
-			jm = 44;
-			jy = true;
+			type = 44;
+			typeWithAddOn = true;
 		}
 
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = global::Elements.BarcodeInput.filterFunctionCharacter(srcValSeq, 2752513);
+			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752513);
 			int[] array = null;
 			if (srcValSeq.Length == MainLength + 1 + AddOnLength && srcValSeq[MainLength] == 2752513)
 			{
@@ -26,9 +32,9 @@ namespace Barcodes.Issn
 			return array;
 		}
 
-		public global::Rendering.BarElement[] translate(int[] codewordSeq, int index)
+		public AbstractBar[] translate(int[] codewordSeq, int index)
 		{
-			return lh(F.CodewordTextConverter.convertToString(codewordSeq));
+			return translateSupplementary2(ConvertUtil.convertToString(codewordSeq));
 		}
 	}
 }

@@ -1,3 +1,8 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
+using OnBarcode.Barcode.Inner.spec.upcean.a;
 using System;
 namespace Barcodes.Issn
 {
@@ -5,13 +10,13 @@ namespace Barcodes.Issn
     /// <summary>
     /// ISSN symbol: takes 9 input digits and prefixes them with 977.
     /// </summary>
-    internal class IssnBarcode : BarcodeBase
+    internal class IssnBarcode : Barcode13
     {
         public bool showTopText;
 		
         public IssnBarcode()
         {
-            this.jm = 15;
+            this.type = 15;
             this.showTopText = true;
         }
 
@@ -20,7 +25,7 @@ namespace Barcodes.Issn
         /// </summary>
         public override int[] validate(int[] srcValSeq)
         {
-			srcValSeq = global::Elements.BarcodeInput.filterFunctionCharacter(srcValSeq);
+			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq);
 			int[] retCode = null;
 			if (srcValSeq.Length == excepDataLen)
 			{
@@ -37,52 +42,52 @@ namespace Barcodes.Issn
         /// Builds the text groups under the bars: digits 1 to 6, digits 7 to 12, the leading digit
         /// at the bottom left, and optionally the "ISSN nnnn-nnnC" line on top.
         /// </summary>
-        public override Rendering.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+        public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
         {
 			var fullMsg = appendCheckSum(msgSeqVal);
-			var fullMsgStr = F.CodewordTextConverter.convertToString(fullMsg);
-			Rendering.HumanReadableText[] barcodeTexts;
+			var fullMsgStr = ConvertUtil.convertToString(fullMsg);
+			PaintableText[] barcodeTexts;
 
 			if (this.showTopText)
 			{
-				barcodeTexts = new Rendering.HumanReadableText[4];
+				barcodeTexts = new PaintableText[4];
 			}
 			else
 			{
-				barcodeTexts = new Rendering.HumanReadableText[3];
+				barcodeTexts = new PaintableText[3];
 			}
 
 			// the text for the first six digits
-			barcodeTexts[0] = new Rendering.HumanReadableText();
+			barcodeTexts[0] = new PaintableText();
 			barcodeTexts[0].textStr = fullMsgStr.Substring(1, 6);
-			barcodeTexts[0].startBarId = BarPatternTables.kw.Length;
-			barcodeTexts[0].stopBarId = barcodeTexts[0].startBarId + 6 * BarPatternTables.ku;
+			barcodeTexts[0].startBarId = NORMAL_GUARD.Length;
+			barcodeTexts[0].stopBarId = barcodeTexts[0].startBarId + 6 * BAR_PER_CHAR;
 			barcodeTexts[0].distanceX = 0;
-			barcodeTexts[0].distanceY = ka;
+			barcodeTexts[0].distanceY = textMarginInPixel;
 
 			// the text for the second six digits
-			barcodeTexts[1] = new Rendering.HumanReadableText();
+			barcodeTexts[1] = new PaintableText();
 			barcodeTexts[1].textStr = fullMsgStr.Substring(7, 6);
 			// The second group starts after the start guard, six digit patterns and the centre
 			// guard.
-			barcodeTexts[1].startBarId = BarPatternTables.kw.Length + 6 * BarPatternTables.ku + BarPatternTables.kx.Length;
-			barcodeTexts[1].stopBarId = barcodeTexts[1].startBarId + 6 * BarPatternTables.ku;
+			barcodeTexts[1].startBarId = NORMAL_GUARD.Length + 6 * BAR_PER_CHAR + CENTRE_GUARD.Length;
+			barcodeTexts[1].stopBarId = barcodeTexts[1].startBarId + 6 * BAR_PER_CHAR;
 			barcodeTexts[1].distanceX = 0;
-			barcodeTexts[1].distanceY = ka;
+			barcodeTexts[1].distanceY = textMarginInPixel;
 
 			// the text for the last (leading) digit
-			barcodeTexts[2] = new Rendering.HumanReadableText();
+			barcodeTexts[2] = new PaintableText();
 			barcodeTexts[2].textStr = fullMsgStr.Substring(0, 1);
 			barcodeTexts[2].startBarId = 0;
-			barcodeTexts[2].stopBarId = BarPatternTables.kw.Length;
-			barcodeTexts[2].position = Rendering.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
+			barcodeTexts[2].stopBarId = NORMAL_GUARD.Length;
+			barcodeTexts[2].position = PaintableText.TEXT_POSITION_BOTTOMLEFT;
 			barcodeTexts[2].distanceX = 2;
-			barcodeTexts[2].distanceY = this.ka;
+			barcodeTexts[2].distanceY = this.textMarginInPixel;
 
 			// the text for the ISSN number
 			if (this.showTopText)
 			{
-				barcodeTexts[3] = new Rendering.HumanReadableText();
+				barcodeTexts[3] = new PaintableText();
 				var temp = "ISSN ";
 				// The ISSN number is digits 3 to 9 of the 977-prefixed message, and its check
 				// character is computed from the same positions.
@@ -90,7 +95,7 @@ namespace Barcodes.Issn
 				temp += fullMsgStr.Substring(7, 3);
 				temp += getCheckSumAddOnCode(msgSeqVal);
 				barcodeTexts[3].textStr = temp;
-				barcodeTexts[3].position = Rendering.HumanReadableText.TEXT_POSITION_TOPCENTER;
+				barcodeTexts[3].position = PaintableText.TEXT_POSITION_TOPCENTER;
 				barcodeTexts[3].distanceX = 0;
 				barcodeTexts[3].distanceY = 0;
 				barcodeTexts[3].textType = 1;

@@ -1,6 +1,9 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
 using System;
 
-using F;
 
 namespace Barcodes.Issn
 {
@@ -12,13 +15,13 @@ namespace Barcodes.Issn
 	{
 		public IssnSupplementBarcode()
 		{
-			this.jm = 47;
-			this.jy = true;
+			this.type = 47;
+			this.typeWithAddOn = true;
 		}
 		
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = global::Elements.BarcodeInput.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752514);
 			int[] retCode = null;
 			
 			// Accepts exactly 9 digits, then the marker, then 5 add-on digits, and returns null
@@ -40,9 +43,9 @@ namespace Barcodes.Issn
 			return retValue;
 		}
 		
-		public Rendering.BarElement[] translate(int[] codewordSeq, int index)
+		public AbstractBar[] translate(int[] codewordSeq, int index)
 		{
-			return li(F.CodewordTextConverter.convertToString(codewordSeq));
+			return translateSupplementary5(ConvertUtil.convertToString(codewordSeq));
 		}
 		
 		private static int excepDataLen = 9;

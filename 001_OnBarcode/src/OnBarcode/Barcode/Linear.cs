@@ -201,7 +201,9 @@ namespace OnBarcode.Barcode
         {
             this._barcode = new TrialMessage();
             this._barcode.setType((int) this._Type);
-            this._barcode.setData(this._Data);
+            // UPC-E takes its number system as the digit before the data
+            bool upce = this._Type == BarcodeType.UPCE || this._Type == BarcodeType.UPCE_2 || this._Type == BarcodeType.UPCE_5;
+            this._barcode.setData(upce ? this._UPCENumber + this._Data : this._Data);
             this._barcode.setSData(this._SupData);
             this._barcode.setAddCheckSum(this._AddCheckSum);
             this._barcode.setAutoResizing(this._AutoResize);

@@ -21,6 +21,24 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.RM4SCC: return new Symbologies.AlphanumericSymbology();
 
 				// UPC/EAN family
+				case IBarcode.EAN8: return new upcean.a.k.Barcode2();
+				case IBarcode.EAN8_2: return new upcean.a.k.Barcode2_2();
+				case IBarcode.EAN8_5: return new upcean.b.Barcode2_5();
+				case IBarcode.EAN13: return new upcean.a.Barcode13();
+				case IBarcode.EAN13_2: return new upcean.a.Barcode13_2();
+				case IBarcode.EAN13_5: return new upcean.b.Barcode5();
+				case IBarcode.ISBN: return new upcean.a.Barcode13(IBarcode.ISBN);
+				case IBarcode.ISBN_2: return new Barcodes.Issn.ValidatingSymbology();
+				case IBarcode.ISBN_5: return new upcean.b.Barcode5(IBarcode.ISBN_5);
+				case IBarcode.ISSN: return new Barcodes.Issn.IssnBarcode();
+				case IBarcode.ISSN_2: return new upcean.l.Barcode5_2();
+				case IBarcode.ISSN_5: return new Barcodes.Issn.IssnSupplementBarcode();
+				case IBarcode.UPCA: return new upcean.l.BarcodeUPCA();
+				case IBarcode.UPCA_2: return new upcean.m.BarcodeUPCA_2();
+				case IBarcode.UPCA_5: return new upcean.m.BarcodeUPCA_5();
+				case IBarcode.UPCE: return new upcean.n.BarcodeUPCE();
+				case IBarcode.UPCE_2: return new Barcodes.Issn.FilteredSymbology();
+				case IBarcode.UPCE_5: return new upcean.n.BarcodeUPCE_2();
 
 				// Code 128, 2 of 5, Code 39, Code 93 and Codabar
 				case IBarcode.CODABAR: return new codabar.cq();
