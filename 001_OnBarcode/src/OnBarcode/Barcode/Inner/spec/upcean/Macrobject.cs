@@ -87,7 +87,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
                                                 new int[] { SET_A, SET_B, SET_B, SET_A, SET_A },
                                                 new int[] { SET_A, SET_A, SET_B, SET_B, SET_A },
                                                 new int[] { SET_A, SET_A, SET_A, SET_B, SET_B },
-                                                new int[] { SET_A, SET_B, SET_A, SET_B, SET_B },
+                                                new int[] { SET_A, SET_B, SET_A, SET_B, SET_A },
                                                 new int[] { SET_A, SET_B, SET_A, SET_A, SET_B },
                                                 new int[] { SET_A, SET_A, SET_B, SET_A, SET_B }
                                             };
