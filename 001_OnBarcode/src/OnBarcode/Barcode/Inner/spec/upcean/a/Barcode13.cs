@@ -11,23 +11,26 @@ namespace OnBarcode.Barcode.Inner.spec.upcean.a
 	/// </summary>
 	internal class Barcode13 : Macrobject
 	{
+		/// <summary>
+		/// Set C: the right-half patterns, which start with a bar.
+		/// </summary>
 		protected static int SET_C = 2;
 		/// <summary>
 		/// Parity sets of the six left digits, one row per leading digit 0-9.
 		/// </summary>
 		private static int[][] PARITY = new int[][]
-		                                {
-		                                	new int[] { SET_A, SET_A, SET_A, SET_A, SET_A, SET_A },
-		                                	new int[] { SET_A, SET_A, SET_B, SET_A, SET_B, SET_B },
-		                                	new int[] { SET_A, SET_A, SET_B, SET_B, SET_A, SET_B },
-		                                	new int[] { SET_A, SET_A, SET_B, SET_B, SET_B, SET_A },
-		                                	new int[] { SET_A, SET_B, SET_A, SET_A, SET_B, SET_B },
-		                                	new int[] { SET_A, SET_B, SET_B, SET_A, SET_A, SET_B },
-		                                	new int[] { SET_A, SET_B, SET_B, SET_B, SET_A, SET_A },
-		                                	new int[] { SET_A, SET_B, SET_A, SET_B, SET_A, SET_B },
-		                                	new int[] { SET_A, SET_B, SET_A, SET_B, SET_B, SET_A },
-		                                	new int[] { SET_A, SET_B, SET_B, SET_A, SET_B, SET_A }
-		                                };
+		{
+			new int[] { SET_A, SET_A, SET_A, SET_A, SET_A, SET_A },
+			new int[] { SET_A, SET_A, SET_B, SET_A, SET_B, SET_B },
+			new int[] { SET_A, SET_A, SET_B, SET_B, SET_A, SET_B },
+			new int[] { SET_A, SET_A, SET_B, SET_B, SET_B, SET_A },
+			new int[] { SET_A, SET_B, SET_A, SET_A, SET_B, SET_B },
+			new int[] { SET_A, SET_B, SET_B, SET_A, SET_A, SET_B },
+			new int[] { SET_A, SET_B, SET_B, SET_B, SET_A, SET_A },
+			new int[] { SET_A, SET_B, SET_A, SET_B, SET_A, SET_B },
+			new int[] { SET_A, SET_B, SET_A, SET_B, SET_B, SET_A },
+			new int[] { SET_A, SET_B, SET_B, SET_A, SET_B, SET_A }
+		};
 		/// <summary>
 		/// Data digits, without the check digit.
 		/// </summary>

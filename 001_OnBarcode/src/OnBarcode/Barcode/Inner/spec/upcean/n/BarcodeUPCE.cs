@@ -15,18 +15,18 @@ namespace OnBarcode.Barcode.Inner.spec.upcean.n
 		/// system 1 takes the other set.
 		/// </summary>
 		private static int[][] PARITY = new int[][]
-		                                {
-		                                	new int[] { SET_B, SET_B, SET_B, SET_A, SET_A, SET_A },
-		                                	new int[] { SET_B, SET_B, SET_A, SET_B, SET_A, SET_A },
-		                                	new int[] { SET_B, SET_B, SET_A, SET_A, SET_B, SET_A },
-		                                	new int[] { SET_B, SET_B, SET_A, SET_A, SET_A, SET_B },
-		                                	new int[] { SET_B, SET_A, SET_B, SET_B, SET_A, SET_A },
-		                                	new int[] { SET_B, SET_A, SET_A, SET_B, SET_B, SET_A },
-		                                	new int[] { SET_B, SET_A, SET_A, SET_A, SET_B, SET_B },
-		                                	new int[] { SET_B, SET_A, SET_B, SET_A, SET_B, SET_A },
-		                                	new int[] { SET_B, SET_A, SET_B, SET_A, SET_A, SET_B },
-		                                	new int[] { SET_B, SET_A, SET_A, SET_B, SET_A, SET_B }
-		                                };
+		{
+			new int[] { SET_B, SET_B, SET_B, SET_A, SET_A, SET_A },
+			new int[] { SET_B, SET_B, SET_A, SET_B, SET_A, SET_A },
+			new int[] { SET_B, SET_B, SET_A, SET_A, SET_B, SET_A },
+			new int[] { SET_B, SET_B, SET_A, SET_A, SET_A, SET_B },
+			new int[] { SET_B, SET_A, SET_B, SET_B, SET_A, SET_A },
+			new int[] { SET_B, SET_A, SET_A, SET_B, SET_B, SET_A },
+			new int[] { SET_B, SET_A, SET_A, SET_A, SET_B, SET_B },
+			new int[] { SET_B, SET_A, SET_B, SET_A, SET_B, SET_A },
+			new int[] { SET_B, SET_A, SET_B, SET_A, SET_A, SET_B },
+			new int[] { SET_B, SET_A, SET_A, SET_B, SET_A, SET_B }
+		};
 
 		public BarcodeUPCE()
 		{
