@@ -20,7 +20,7 @@ namespace b
 		/// <summary>
 		/// Space, in pixels, kept between copies of the message.
 		/// </summary>
-		private const float MESSAGE_SPACING = 8f;
+		private const float MESSAGE_SPACING = 24f;
 
 		private bool trial = true;
 		private int frequency = 1;
