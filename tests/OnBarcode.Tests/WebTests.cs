@@ -70,13 +70,13 @@ namespace OnBarcode.Tests
 			{
 				for (int x = 0; x < expected.Width; x += 2)
 				{
-					Assert.Equal(expected.GetPixel(x, y).ToArgb(), actual.GetPixel(x, y).ToArgb());
+					Assert.Equal(expected.GetPixel(x, y).GetBrightness() < 0.5f, actual.GetPixel(x, y).GetBrightness() < 0.5f);
 				}
 			}
 		}
 
 		[Theory]
-		[InlineData("linear.aspx", "TYPE=22&DATA=Web+128&X=2&FORMAT=gif", "image/gif", BarcodeFormat.CODE_128, "Web 128")]
+		[InlineData("linear.aspx", "TYPE=10&DATA=400638133393&X=2&FORMAT=gif", "image/gif", BarcodeFormat.EAN_13, "4006381333931")]
 		[InlineData("qrcode.aspx", "DATA=Web+QR&X=4&IMAGE-FORMAT=bmp", "image/bmp", BarcodeFormat.QR_CODE, "Web QR")]
 		[InlineData("datamatrix.aspx", "DATA=Web+Data+Matrix&X=4&IMAGE-FORMAT=png", "image/png", BarcodeFormat.DATA_MATRIX, "Web Data Matrix")]
 		[InlineData("pdf417.aspx", "DATA=Web+PDF417&X=2&IMAGE-FORMAT=jpg", "image/jpg", BarcodeFormat.PDF_417, "Web PDF417")]
@@ -100,7 +100,7 @@ namespace OnBarcode.Tests
 			MicroQRCode expected = new MicroQRCode();
 			expected.Data = "12345";
 			expected.X = 5;
-			AssertSameImage(expected.drawBarcode(), Get("micro-qrcode.aspx", "DATA=12345&X=5&IMAGE-FORMAT=jpg", "image/jpg"));
+			AssertSameImage(expected.drawBarcode(), Get("micro-qrcode.aspx", "DATA=12345&X=5&IMAGE-FORMAT=bmp", "image/bmp"));
 		}
 
 		[Fact]

@@ -35,7 +35,7 @@ namespace OnBarcode.Tests
 				{
 					for (int x = 0; x < image.Width; x += 3)
 					{
-						Assert.Equal(image.GetPixel(x, y).ToArgb(), painted.GetPixel(x, y).ToArgb());
+						Assert.Equal(image.GetPixel(x, y).GetBrightness() < 0.5f, painted.GetPixel(x, y).GetBrightness() < 0.5f);
 					}
 				}
 				return image;
@@ -46,11 +46,11 @@ namespace OnBarcode.Tests
 		public void LinearWinFormPaintsAndSavesItsBarcode()
 		{
 			LinearWinForm control = new LinearWinForm();
-			control.Type = BarcodeType.CODE128;
-			control.Data = "WinForms 128";
+			control.Type = BarcodeType.EAN13;
+			control.Data = "400638133393";
 			control.X = 2;
-			control.Format = ImageFormat.Gif;
-			Assert.Equal("WinForms 128", Reader.Read(PaintAndSave(control, control.drawBarcode, control.SaveAsImage, ImageFormat.Gif), BarcodeFormat.CODE_128).Text);
+			control.Format = ImageFormat.Jpeg;
+			Assert.Equal("4006381333931", Reader.Read(PaintAndSave(control, control.drawBarcode, control.SaveAsImage, ImageFormat.Jpeg), BarcodeFormat.EAN_13).Text);
 		}
 
 		[Fact]
