@@ -35,10 +35,11 @@ namespace OnBarcode.Example
 			code11.X = 2;
 			code11.drawBarcode(Path.Combine(folder, "code11.png"));
 
-			Linear code128 = new Linear();
-			code128.Data = "OnBarcode 128";
-			code128.X = 2;
-			code128.drawBarcode(Path.Combine(folder, "code128.png"));
+			Linear ean13 = new Linear();
+			ean13.Type = BarcodeType.EAN13;
+			ean13.Data = "400638133393";
+			ean13.X = 2;
+			ean13.drawBarcode(Path.Combine(folder, "ean13.png"));
 
 			QRCode qr = new QRCode();
 			qr.Data = "https://example.com/qr";
@@ -75,8 +76,8 @@ namespace OnBarcode.Example
 		private static Form createWindow()
 		{
 			LinearWinForm linear = new LinearWinForm();
-			linear.Type = BarcodeType.CODE11;
-			linear.Data = "0123-4567";
+			linear.Type = BarcodeType.EAN13;
+			linear.Data = "400638133393";
 			linear.X = 2;
 
 			DataMatrixWinForm dataMatrix = new DataMatrixWinForm();
