@@ -6,7 +6,7 @@ namespace Barcode.Codewords
 	/// Builds the final codeword array for a symbol: pads data to a target size and appends
 	/// error-correction codewords, split across blocks when more than one is used.
 	/// </summary>
-	internal class CodewordEncoder
+	internal class DataMatrixErrorCorrection
 	{
 		/// <summary>
 		/// The first free slot always gets PadCodeword (129); each later slot gets a
@@ -14,7 +14,7 @@ namespace Barcode.Codewords
 		/// and 135 + 129 = 264 is over 254, so 135 - 125 = 10 is stored. If size is at most
 		/// codewords.Length, no padding is added.
 		/// </summary>
-		public int[] addPadCharacter(int[] codewords, int size)
+		public static int[] addPadCharacter(int[] codewords, int size)
 		{
 			int[] padded = new int[size];
 			for (int i1 = 0; i1 < codewords.Length; i1++)
@@ -42,7 +42,7 @@ namespace Barcode.Codewords
 		/// a buffer past data plus error codewords. Only codewords.Length + errLen values are
 		/// returned.
 		/// </summary>
-		public int[] addErrorCodewords(int[] codewords, int errLen, int blockNum)
+		public static int[] addErrorCodewords(int[] codewords, int errLen, int blockNum)
 		{
 			C.ek erc = new C.ek();
 

@@ -1,5 +1,6 @@
 using System;
 using OnBarcode.Barcode.Inner.core;
+using Barcode.Codewords;
 namespace OnBarcode.Barcode.Inner.spec.datamatrix
 {
 	using UserInput = OnBarcode.Barcode.Inner.message.UserInput;
@@ -119,7 +120,7 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			featureBearerBar = BasicSpec.FEATURE_UNSUPPORTED;
 			featureHRI = BasicSpec.FEATURE_UNSUPPORTED;
 			
-			quietZoneType = 0;
+			quietZoneType = 1;
 			bearerBarType = 0;
 			
 			dataMode = MODE_ASCII;
@@ -153,16 +154,16 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 					}
 					return true;
 				
-				// X12 accepts only values 32 to 94.
-				case MODE_X12:
+				// EDIFACT accepts only values 32 to 94.
+				case MODE_EDIFACT:
 					if (aCharVal < 32 || aCharVal > 94)
 					{
 						return false;
 					}
 					return true;
 				
-				// EDIFACT here accepts only digits, upper-case letters, CR, '*', '>' and space.
-				case MODE_EDIFACT:
+				// X12 accepts only digits, upper-case letters, CR, '*', '>' and space.
+				case MODE_X12:
 					if ((aCharVal >= 48 && aCharVal <= 57) || (aCharVal >= 65 && aCharVal <= 90))
 					{
 						return true;
