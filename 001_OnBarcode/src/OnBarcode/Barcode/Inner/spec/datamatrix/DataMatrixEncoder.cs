@@ -75,11 +75,13 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			}
 		}
 
+		/// <summary>Number of data codewords, 0 when the message could not be encoded.</summary>
 		public int getLength()
 		{
 			return codewords.Count;
 		}
 
+		/// <summary>The data codewords, before padding and error correction.</summary>
 		public int[] getValues()
 		{
 			return codewords.ToArray();
