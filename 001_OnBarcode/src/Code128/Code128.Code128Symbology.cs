@@ -1,3 +1,7 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
 namespace Code128
 {
     /// <summary>
@@ -7,7 +11,7 @@ namespace Code128
     {
         public Code128Symbology()
         {
-            jm = 23;
+            type = 23;
         }
 
         protected override bool validate(int aCharVal)
@@ -17,10 +21,10 @@ namespace Code128
 
         public sealed override int[] validate(int[] srcValSeq)
         {
-            return global::Elements.BarcodeInput.filterFunctionCharacter(srcValSeq);
+            return UserInput.filterFunctionCharacter(srcValSeq);
         }
 
-        public sealed override int[] convertCodeword(global::Elements.BarcodeInput userInput)
+        public sealed override int[] convertCodeword(UserInput userInput)
         {
             int[] messageValues = userInput.getValidMsgValSeq(true);
             int[] codewords = new int[messageValues.Length + 1];

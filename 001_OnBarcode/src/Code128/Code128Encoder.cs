@@ -1,7 +1,8 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.util;
 using System;
-using Elements;
-using Rendering;
-using F;
 
 namespace Code128
 {
@@ -15,41 +16,74 @@ namespace Code128
         /// identifier and never drawn. The offset from AI_BASE or AI_COMPRESSED_BASE sets how many
         /// AI digits follow: offsets 0 to 5 mean 2 to 7 digits.
         /// </summary>
-        private const int AI_BASE = 1704194;
-        private const int AI_BASE_LAST = 1704199;
-        private const int AI_COMPRESSED_BASE = 1704210;
-        private const int AI_COMPRESSED_BASE_LAST = 1704215;
+        private const int AI_BASE = UserInput.ENCODE_CODE128_FUNCTION_VALUE_BASE + 2;
+        private const int AI_BASE_LAST = UserInput.ENCODE_CODE128_FUNCTION_VALUE_BASE + 7;
+        private const int AI_COMPRESSED_BASE = UserInput.ENCODE_CODE128_FUNCTION_VALUE_BASE + 18;
+        private const int AI_COMPRESSED_BASE_LAST = UserInput.ENCODE_CODE128_FUNCTION_VALUE_BASE + 23;
         /// <summary>
         /// FNC1 as it is carried in the sequence; appendCheckSum weights it as 102 instead of this
         /// value.
         /// </summary>
-        private const int FNC1_VALUE = 1704224;
+        private const int FNC1_VALUE = UserInput.ENCODE_FNC1_VALUE;
 
 		/// <summary>
 		/// Constructs a new instance of EAN128.
 		/// </summary>
 		public Code128Encoder()
 		{			
-			jm = 26;
-            kc = aa.BarcodeSymbology.jl;
+			type = 26;
+            featureChecksum = BasicSpec.FEATURE_REQUIRED;
         }
 		
 		/// <summary>
 		/// Validates the input source data against EAN128 specification.
 		/// </summary>		
-		/// <returns>Return the input data with function characters filtered out.</returns>
+		/// <returns>Return the input data with function characters but FNC1 filtered out, and each
+		/// application identifier written in parentheses turned into its marker and digits.</returns>
 		public override int[] validate(int[] srcValSeq)
 		{
-			int[] codeString = BarcodeInput.filterFunctionCharacter(srcValSeq);
+			int[] codeString = UserInput.filterFunctionCharacter(srcValSeq, FNC1_VALUE);
 
-			return codeString;
+			return markApplicationIdentifiers(codeString);
+		}
+
+		/// <summary>
+		/// Replaces each "(" with 2 to 7 digits and ")" by the marker of that many AI digits
+		/// followed by the digits; any other parenthesis stays data.
+		/// </summary>
+		private static int[] markApplicationIdentifiers(int[] val)
+		{
+			int[] tmp = new int[val.Length];
+			int len = 0;
+			for (int i = 0; i < val.Length; i++)
+			{
+				int digits = 0;
+				while (val[i] == '(' && i + digits + 1 < val.Length && val[i + digits + 1] >= '0' && val[i + digits + 1] <= '9')
+				{
+					digits++;
+				}
+				if (digits >= 2 && digits <= 7 && i + digits + 1 < val.Length && val[i + digits + 1] == ')')
+				{
+					tmp[len++] = AI_BASE + digits - 2;
+					Array.Copy(val, i + 1, tmp, len, digits);
+					len += digits;
+					i += digits + 1;
+				}
+				else
+				{
+					tmp[len++] = val[i];
+				}
+			}
+			int[] ret = new int[len];
+			Array.Copy(tmp, 0, ret, 0, len);
+			return ret;
 		}
 
 		/// <summary>
 		/// Converts EAN128 user input into its codeword value according to its specification.
 		/// </summary>
 		/// <returns>Return codeword value of the input data.</returns>
-		public override int[] convertCodeword(BarcodeInput userInput)
+		public override int[] convertCodeword(UserInput userInput)
 		{						
 			int[] val = userInput.getValidMsgValSeq(true);
 			// Sized for the case with no markers, then trimmed to len below.
@@ -115,11 +149,11 @@ namespace Code128
 			checkSum = checkSum % 103;
 
 			//append checksum to source
-			return CodewordTextConverter.appendChecksum(codewordSeq, checkSum);
+			return ConvertUtil.appendChecksum(codewordSeq, checkSum);
 		}
 
         //convert EAN128 codeword value to EAN128 bar matrix
-		public override BarElement[] translate(int[] codewordSeq)
+		public override AbstractBar[] translate(int[] codewordSeq)
 		{
             //filter out application identifier markers
 			int[] tmpVal = new int[codewordSeq.Length];
@@ -133,10 +167,10 @@ namespace Code128
                 }
 			}
 
-			BarElement[] ret = new BarElement[getModuleCount(tmpVal)];
+			AbstractBar[] ret = new AbstractBar[getModuleCount(tmpVal)];
 			for (int i = 0; i < ret.Length; i++)
 			{
-				ret[i] = new BarElement();
+				ret[i] = new AbstractBar();
 			}
 
 			int pt = 0;
@@ -167,16 +201,16 @@ namespace Code128
 		}
 
         //encode EAN128 codeword to EAN128 bar matrix
-		public override BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		public override AbstractBar[][] translate2D(int[] codewordSeq)
 		{
-			BarElement[] bar = translate(codewordSeq);
+			AbstractBar[] bar = translate(codewordSeq);
 			if (bar == null)
 			{
 				return null;
 			}
 
 			// One row, since this symbology is a single line of bars.
-			BarElement[][] bars = new BarElement[1][];
+			AbstractBar[][] bars = new AbstractBar[1][];
 			bars[0] = bar;
 
 			return bars;
@@ -189,7 +223,7 @@ namespace Code128
 		}
 
         //drop FNC1 characters and enclose each application identifier in parentheses
-        public override HumanReadableText[] convertToHRI(int[] srcMsgSeqVal, bool hasChecksum)
+        public override PaintableText[] convertToHRI(int[] srcMsgSeqVal, bool hasChecksum)
         {
             int count = 0;
             for (int i = 0; i < srcMsgSeqVal.Length; i++)
@@ -210,7 +244,7 @@ namespace Code128
                 }
             }
 
-            HumanReadableText[] dataInfo = new HumanReadableText[1];    //eanUCC128 data has only one line
+            PaintableText[] dataInfo = new PaintableText[1];    //eanUCC128 data has only one line
             int eanCount = 0;       //number of application identifier markers
             for (int i = 0; i < tmp.Length; i++)
             {
@@ -266,9 +300,9 @@ namespace Code128
                 }
             }
 
-            dataInfo[0] = new HumanReadableText();
-            dataInfo[0].textStr = CodewordTextConverter.convertToString(tpValArr);
-            dataInfo[0].distanceY = ka;
+            dataInfo[0] = new PaintableText();
+            dataInfo[0].textStr = ConvertUtil.convertToString(tpValArr);
+            dataInfo[0].distanceY = textMarginInPixel;
 
             return dataInfo;
         }

@@ -93,10 +93,13 @@ namespace OnBarcode.Barcode.Inner.message {
 					} else {
 						ctrlFuncMgr.addCtrlItem(resMsgVal[1], resMsgVal[2], msgIdx);
 					}
-					// Only tilde and SJIS escapes also put a data value in the message. Other
-					// escapes are recorded solely in ctrlFuncMgr at the current message position.
+					// Only tilde and SJIS escapes also put a data value in the message, and
+					// "[FNC1]" its function value. Other escapes are recorded solely in
+					// ctrlFuncMgr at the current message position.
 					if (resMsgVal[1] == ENCODE_TILDE_VALUE || resMsgVal[1] == ENCODE_SJIS_VALUE) {
 						tmpMsgValSeq[msgIdx++] = resMsgVal[2];
+					} else if (resMsgVal[1] == ENCODE_FNC1_VALUE) {
+						tmpMsgValSeq[msgIdx++] = ENCODE_FNC1_VALUE;
 					}
 				} else {
 					tmpMsgValSeq[msgIdx++] = chVal;

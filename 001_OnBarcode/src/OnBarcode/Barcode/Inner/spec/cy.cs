@@ -24,6 +24,20 @@ namespace OnBarcode.Barcode.Inner.spec
 
 				// Code 128, 2 of 5, Code 39, Code 93 and Codabar
 				case IBarcode.CODABAR: return new codabar.cq();
+				case IBarcode.CODE128: return new code128.SpecCode128();
+				case IBarcode.CODE128A: return new Code128.Code128Symbology();
+				case IBarcode.CODE128B: return new code128.SpecCode128B();
+				case IBarcode.CODE128C: return new code128.SpecCode128C();
+				case IBarcode.EAN128: return new Code128.Code128Encoder();
+				case IBarcode.SSCC18: return new code128.SpecSSCC18();
+				case IBarcode.CODE2OF5: return new code25.SpecCode2of5();
+				case IBarcode.INTERLEAVED25: return new code25.SpecInterleaved25();
+				case IBarcode.ITF14: return new code25.SpecITF14();
+				case IBarcode.IDENTCODE: return new code25.SpecIdentcode();
+				case IBarcode.LEITCODE: return new code25.SpecLeitcode();
+				case IBarcode.CODE39: return new code39.SpecCode39();
+				case IBarcode.CODE39EX: return new code39.SpecCode39Ex();
+				case IBarcode.CODE93: return new code93.SpecCode93();
 
 				// MSI, postal symbologies and GS1 DataBar
 
