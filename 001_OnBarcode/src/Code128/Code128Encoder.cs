@@ -85,7 +85,7 @@ namespace Code128
 		/// <returns>Return codeword value of the input data.</returns>
 		public override int[] convertCodeword(UserInput userInput)
 		{						
-			int[] val = userInput.getValidMsgValSeq(true);
+			int[] val = validate(userInput.getMsgValSeqWithFNC1());
 			// Sized for the case with no markers, then trimmed to len below.
 			int[] tmpIntArr = new int[val.Length];
 			int len = 0;

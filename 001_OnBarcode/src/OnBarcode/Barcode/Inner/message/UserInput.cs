@@ -44,6 +44,7 @@ namespace OnBarcode.Barcode.Inner.message {
 		private int[] validMsgValSeq;
 		private int[] supplementaryMsgValSeq;
 		private CtrlFuncMgr ctrlFuncMgr;
+		private System.Collections.Generic.List<int> fnc1Positions;
 
 		public UserInput() {
 			this.featureSupport = new FeatureSupport();
@@ -53,6 +54,7 @@ namespace OnBarcode.Barcode.Inner.message {
 			this.validMsgValSeq = null;
 			this.supplementaryMsgValSeq = null;
 			this.ctrlFuncMgr = new CtrlFuncMgr();
+			this.fnc1Positions = new System.Collections.Generic.List<int>();
 		}
 
 		public void assignDataMessage(String data, String sData) {
@@ -67,6 +69,7 @@ namespace OnBarcode.Barcode.Inner.message {
 			int[] tmpMsgValSeq = new int[MAX_CHAR_NUM];
 			int msgIdx = 0;
 			int rawMsgLen = rawMsgStr.Length;
+			fnc1Positions.Clear();
 			for (int i = 0; i < rawMsgLen; i++) {
 				char chVal = rawMsgStr[i];
 				int offset = 0;
@@ -93,13 +96,12 @@ namespace OnBarcode.Barcode.Inner.message {
 					} else {
 						ctrlFuncMgr.addCtrlItem(resMsgVal[1], resMsgVal[2], msgIdx);
 					}
-					// Only tilde and SJIS escapes also put a data value in the message, and
-					// "[FNC1]" its function value. Other escapes are recorded solely in
-					// ctrlFuncMgr at the current message position.
+					// Only tilde and SJIS escapes also put a data value in the message. Other
+					// escapes are recorded solely in ctrlFuncMgr at the current message position.
 					if (resMsgVal[1] == ENCODE_TILDE_VALUE || resMsgVal[1] == ENCODE_SJIS_VALUE) {
 						tmpMsgValSeq[msgIdx++] = resMsgVal[2];
 					} else if (resMsgVal[1] == ENCODE_FNC1_VALUE) {
-						tmpMsgValSeq[msgIdx++] = ENCODE_FNC1_VALUE;
+						fnc1Positions.Add(msgIdx);
 					}
 				} else {
 					tmpMsgValSeq[msgIdx++] = chVal;
@@ -345,6 +347,23 @@ namespace OnBarcode.Barcode.Inner.message {
 
 		public int[] getMsgValSeq() {
 			return this.msgValSeq;
+		}
+
+		/// <summary>
+		/// The message values with ENCODE_FNC1_VALUE where each "[FNC1]" stood, for the
+		/// symbologies that carry FNC1 in their data.
+		/// </summary>
+		public int[] getMsgValSeqWithFNC1() {
+			int[] seq = new int[msgValSeq.Length + fnc1Positions.Count];
+			for (int i = 0, k = 0; i < seq.Length; i++) {
+				if (k < fnc1Positions.Count && fnc1Positions[k] == i - k) {
+					seq[i] = ENCODE_FNC1_VALUE;
+					k++;
+				} else {
+					seq[i] = msgValSeq[i - k];
+				}
+			}
+			return seq;
 		}
 
 		public String getMsgValSeqStr() {
