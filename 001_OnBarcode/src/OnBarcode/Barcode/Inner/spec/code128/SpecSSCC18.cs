@@ -1,4 +1,5 @@
 using Code128;
+using OnBarcode.Barcode.Inner.message;
 
 namespace OnBarcode.Barcode.Inner.spec.code128
 {
@@ -25,12 +26,12 @@ namespace OnBarcode.Barcode.Inner.spec.code128
 
 		/// <summary>
 		/// Write 17 digits as "(00)", the digits and their modulo 10 check digit (weights 3 and 1
-		/// from the right), and mark the identifier as GS1-128 does; any other length gives an
-		/// empty message.
+		/// from the right), and mark the identifier as GS1-128 does; function values are dropped
+		/// and any other length gives an empty message.
 		/// </summary>
 		public override int[] validate(int[] srcValSeq)
 		{
-			int[] digits = base.validate(srcValSeq);
+			int[] digits = UserInput.filterFunctionCharacter(srcValSeq);
 			if (digits.Length != 17)
 			{
 				return new int[0];
