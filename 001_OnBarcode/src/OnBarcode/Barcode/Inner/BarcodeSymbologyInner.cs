@@ -10,6 +10,7 @@ using SpecFactory = OnBarcode.Barcode.Inner.spec.cy;
 using UpcEanSpec = OnBarcode.Barcode.Inner.spec.upcean.Macrobject;
 using CodabarSpec = OnBarcode.Barcode.Inner.spec.codabar.cq;
 using Pdf417Spec = OnBarcode.Barcode.Inner.spec.pdf417.SpecPDF417;
+using MicroPdf417Spec = OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417;
 using DataMatrixSpec = OnBarcode.Barcode.Inner.spec.datamatrix.SpecDataMatrix;
 using QRCodeSpec = OnBarcode.Barcode.Inner.spec.qrcode.SpecQRCode;
 
@@ -693,6 +694,17 @@ namespace OnBarcode.Barcode.Inner
 					// 131077. QR Code adds no file ID item here.
 					int at = (this.symbolIndex << 16) + this.symbolCount;
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+				}
+			}
+			else if (spec.getType() == 104)
+			{	// MicroPDF417
+				((MicroPdf417Spec)spec).dataMode = this.dataMode;
+				((MicroPdf417Spec)spec).version = this.version;
+				if (this.macro)
+				{	// macro MicroPDF417, packed as for PDF417
+					int at = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
 				}
 			}
 			return 0;
