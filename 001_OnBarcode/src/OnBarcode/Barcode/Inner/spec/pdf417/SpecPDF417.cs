@@ -87,6 +87,7 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 		public SpecPDF417()
 		{
 			type = 101;
+			typeTwoWidth = false;
 			featureChecksum = BasicSpec.FEATURE_REQUIRED;
 			featureQuietZone = BasicSpec.FEATURE_REQUIRED;
 			featureBearerBar = BasicSpec.FEATURE_UNSUPPORTED;
@@ -586,6 +587,10 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			if (tmp.Count % 2 != 0)
 			{
 				cw.Add((int)tmp[tmp.Count - 1] * 30 + SW_PS);
+				if (subMode == SUB_PUNCT)
+				{	// the pad is PAL in the punctuation sub-mode
+					subMode = SUB_ALPHA;
+				}
 			}
 			return subMode;
 		}
