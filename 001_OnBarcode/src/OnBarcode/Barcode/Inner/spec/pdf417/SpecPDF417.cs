@@ -83,6 +83,11 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 		/// </summary>
 		protected int rows;
 		protected int columns;
+		/// <summary>
+		/// PDF417 data starts in text compaction; MicroPDF417 data in byte compaction, so it
+		/// latches to text first.
+		/// </summary>
+		protected bool startsInText = true;
 
 		public SpecPDF417()
 		{
@@ -128,7 +133,7 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			}
 			else
 			{
-				encodeAuto(msg, dataMode == MODE_TEXT, cw);
+				encodeAuto(msg, dataMode == MODE_TEXT, startsInText, cw);
 			}
 			macroBlock = createMacroBlock(userInput.getCtrlFuncMgr());
 			return (int[])cw.ToArray(typeof(int));
@@ -360,12 +365,12 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 		/// <summary>
 		/// Automatic compaction: numeric for 13 digits or more, text for 5 text characters or more
 		/// (or all of the message), byte for the rest. In text mode only text and byte shifts.
+		/// inText tells whether the data starts in text compaction.
 		/// </summary>
-		private static void encodeAuto(int[] msg, bool textOnly, ArrayList cw)
+		private static void encodeAuto(int[] msg, bool textOnly, bool inText, ArrayList cw)
 		{
 			int p = 0;
 			int subMode = SUB_ALPHA;
-			bool inText = true;
 			while (p < msg.Length)
 			{
 				int n = textOnly ? 0 : countDigits(msg, p);
