@@ -523,6 +523,13 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 					{
 						tmp.Add(ch == ' ' ? 26 : ch - 'a');
 					}
+					else if (upper && idx + 1 < count && msg[p + idx + 1] >= 'A' && msg[p + idx + 1] <= 'Z')
+					{	// two capitals or more: latch through mixed to alpha
+						subMode = SUB_ALPHA;
+						tmp.Add(SW_ML);
+						tmp.Add(SW_AL);
+						continue;
+					}
 					else if (upper)
 					{
 						tmp.Add(SW_AS);
