@@ -10,7 +10,6 @@ using SpecFactory = OnBarcode.Barcode.Inner.spec.cy;
 using UpcEanSpec = OnBarcode.Barcode.Inner.spec.upcean.Macrobject;
 using CodabarSpec = OnBarcode.Barcode.Inner.spec.codabar.cq;
 using Pdf417Spec = OnBarcode.Barcode.Inner.spec.pdf417.SpecPDF417;
-using MicroPdf417Spec = OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417;
 using DataMatrixSpec = OnBarcode.Barcode.Inner.spec.datamatrix.SpecDataMatrix;
 using QRCodeSpec = OnBarcode.Barcode.Inner.spec.qrcode.SpecQRCode;
 
@@ -698,8 +697,8 @@ namespace OnBarcode.Barcode.Inner
 			}
 			else if (spec.getType() == 104)
 			{	// MicroPDF417
-				((MicroPdf417Spec)spec).dataMode = this.dataMode;
-				((MicroPdf417Spec)spec).version = this.version;
+				((OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417)spec).dataMode = this.dataMode;
+				((OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417)spec).version = this.version;
 				if (this.macro)
 				{	// macro MicroPDF417, packed as for PDF417
 					int at = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
