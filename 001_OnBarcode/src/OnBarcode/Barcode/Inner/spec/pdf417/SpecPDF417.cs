@@ -13,9 +13,9 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 	public class SpecPDF417 : BasicSpec
 	{
 		// data modes, as PDF417DataMode numbers them; Customer (4) encodes as Auto
-		protected const int MODE_TEXT = 1;
-		protected const int MODE_NUMERIC = 2;
-		protected const int MODE_BYTE = 3;
+		private const int MODE_TEXT = 1;
+		private const int MODE_NUMERIC = 2;
+		private const int MODE_BYTE = 3;
 
 		// mode latches, shifts and macro codewords
 		protected const int LATCH_TEXT = 900;
