@@ -1,6 +1,10 @@
 using System.Drawing;
 using ZXing;
 using ZXing.Common;
+using Xunit;
+
+// GDI+ objects such as the symbol classes' default fonts are not safe to share between threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace OnBarcode.Tests
 {
