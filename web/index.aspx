@@ -4,7 +4,7 @@
 <html>
 <head><title>OnBarcode web-form controls</title></head>
 <body>
-	<p><barcode:LinearWebForm runat="server" Type="CODE11" Data="0123-4567" X="2" /></p>
+	<p><barcode:LinearWebForm runat="server" Type="EAN13" Data="400638133393" X="2" /></p>
 	<p><barcode:MicroPDF417WebForm runat="server" Data="MicroPDF417" X="2" /></p>
 </body>
 </html>
