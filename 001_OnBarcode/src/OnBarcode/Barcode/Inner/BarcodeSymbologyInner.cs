@@ -677,6 +677,7 @@ namespace OnBarcode.Barcode.Inner
 				((QRCodeSpec)spec).dataMode = this.dataMode;
 				((QRCodeSpec)spec).version = this.version;
 				((QRCodeSpec)spec).ecl = this.ecl;
+				((QRCodeSpec)spec).parity = this.parity;
 				// An ECI item is added only when the value differs from the default of 3. Setting
 				// ECI back to 3 therefore adds no ECI item.
 				if (this.eci != DEFAULT_ECI)
@@ -685,7 +686,7 @@ namespace OnBarcode.Barcode.Inner
 				}
 				if (this.fnc1Mode != NO_FNC1)
 				{	// need FNC1 functionality processing
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_FNC1, this.applicationIndicator, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == 1 ? MessageInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
 				}
 				if (this.structuredAppend)
 				{	// structure append
@@ -694,6 +695,11 @@ namespace OnBarcode.Barcode.Inner
 					int at = (this.symbolIndex << 16) + this.symbolCount;
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
 				}
+			}
+			else if (spec.getType() == 105)
+			{	// Micro QR Code
+				((QRCodeSpec)spec).dataMode = this.dataMode;
+				((QRCodeSpec)spec).version = this.version;
 			}
 			return 0;
 		}

@@ -33,6 +33,7 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.QRCODE: return new qrcode.SpecQRCode();
 
 				// MicroPDF417 and Micro QR Code
+				case 105: return new qrcode.SpecMicroQRCode();
 
 				default: return null;
 			}
