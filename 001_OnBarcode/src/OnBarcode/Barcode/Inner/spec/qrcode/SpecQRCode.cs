@@ -18,9 +18,8 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 		public const int MODE_ALPHANUMERIC = 2;
 		public const int MODE_BYTE = 3;
 		public const int MODE_KANJI = 4;
-		public const int MODE_CUSTOMER = 5;
 
-		/// <summary>Encodation mode, as QRCodeDataMode numbers them.</summary>
+		/// <summary>Encodation mode, as QRCodeDataMode numbers them; Customer encodes as Auto.</summary>
 		public int dataMode;
 		/// <summary>Version 1 to 40; after convertCodeword, the version the symbol takes.</summary>
 		public int version;
@@ -30,7 +29,7 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 		public int parity;
 
 		/// <summary>Values of the alphanumeric mode, in the order of the standard.</summary>
-		protected const string ALPHANUMERIC_CHARS = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ $%*+-./:";
+		private const string ALPHANUMERIC_CHARS = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ $%*+-./:";
 
 		// Segment modes, the index of the tables below: numeric, alphanumeric, byte, Kanji.
 		private static readonly int[] MODE_INDICATOR = { 1, 2, 4, 8 };
@@ -56,7 +55,7 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 		private static readonly int[] FORMAT_LEVEL_BITS = { 1, 0, 3, 2 };
 
 		/// <summary>Whether FNC1 is in effect: a '%' in alphanumeric mode is then doubled.</summary>
-		protected bool fnc1;
+		private bool fnc1;
 		/// <summary>Dark modules of the symbol being drawn.</summary>
 		protected bool[,] modules;
 		/// <summary>Modules of the function patterns, which take no data and no mask.</summary>
@@ -168,7 +167,7 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 			if (fnc1Item != null)
 			{
 				if (fnc1Item.getType() != UserInput.ENCODE_FNC1_2ND_VALUE)
-				{
+				{	// first position, also for a plain [FNC1] escape
 					appendBits(bits, 5, 4);
 				}
 				else
@@ -832,7 +831,7 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 		/// <summary>
 		/// Whether mask pattern <paramref name="mask"/> turns the module at a row and column.
 		/// </summary>
-		protected static bool maskBit(int mask, int r, int c)
+		private static bool maskBit(int mask, int r, int c)
 		{
 			switch (mask)
 			{
