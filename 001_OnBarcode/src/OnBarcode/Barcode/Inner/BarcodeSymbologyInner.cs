@@ -696,6 +696,17 @@ namespace OnBarcode.Barcode.Inner
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
 				}
 			}
+			else if (spec.getType() == 104)
+			{	// MicroPDF417
+				((OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417)spec).dataMode = this.dataMode;
+				((OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417)spec).version = this.version;
+				if (this.macro)
+				{	// macro MicroPDF417, packed as for PDF417
+					int at = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
+				}
+			}
 			else if (spec.getType() == 105)
 			{	// Micro QR Code
 				((QRCodeSpec)spec).dataMode = this.dataMode;

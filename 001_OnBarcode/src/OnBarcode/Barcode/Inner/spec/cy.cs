@@ -21,9 +21,41 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.RM4SCC: return new Symbologies.AlphanumericSymbology();
 
 				// UPC/EAN family
+				case IBarcode.EAN8: return new upcean.a.k.Barcode2();
+				case IBarcode.EAN8_2: return new upcean.a.k.Barcode2_2();
+				case IBarcode.EAN8_5: return new upcean.b.Barcode2_5();
+				case IBarcode.EAN13: return new upcean.a.Barcode13();
+				case IBarcode.EAN13_2: return new upcean.a.Barcode13_2();
+				case IBarcode.EAN13_5: return new upcean.b.Barcode5();
+				case IBarcode.ISBN: return new upcean.a.Barcode13(IBarcode.ISBN);
+				case IBarcode.ISBN_2: return new Barcodes.Issn.ValidatingSymbology();
+				case IBarcode.ISBN_5: return new upcean.b.Barcode5(IBarcode.ISBN_5);
+				case IBarcode.ISSN: return new Barcodes.Issn.IssnBarcode();
+				case IBarcode.ISSN_2: return new upcean.l.Barcode5_2();
+				case IBarcode.ISSN_5: return new Barcodes.Issn.IssnSupplementBarcode();
+				case IBarcode.UPCA: return new upcean.l.BarcodeUPCA();
+				case IBarcode.UPCA_2: return new upcean.m.BarcodeUPCA_2();
+				case IBarcode.UPCA_5: return new upcean.m.BarcodeUPCA_5();
+				case IBarcode.UPCE: return new upcean.n.BarcodeUPCE();
+				case IBarcode.UPCE_2: return new Barcodes.Issn.FilteredSymbology();
+				case IBarcode.UPCE_5: return new upcean.n.BarcodeUPCE_2();
 
 				// Code 128, 2 of 5, Code 39, Code 93 and Codabar
 				case IBarcode.CODABAR: return new codabar.cq();
+				case IBarcode.CODE128: return new code128.SpecCode128();
+				case IBarcode.CODE128A: return new Code128.Code128Symbology();
+				case IBarcode.CODE128B: return new code128.SpecCode128B();
+				case IBarcode.CODE128C: return new code128.SpecCode128C();
+				case IBarcode.EAN128: return new Code128.Code128Encoder();
+				case IBarcode.SSCC18: return new code128.SpecSSCC18();
+				case IBarcode.CODE2OF5: return new code25.SpecCode2of5();
+				case IBarcode.INTERLEAVED25: return new code25.SpecInterleaved25();
+				case IBarcode.ITF14: return new code25.SpecITF14();
+				case IBarcode.IDENTCODE: return new code25.SpecIdentcode();
+				case IBarcode.LEITCODE: return new code25.SpecLeitcode();
+				case IBarcode.CODE39: return new code39.SpecCode39();
+				case IBarcode.CODE39EX: return new code39.SpecCode39Ex();
+				case IBarcode.CODE93: return new code93.SpecCode93();
 
 				// MSI, postal symbologies and GS1 DataBar
 
@@ -33,6 +65,7 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.QRCODE: return new qrcode.SpecQRCode();
 
 				// MicroPDF417 and Micro QR Code
+				case 104: return new pdf417.SpecMicroPDF417();
 				case 105: return new qrcode.SpecMicroQRCode();
 
 				default: return null;
