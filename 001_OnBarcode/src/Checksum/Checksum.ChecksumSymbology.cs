@@ -1,3 +1,8 @@
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.msi;
+using OnBarcode.Barcode.Inner.spec.util;
 namespace Checksum
 {
     /// <summary>
@@ -7,8 +12,8 @@ namespace Checksum
     {
         public ChecksumSymbology()
         {
-            jm = 34;
-            kc = aa.BarcodeSymbology.jl;
+            type = 34;
+            featureChecksum = BasicSpec.FEATURE_REQUIRED;
         }
 
         public sealed override int[] appendCheckSum(int[] codewordSeq)
@@ -17,16 +22,16 @@ namespace Checksum
             return mb(withFirstChecksum);
         }
 
-        public override Rendering.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+        public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
         {
-            if (jz)
+            if (showCheckSumChar)
             {
                 msgSeqVal = appendCheckSum(msgSeqVal);
             }
-            Rendering.HumanReadableText[] texts = new Rendering.HumanReadableText[1];
-            texts[0] = new Rendering.HumanReadableText();
-            texts[0].textStr = F.CodewordTextConverter.convertToString(msgSeqVal);
-            texts[0].distanceY = ka;
+            PaintableText[] texts = new PaintableText[1];
+            texts[0] = new PaintableText();
+            texts[0].textStr = ConvertUtil.convertToString(msgSeqVal);
+            texts[0].distanceY = textMarginInPixel;
             return texts;
         }
     }

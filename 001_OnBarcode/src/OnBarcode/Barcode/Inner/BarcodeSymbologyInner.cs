@@ -635,6 +635,12 @@ namespace OnBarcode.Barcode.Inner
 				this.spec.setDescenderFullRatio(this.shortTallRatio);
 			}
 
+			if (spec.getType() == 48)
+			{	// GS1 DataBar
+				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).compositeSymbol = this.compositeSymbol;
+				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).segmentWidth = this.segmentWidth;
+			}
+
 			if (spec.getType() == 101)
 			{	// PDF417
 				((Pdf417Spec)spec).dataMode = this.dataMode;

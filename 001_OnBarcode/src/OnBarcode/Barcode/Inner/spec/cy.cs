@@ -26,6 +26,15 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.CODABAR: return new codabar.cq();
 
 				// MSI, postal symbologies and GS1 DataBar
+				case IBarcode.MSI: return new msi.SpecMSI();
+				case IBarcode.MSI10: return new msi.SpecMSI10();
+				case IBarcode.MSI11: return new msi.SpecMSI11();
+				case IBarcode.MSI1010: return new Checksum.ChecksumSymbology();
+				case IBarcode.MSI1110: return new msi.SpecMSI1110();
+				case IBarcode.POSTNET: return new postal.SpecPostnet();
+				case IBarcode.PLANET: return new postal.SpecPlanet();
+				case IBarcode.ONECODE: return new postal.SpecOneCode();
+				case IBarcode.DATABAR: return new databar.SpecDataBar();
 
 				// 2D symbologies
 				case IBarcode.PDF417: return new pdf417.SpecPDF417();
