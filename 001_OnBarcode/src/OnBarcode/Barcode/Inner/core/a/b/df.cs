@@ -338,8 +338,9 @@ namespace OnBarcode.Barcode.Inner.core.a.b
 						pb.height = barH;
 						break;
 					case AbstractBar.TYPEEX_TRACKER:
-						pb.y = bottom - h + (h - barH) / 2;
-						pb.height = barH;
+						// both edges rounded as the ascender's and descender's, so that they meet
+						pb.y = bottom - h + (int) Math.Round(h * (1 - bar.getHeightRatio()) / 2);
+						pb.height = bottom - h + (int) Math.Round(h * (1 + bar.getHeightRatio()) / 2) - pb.y;
 						break;
 					default:
 						pb.y = bottom - h;
@@ -396,6 +397,14 @@ namespace OnBarcode.Barcode.Inner.core.a.b
 						continue;
 					}
 					t.updateLocation();
+					// updateLocation measures from the top of the first bar of the range, which
+					// for 4-state bars may start below the highest bar
+					int top = t.parentSymbol[t.startBarId].y;
+					for (int i = t.startBarId; i <= t.stopBarId; i++)
+					{
+						top = Math.Min(top, t.parentSymbol[i].y);
+					}
+					t.y += top - t.parentSymbol[t.startBarId].y;
 					t.y += t.y >= bh ? bearerTop : (t.y < 0 ? -bearerTop : 0);
 					minX = Math.Min(minX, t.x);
 					maxX = Math.Max(maxX, t.x + t.width);
