@@ -177,21 +177,23 @@ namespace b
 					float fit = MIN_MESSAGE_SIZE * (image.Width / copies - MESSAGE_SPACING) / (smallestWidth - MESSAGE_SPACING);
 					textFont = new Font(this.fontName, Math.Max(MIN_MESSAGE_SIZE, Math.Min(fit, 16f)), this.fontStyle, GraphicsUnit.Pixel);
 				}
-				SizeF text = measure.MeasureString(this.content, textFont);
+				// A message wider than its share of the image wraps onto more lines.
+				float slot = (float) image.Width / copies;
+				SizeF text = measure.MeasureString(this.content, textFont, (int) slot);
 				int band = (int) Math.Ceiling(text.Height) + 2;
 				Bitmap result = new Bitmap(image.Width, image.Height + band, PixelFormat.Format24bppRgb);
 				using (Graphics g = Graphics.FromImage(result))
 				using (SolidBrush brush = new SolidBrush(this.color))
+				using (StringFormat centred = new StringFormat())
 				{
+					centred.Alignment = StringAlignment.Center;
 					g.Clear(this.getBackgroundColor());
 					int imageY = this.position == 1 ? 0 : band;
 					int bandY = this.position == 1 ? image.Height : 0;
 					g.DrawImage(image, 0, imageY, image.Width, image.Height);
-					float slot = (float) image.Width / copies;
 					for (int i = 0; i < copies; i++)
 					{
-						float x = i * slot + Math.Max(0f, (slot - text.Width) / 2);
-						g.DrawString(this.content, textFont, brush, x, bandY + 1);
+						g.DrawString(this.content, textFont, brush, new RectangleF(i * slot, bandY + 1, slot, band), centred);
 					}
 				}
 				return result;
