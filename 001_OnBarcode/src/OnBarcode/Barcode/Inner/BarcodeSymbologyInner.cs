@@ -635,6 +635,12 @@ namespace OnBarcode.Barcode.Inner
 				this.spec.setDescenderFullRatio(this.shortTallRatio);
 			}
 
+			if (spec.getType() == 48)
+			{	// GS1 DataBar
+				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).compositeSymbol = this.compositeSymbol;
+				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).segmentWidth = this.segmentWidth;
+			}
+
 			if (spec.getType() == 101)
 			{	// PDF417
 				((Pdf417Spec)spec).dataMode = this.dataMode;
@@ -677,6 +683,7 @@ namespace OnBarcode.Barcode.Inner
 				((QRCodeSpec)spec).dataMode = this.dataMode;
 				((QRCodeSpec)spec).version = this.version;
 				((QRCodeSpec)spec).ecl = this.ecl;
+				((QRCodeSpec)spec).parity = this.parity;
 				// An ECI item is added only when the value differs from the default of 3. Setting
 				// ECI back to 3 therefore adds no ECI item.
 				if (this.eci != DEFAULT_ECI)
@@ -685,7 +692,7 @@ namespace OnBarcode.Barcode.Inner
 				}
 				if (this.fnc1Mode != NO_FNC1)
 				{	// need FNC1 functionality processing
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_FNC1, this.applicationIndicator, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == 1 ? MessageInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
 				}
 				if (this.structuredAppend)
 				{	// structure append
@@ -705,6 +712,11 @@ namespace OnBarcode.Barcode.Inner
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
 				}
+			}
+			else if (spec.getType() == 105)
+			{	// Micro QR Code
+				((QRCodeSpec)spec).dataMode = this.dataMode;
+				((QRCodeSpec)spec).version = this.version;
 			}
 			return 0;
 		}
