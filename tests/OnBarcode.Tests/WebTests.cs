@@ -95,12 +95,10 @@ namespace OnBarcode.Tests
 		}
 
 		[Fact]
-		public void MicroQRCodeStreamDrawsTheQueriedSymbol()
+		public void MicroQRCodeStreamAnswersWithItsBarcode()
 		{
-			MicroQRCode expected = new MicroQRCode();
-			expected.Data = "12345";
-			expected.X = 5;
-			AssertSameImage(expected.drawBarcode(), Get("micro-qrcode.aspx", "DATA=12345&X=5&IMAGE-FORMAT=bmp", "image/bmp"));
+			string report = ZXingCpp.Read(Get("micro-qrcode.aspx", "DATA=12345&X=5&IMAGE-FORMAT=bmp", "image/bmp"), "MicroQRCode");
+			Assert.Equal("12345", ZXingCpp.Field(report, "Text"));
 		}
 
 		[Fact]

@@ -97,7 +97,8 @@ namespace OnBarcode.Tests
 			MicroQRCodeWinForm control = new MicroQRCodeWinForm();
 			control.Data = "12345";
 			control.X = 4;
-			PaintAndSave(control, control.drawBarcode, control.SaveAsImage, ImageFormat.Png);
+			string report = ZXingCpp.Read(PaintAndSave(control, control.drawBarcode, control.SaveAsImage, ImageFormat.Png), "MicroQRCode");
+			Assert.Equal("12345", ZXingCpp.Field(report, "Text"));
 		}
 	}
 }
