@@ -132,7 +132,6 @@ namespace OnBarcode.Barcode.WinForms
             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             pdf417.Resolution = oldResolution;
 
-
             // The image is already turned for 90 and 270 degrees, so its sides are the control's.
             base.Width = image.Width;
             base.Height = image.Height;
