@@ -221,6 +221,39 @@ namespace OnBarcode.Tests
 			Assert.Equal(linear.getGeneratedImageWidthInPixel(), image.Width);
 		}
 
+		[Fact]
+		public void BarcodeWidthFitsTheModulesOrAlignsTheSymbol()
+		{
+			Linear natural = Code11("12-3");
+			int naturalBars = ScanBars(natural.drawBarcode(), natural).Length;
+			Linear fitted = Code11("12-3");
+			fitted.BarcodeWidth = 400;
+			fitted.AutoResize = true;
+			Bitmap fittedImage = fitted.drawBarcode();
+			Linear right = Code11("12-3");
+			right.BarcodeWidth = 400;
+			right.BarAlignment = AlignmentHori.Right;
+			Bitmap rightImage = right.drawBarcode();
+
+			Assert.Equal(400, fittedImage.Width);
+			Assert.True(ScanBars(fittedImage, fitted).Length > naturalBars * 3 / 2);
+			Assert.Equal(400, rightImage.Width);
+			string row = ScanBars(rightImage, right);
+			Assert.Equal(naturalBars, row.Length);
+			Assert.Equal(400 - 20, RowStart(rightImage, right) + row.Length);
+		}
+
+		private static int RowStart(Bitmap image, Linear linear)
+		{
+			int y = image.Height - linear.getGeneratedImageHeightInPixel() + 5;
+			int x = 0;
+			while (image.GetPixel(x, y).GetBrightness() >= 0.5f)
+			{
+				x++;
+			}
+			return x;
+		}
+
 		[Theory]
 		[InlineData(Rotate.Rotate90)]
 		[InlineData(Rotate.Rotate180)]
