@@ -200,6 +200,35 @@ namespace OnBarcode.Tests
 			Assert.Equal(ImageFormat.Png.Guid, new Bitmap(file).RawFormat.Guid);
 		}
 
+		/// <summary>
+		/// A stream that only goes forward, as a web response does.
+		/// </summary>
+		private class ForwardOnlyStream : MemoryStream
+		{
+			public override bool CanSeek
+			{
+				get { return false; }
+			}
+
+			public override long Seek(long offset, SeekOrigin loc)
+			{
+				throw new System.NotSupportedException();
+			}
+		}
+
+		[Fact]
+		public void TiffGoesIntoAStreamThatCannotSeek()
+		{
+			Linear linear = Code11("0123-4567");
+			linear.Format = ImageFormat.Tiff;
+			ForwardOnlyStream stream = new ForwardOnlyStream();
+			linear.drawBarcode(stream);
+			Bitmap tiff = new Bitmap(new MemoryStream(stream.ToArray()));
+
+			Assert.Equal(ImageFormat.Tiff.Guid, tiff.RawFormat.Guid);
+			Assert.Equal(ScanBars(linear.drawBarcode(), linear), ScanBars(tiff, linear));
+		}
+
 		[Theory]
 		[InlineData(UnitOfMeasure.PIXEL, 72, 3f, 50f, 3, 50)]
 		[InlineData(UnitOfMeasure.CM, 254, 0.05f, 1f, 5, 100)]

@@ -130,9 +130,18 @@ namespace b
 		public new void renderBarcode(Stream stream, ImageFormat format)
 		{
 			Bitmap image = this.renderBarcode();
-			if (image != null)
+			if (image != null && stream.CanSeek)
 			{
 				image.Save(stream, format);
+			}
+			else if (image != null)
+			{
+				// GDI+ encoders such as TIFF's seek back in what they write
+				using (MemoryStream buffer = new MemoryStream())
+				{
+					image.Save(buffer, format);
+					buffer.WriteTo(stream);
+				}
 			}
 		}
 
