@@ -126,6 +126,19 @@ namespace OnBarcode.Tests
 			Assert.Equal(expected, result.Text);
 		}
 
+		[Fact]
+		public void DataBarCompositeSymbolAddsTheLinkageFlagToTheValue()
+		{
+			// ZXing.Net reads the value of the pairs, 4537077 * left + right, as the digits before
+			// its own check digit: with the linkage flag it is 10^13 plus the 13 digits.
+			Linear linear = Postal(BarcodeType.DATABAR, "2609117300458");
+			linear.CompositeSymbol = true;
+			Result result = Reader.Read(linear.drawBarcode(), BarcodeFormat.RSS_14);
+
+			Assert.NotNull(result);
+			Assert.Equal("12609117300458", result.Text.Substring(0, 14));
+		}
+
 		[Theory]
 		[InlineData(BarcodeType.POSTNET, "5555A", 4)]
 		[InlineData(BarcodeType.POSTNET, "123456", 4)]

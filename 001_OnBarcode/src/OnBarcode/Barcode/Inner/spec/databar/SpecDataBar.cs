@@ -100,11 +100,12 @@ namespace OnBarcode.Barcode.Inner.spec.databar
 			{
 				return null;
 			}
-			long value = compositeSymbol ? 10000000000000L : 0;
+			long value = 0;
 			for (int i = 0; i < 13; i++)
 			{
 				value = value * 10 + codewordSeq[i] - '0';
 			}
+			value += compositeSymbol ? 10000000000000L : 0;
 			long left = value / 4537077, right = value % 4537077;
 			int[] characters = { (int) (left / 1597), (int) (left % 1597), (int) (right / 1597), (int) (right % 1597) };
 
