@@ -447,8 +447,11 @@ namespace OnBarcode.Barcode.Inner.core.a.b
 		{
 			graphics.SmoothingMode = SmoothingMode.None;
 			graphics.Clear(backColor);
-			int ox = leftMargin + alignX;
-			int oy = topMargin + alignY;
+			// margins clockwise from the left: the image turns afterwards, so the one painted on
+			// each side here is the one that lands on its own side of the final image
+			int[] margins = { leftMargin, topMargin, rightMargin, bottomMargin };
+			int ox = margins[(4 - rotate) % 4] + alignX;
+			int oy = margins[(5 - rotate) % 4] + alignY;
 			using (SolidBrush fore = new SolidBrush(foreColor))
 			{
 				if (is2D())
