@@ -344,7 +344,7 @@ namespace OnBarcode.Tests
 				for (int x = 0; x < image.Width; x++)
 				{
 					Color c = image.GetPixel(x, y);
-					red += c.R > 150 && c.G < 100 && c.B < 100 ? 1 : 0;
+					red += c.R - c.G > 100 && c.R - c.B > 100 ? 1 : 0;
 				}
 			}
 
