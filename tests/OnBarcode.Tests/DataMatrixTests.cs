@@ -126,6 +126,7 @@ namespace OnBarcode.Tests
 
 		[Theory]
 		[InlineData(true, "AB~067", "ABC")]
+		[InlineData(true, "AB~600067", "ABC")]
 		[InlineData(false, "AB~067", "AB~067")]
 		public void TildeEscapesFollowProcessTilde(bool processTilde, string data, string expected)
 		{

@@ -137,8 +137,9 @@ namespace OnBarcode.Barcode.Inner.message {
 			int[] resMsgValF;
 			int[] resMsgValG;
 
-			// The one-digit forms ~3, ~5 and ~6 are tried first. For example, "~5" maps to
-			// ENCODE_MACRO_5_VALUE and returns offset 1.
+			// The one-digit forms ~3, ~5 and ~6 are tried first, except that "~6" followed by a
+			// six-digit character form such as "~600065" is left to that form. For example, "~5"
+			// maps to ENCODE_MACRO_5_VALUE and returns offset 1.
 			if (idx < msgLen - 1 && _checkRange(idx + 1, 1)) {
 				int value = _getNumFromRawMsg(idx + 1, 1);
 				if (value == 3) {
@@ -153,7 +154,7 @@ namespace OnBarcode.Barcode.Inner.message {
 					resMsgValB[1] = ENCODE_MACRO_5_VALUE;
 					Array.Copy(resMsgValB, 0, resMsgVal, 0, resMsgValB.Length);
 					return 1;
-				} else if (value == 6) {
+				} else if (value == 6 && !(idx < msgLen - 6 && _checkRange(idx + 1, 6) && _isInRange(_getNumFromRawMsg(idx + 1, 6) - 600000))) {
 					resMsgValC = new int[2];
 					resMsgValC[0] = 1;
 					resMsgValC[1] = ENCODE_MACRO_6_VALUE;
