@@ -272,14 +272,11 @@ namespace OnBarcode.Barcode
 		/// </summary> 
 		public void drawBarcode(System.String filename)
 		{
-			// FileMode.Create truncates an existing file of the same name.
-			System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
-			this.drawBarcode(((System.IO.Stream) fs));
-			// If drawing throws, execution never reaches this close and the file handle stays open
-			// until finalization.
-			if (fs != null)
+			// FileMode.Create truncates an existing file of the same name. The file is closed
+			// even when drawing throws.
+			using (System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
 			{
-				fs.Close();
+				this.drawBarcode(((System.IO.Stream) fs));
 			}
 		}
 		

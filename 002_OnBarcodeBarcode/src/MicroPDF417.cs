@@ -160,15 +160,10 @@ namespace OnBarcode.Barcode
 		{
 			// FileMode.Create truncates an existing file, so a failed render can leave an empty or
 			// partial file behind.
-			FileStream fileStream = System.IO.File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
-
-			this.drawBarcode(fileStream);
-
-			// The stream is closed only when drawBarcode returns normally; if rendering throws,
-			// the handle stays open until finalization.
-			if (fileStream != null)
+			// The stream is closed whether drawBarcode returns normally or throws.
+			using (FileStream fileStream = System.IO.File.Open(filename, FileMode.Create, FileAccess.ReadWrite))
 			{
-				fileStream.Close();
+				this.drawBarcode(fileStream);
 			}
 		}
 

@@ -213,10 +213,8 @@ namespace OnBarcode.Barcode {
         public void drawBarcode (String filename) {
             // FileMode.Create replaces an existing file of the same name, truncating it before the
             // image is written.
-            FileStream fileStream = File.Open (filename, FileMode.Create, FileAccess.ReadWrite);
-            this.drawBarcode (fileStream);
-            if (fileStream != null) {
-                fileStream.Close ();
+            using (FileStream fileStream = File.Open (filename, FileMode.Create, FileAccess.ReadWrite)) {
+                this.drawBarcode (fileStream);
             }
         }
 

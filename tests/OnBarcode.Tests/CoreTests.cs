@@ -229,6 +229,26 @@ namespace OnBarcode.Tests
 			Assert.Equal(ScanBars(linear.drawBarcode(), linear), ScanBars(tiff, linear));
 		}
 
+		// A draw to a file that throws (here with no data) still closes the file it opened.
+		[Theory]
+		[InlineData(typeof(Linear))]
+		[InlineData(typeof(QRCode))]
+		[InlineData(typeof(MicroQRCode))]
+		[InlineData(typeof(DataMatrix))]
+		[InlineData(typeof(PDF417))]
+		[InlineData(typeof(MicroPDF417))]
+		public void AFailedDrawToAFileClosesTheFile(System.Type symbol)
+		{
+			string file = Path.Combine(Path.GetTempPath(), "onbarcode-failed-" + symbol.Name + ".png");
+			object barcode = System.Activator.CreateInstance(symbol);
+			symbol.GetProperty("Data").SetValue(barcode, null);
+
+			Assert.ThrowsAny<System.Exception>(() => symbol.GetMethod("drawBarcode", new[] { typeof(string) }).Invoke(barcode, new object[] { file }));
+			using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+			{
+			}
+		}
+
 		[Theory]
 		[InlineData(UnitOfMeasure.PIXEL, 72, 3f, 50f, 3, 50)]
 		[InlineData(UnitOfMeasure.CM, 254, 0.05f, 1f, 5, 100)]

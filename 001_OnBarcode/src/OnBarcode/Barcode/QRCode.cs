@@ -157,11 +157,9 @@ namespace OnBarcode.Barcode
 
         public void drawBarcode(string filename)
         {
-            FileStream output = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
-            this.drawBarcode(output);
-            if (output != null)
+            using (FileStream output = File.Open(filename, FileMode.Create, FileAccess.ReadWrite))
             {
-                output.Close();
+                this.drawBarcode(output);
             }
         }
 

@@ -871,8 +871,8 @@ namespace OnBarcode.Barcode.Inner
 			}
 			try
 			{
-				// OpenOrCreate opens a file that already exists rather than replacing it.
-				System.IO.FileStream file = System.IO.File.Open(fileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+				// Create truncates a file that already exists, so no bytes of it stay after the image.
+				System.IO.FileStream file = System.IO.File.Open(fileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 				// draw image to disk
 				if (this.image != null)
 				{
