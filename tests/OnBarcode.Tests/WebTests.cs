@@ -79,7 +79,7 @@ namespace OnBarcode.Tests
 		[InlineData("linear.aspx", "TYPE=10&DATA=400638133393&X=2&FORMAT=gif", "image/gif", BarcodeFormat.EAN_13, "4006381333931")]
 		[InlineData("qrcode.aspx", "DATA=Web+QR&X=4&IMAGE-FORMAT=bmp", "image/bmp", BarcodeFormat.QR_CODE, "Web QR")]
 		[InlineData("datamatrix.aspx", "DATA=Web+Data+Matrix&X=4&IMAGE-FORMAT=png", "image/png", BarcodeFormat.DATA_MATRIX, "Web Data Matrix")]
-		[InlineData("pdf417.aspx", "DATA=Web+PDF417&X=2&IMAGE-FORMAT=jpg", "image/jpg", BarcodeFormat.PDF_417, "Web PDF417")]
+		[InlineData("pdf417.aspx", "DATA=Web+PDF417&X=2&IMAGE-FORMAT=jpg", "image/jpeg", BarcodeFormat.PDF_417, "Web PDF417")]
 		public void StreamAnswersWithItsBarcodeInTheAskedFormat(string page, string query, string contentType, BarcodeFormat format, string data)
 		{
 			Assert.Equal(data, Reader.Read(Get(page, query, contentType), format).Text);

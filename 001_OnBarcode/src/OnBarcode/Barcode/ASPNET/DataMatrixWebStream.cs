@@ -47,11 +47,11 @@ namespace OnBarcode.Barcode.ASPNET
             }
             else if (barcode.ImageFormat == ImageFormat.Jpeg)
             {
-                response.ContentType = "image/jpg";
+                response.ContentType = "image/jpeg";
             }
             else if (barcode.ImageFormat == ImageFormat.Tiff)
             {
-                response.ContentType = "image/tif";
+                response.ContentType = "image/tiff";
             }
             else if (barcode.ImageFormat == ImageFormat.Png)
             {

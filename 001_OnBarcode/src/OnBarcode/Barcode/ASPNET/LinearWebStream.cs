@@ -24,10 +24,10 @@ namespace OnBarcode.Barcode.ASPNET
 				response.ContentType = "image/gif";
 			} else if(barcode.Format ==  ImageFormat.Jpeg) {
 				//jpeg Format
-				response.ContentType = "image/jpg";
+				response.ContentType = "image/jpeg";
 			} else if(barcode.Format ==  ImageFormat.Tiff) {
 				//tiff Format
-				response.ContentType = "image/tif";
+				response.ContentType = "image/tiff";
 			} else if(barcode.Format ==  ImageFormat.Png) {
 				//Png Format
 				response.ContentType = "image/png";

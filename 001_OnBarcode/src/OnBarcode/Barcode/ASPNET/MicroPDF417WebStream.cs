@@ -19,11 +19,11 @@ namespace OnBarcode.Barcode.ASPNET
             }
             else if (micropdf417.ImageFormat == ImageFormat.Jpeg)
             {
-                response.ContentType = "image/jpg";
+                response.ContentType = "image/jpeg";
             }
             else if (micropdf417.ImageFormat == ImageFormat.Tiff)
             {
-                response.ContentType = "image/tif";
+                response.ContentType = "image/tiff";
             }
             else if (micropdf417.ImageFormat == ImageFormat.Png)
             {

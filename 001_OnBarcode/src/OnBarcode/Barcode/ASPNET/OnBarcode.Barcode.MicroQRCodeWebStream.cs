@@ -24,11 +24,11 @@ namespace OnBarcode.Barcode.ASPNET
             }
             else if (microqrcode.ImageFormat == ImageFormat.Jpeg)
             {
-                response.ContentType = "image/jpg";
+                response.ContentType = "image/jpeg";
             }
             else if (microqrcode.ImageFormat == ImageFormat.Tiff)
             {
-                response.ContentType = "image/tif";
+                response.ContentType = "image/tiff";
             }
             else if (microqrcode.ImageFormat == ImageFormat.Png)
             {

@@ -26,11 +26,11 @@ namespace OnBarcode.Barcode.ASPNET
             }
             else if (pdf417.ImageFormat == ImageFormat.Jpeg)
             {
-                response.ContentType = "image/jpg";
+                response.ContentType = "image/jpeg";
             }
             else if (pdf417.ImageFormat == ImageFormat.Tiff)
             {
-                response.ContentType = "image/tif";
+                response.ContentType = "image/tiff";
             }
             else if (pdf417.ImageFormat == ImageFormat.Png)
             {

@@ -108,6 +108,10 @@ namespace OnBarcode.Barcode.ASPNET
             {
                 return "bmp";
             }
+            else if (format == ImageFormat.Tiff)
+            {
+                return "tif";
+            }
 
             return "png";
         }

@@ -24,9 +24,9 @@ namespace OnBarcode.Barcode.ASPNET
             if (qrcode.ImageFormat == System.Drawing.Imaging.ImageFormat.Gif) {
                 response.ContentType = "image/gif";
             } else if (qrcode.ImageFormat == System.Drawing.Imaging.ImageFormat.Jpeg) {
-                response.ContentType = "image/jpg";
+                response.ContentType = "image/jpeg";
             } else if (qrcode.ImageFormat == System.Drawing.Imaging.ImageFormat.Tiff) {
-                response.ContentType = "image/tif";
+                response.ContentType = "image/tiff";
             } else if (qrcode.ImageFormat == System.Drawing.Imaging.ImageFormat.Png) {
                 response.ContentType = "image/png";
                 isPng = true;
