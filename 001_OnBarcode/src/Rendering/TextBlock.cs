@@ -72,23 +72,23 @@ namespace Rendering
 			for (int i = 0; i < textStrs.Length; i++)
 			{
 				// A scratch bitmap per item, used only to get a Graphics for measuring.
-				Image m_Image = new Bitmap(100, 100, PixelFormat.Format32bppArgb);
-				Graphics g = Graphics.FromImage(m_Image);
-				SizeF sizeF;
-				if (textStrs[i].textType == 1)
+				using (Image m_Image = new Bitmap(100, 100, PixelFormat.Format32bppArgb))
+				using (Graphics g = Graphics.FromImage(m_Image))
 				{
-					sizeF = g.MeasureString(textStrs[i].textStr, minorTextFont1);
+					SizeF sizeF;
+					if (textStrs[i].textType == 1)
+					{
+						sizeF = g.MeasureString(textStrs[i].textStr, minorTextFont1);
+					}
+					else
+					{
+						sizeF = g.MeasureString(textStrs[i].textStr, textFont);
+					}
+					// Adding 0.5 and truncating rounds these non-negative sizes half up: 23.5
+					// becomes 24 and 23.4 becomes 23.
+					textStrs[i].width = (int) (sizeF.Width + 0.5);
+					textStrs[i].height = (int) (sizeF.Height + 0.5);
 				}
-				else
-				{
-					sizeF = g.MeasureString(textStrs[i].textStr, textFont);
-				}
-				// Adding 0.5 and truncating rounds these non-negative sizes half up: 23.5 becomes
-				// 24 and 23.4 becomes 23.
-				textStrs[i].width = (int) (sizeF.Width + 0.5);
-				textStrs[i].height = (int) (sizeF.Height + 0.5);
-
-				g.Dispose();
 			}
 
 			return true;

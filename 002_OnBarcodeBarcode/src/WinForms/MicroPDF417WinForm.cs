@@ -37,7 +37,10 @@ namespace OnBarcode.Barcode.WinForms
             _bottomMargin = MicroPDF417.DefaultBottomMargin;
             // The default resolution is the screen's horizontal DPI at construction, not a library
             // default. On a 96 DPI display this starts at 96.
-            _resolution = (int)this.CreateGraphics().DpiX;
+            using (Graphics screen = this.CreateGraphics())
+            {
+                _resolution = (int)screen.DpiX;
+            }
             _rotate = MicroPDF417.DefaultRotate;
             _barcodeWidth = MicroPDF417.DefaultBarcodeWidth;
             _barcodeHeight = MicroPDF417.DefaultBarcodeHeight;

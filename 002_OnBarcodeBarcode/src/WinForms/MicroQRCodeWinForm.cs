@@ -50,7 +50,10 @@ namespace OnBarcode.Barcode.WinForms
 	    public MicroQRCodeWinForm()
 	    {
 		    // Uses the horizontal DPI only. Vertical DPI is assumed to be the same.
-		    mResolution = (int)this.CreateGraphics().DpiX;
+		    using (Graphics screen = this.CreateGraphics())
+		    {
+			    mResolution = (int)screen.DpiX;
+		    }
 	    }
 
 	    /// <summary>

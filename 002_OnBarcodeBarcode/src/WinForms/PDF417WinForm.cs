@@ -57,7 +57,10 @@ namespace OnBarcode.Barcode.WinForms
 	    {
 		    // Output resolution starts at the screen DPI, so saved images match the on-screen size
 		    // until Resolution is changed.
-		    mResolution = (int)this.CreateGraphics().DpiX;
+		    using (Graphics screen = this.CreateGraphics())
+		    {
+			    mResolution = (int)screen.DpiX;
+		    }
 	    }
 
 	    /// <summary> 

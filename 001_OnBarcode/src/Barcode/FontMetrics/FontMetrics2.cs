@@ -46,11 +46,12 @@ namespace Barcode.FontMetrics
 		{
 			// This surface exists only to obtain a Graphics for measuring; its size does not bound
 			// the result.
-			Image m_Image = new Bitmap(100, 100, PixelFormat.Format32bppArgb);
-			Graphics g = Graphics.FromImage(m_Image);
-			SizeF sizeF = g.MeasureString("A", fnt);
-			g.Dispose();
-			return sizeF.Height;
+			using (Image m_Image = new Bitmap(100, 100, PixelFormat.Format32bppArgb))
+			using (Graphics g = Graphics.FromImage(m_Image))
+			{
+				SizeF sizeF = g.MeasureString("A", fnt);
+				return sizeF.Height;
+			}
 		}
 	}
 }

@@ -12,11 +12,14 @@ namespace OnBarcode.Barcode.Inner.core
 		/// The bar's own offset is added to the given origin, and it is filled with its color.
 		/// </summary>
 		public void paint(System.Drawing.Graphics graphics, int x, int y){
-			graphics.FillRectangle(new System.Drawing.SolidBrush(color),
-				x + this.x,
-				y + this.y,
-				width,
-				height);
+			using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color))
+			{
+				graphics.FillRectangle(brush,
+					x + this.x,
+					y + this.y,
+					width,
+					height);
+			}
 		}
 	}
 }

@@ -145,9 +145,11 @@ namespace OnBarcode.Barcode.Inner.core
             //QRCode, we put 0 here for that case. since the method to calculate barcode height
             //doesnot support Font
             int hriY = 0;
-            SolidBrush brush = new SolidBrush(color);
-            // x and y are offsets added to this text's own location.
-            graphics.DrawString(textStr, font, brush, (this.x + x), (this.y + y + hriY));
+            using (SolidBrush brush = new SolidBrush(color))
+            {
+                // x and y are offsets added to this text's own location.
+                graphics.DrawString(textStr, font, brush, (this.x + x), (this.y + y + hriY));
+            }
         }
     }
 }

@@ -44,12 +44,13 @@ namespace OnBarcode.Barcode.Inner.images
 		private static float getFontHeight(Font font)
 		{
 			// A scratch bitmap exists only to get a Graphics to measure "A" with.
-			Image image = new Bitmap(100, 100, PixelFormat.Format24bppRgb); 
-			Graphics g = Graphics.FromImage(image); 
-			SizeF sizeF = g.MeasureString("A", font); 
-			g.Dispose(); 
+			using (Image image = new Bitmap(100, 100, PixelFormat.Format24bppRgb))
+			using (Graphics g = Graphics.FromImage(image))
+			{
+				SizeF sizeF = g.MeasureString("A", font);
 
-			return sizeF.Height;
+				return sizeF.Height;
+			}
 		}
 	}
 }
