@@ -5,7 +5,7 @@ namespace Trial
     /// <summary>
     /// TrialMessage object stores display options for trial watermark to be printed on evaluation copy.
     /// </summary>
-    internal class TrialMessage : b.TrialMessageBase
+    internal class TrialMessage : TrialMessageBase
     {
         /// <summary>
         /// Creates a <code>TrialMessage</code> object with default settings

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using OnBarcode.Barcode.Inner;
 
-namespace b
+namespace Trial
 {
 	/// <summary>
 	/// Trial edition of the symbology: renders through BarcodeSymbologyInner and paints the trial

@@ -4,7 +4,7 @@ namespace Trial {
     /// <summary>
     /// Trial version enforcement
     /// </summary>
-    internal class TrialWatermark : b.TrialMessageBase {
+    internal class TrialWatermark : TrialMessageBase {
         /// <summary>
         /// Every instance is built with the trial settings below. Each render made through PDF417
         /// therefore carries the watermark.

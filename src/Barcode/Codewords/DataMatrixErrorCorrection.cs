@@ -44,7 +44,7 @@ namespace Barcode.Codewords
 		/// </summary>
 		public static int[] addErrorCodewords(int[] codewords, int errLen, int blockNum)
 		{
-			C.ek erc = new C.ek();
+			ReedSolomon erc = new ReedSolomon();
 
 			int[] encoded = new int[codewords.Length + errLen];
 			int[] result;

@@ -2,7 +2,7 @@ using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
 using OnBarcode.Barcode.Inner.spec.util;
-using OnBarcode.Barcode.Inner.spec.upcean.n;
+using OnBarcode.Barcode.Inner.spec.upcean;
 using System;
 
 namespace Barcodes.Issn

@@ -2,16 +2,15 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using BarcodeRenderer = OnBarcode.Barcode.Inner.core.a.b.df;
-using FontUtil = OnBarcode.Barcode.Inner.images.UtilFont;
-using MessageInput = OnBarcode.Barcode.Inner.message.UserInput;
-using BarcodeSpec = OnBarcode.Barcode.Inner.spec.BasicSpec;
-using SpecFactory = OnBarcode.Barcode.Inner.spec.cy;
-using UpcEanSpec = OnBarcode.Barcode.Inner.spec.upcean.Macrobject;
-using CodabarSpec = OnBarcode.Barcode.Inner.spec.codabar.cq;
-using Pdf417Spec = OnBarcode.Barcode.Inner.spec.pdf417.SpecPDF417;
-using DataMatrixSpec = OnBarcode.Barcode.Inner.spec.datamatrix.SpecDataMatrix;
-using QRCodeSpec = OnBarcode.Barcode.Inner.spec.qrcode.SpecQRCode;
+using OnBarcode.Barcode.Inner.core;
+using OnBarcode.Barcode.Inner.images;
+using OnBarcode.Barcode.Inner.message;
+using OnBarcode.Barcode.Inner.spec;
+using OnBarcode.Barcode.Inner.spec.upcean;
+using OnBarcode.Barcode.Inner.spec.codabar;
+using OnBarcode.Barcode.Inner.spec.pdf417;
+using OnBarcode.Barcode.Inner.spec.datamatrix;
+using OnBarcode.Barcode.Inner.spec.qrcode;
 
 
 
@@ -55,11 +54,11 @@ namespace OnBarcode.Barcode.Inner
 		/// <summary>
 		/// The message being prepared to create barcodes.
 		/// </summary>
-		MessageInput userInput;
+		UserInput userInput;
 		/// <summary>
 		/// The barcode specification used in barcode generation.
 		/// </summary>
-		BarcodeSpec spec;
+		BasicSpec spec;
 
 		// symbol features
 		/// <summary>
@@ -298,7 +297,7 @@ namespace OnBarcode.Barcode.Inner
 			this.sData = "";
 
 			this.renderer = new BarcodeRenderer();
-			this.userInput = new MessageInput();
+			this.userInput = new UserInput();
 			this.spec = null;
 
 			this.image = null;
@@ -592,10 +591,10 @@ namespace OnBarcode.Barcode.Inner
 			{
 				intValue = this.getSizeInPixel(textMargin, true);
 			}
-			if (!(this.spec is UpcEanSpec))
+			if (!(this.spec is Macrobject))
 			{
 				// barcodes other than the UPC/EAN family
-				intValue -= (int)(FontUtil.GetFontTopMargin(this.textFont) + 0.5);
+				intValue -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
 				this.spec.setTextMarginInPixel(intValue);
 			}
 			else
@@ -603,7 +602,7 @@ namespace OnBarcode.Barcode.Inner
 				// special process for UPCEAN barcode, which has special HRI layout
 				double CharHeight = (1 - this.spec.getAscenderFullRatio()) * (this.getSizeInPixel(barHeight, true)) + 0.9;
 				intValue -= (int)CharHeight;
-				intValue -= (int)(FontUtil.GetFontTopMargin(this.textFont) + 0.5);
+				intValue -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
 				this.spec.setTextMarginInPixel(intValue);
 			}
 			// The supplementary height ratio is applied only to types that take an add-on.
@@ -624,8 +623,8 @@ namespace OnBarcode.Barcode.Inner
 
 			if (spec.getType() == 0)
 			{	// Codabar
-				((CodabarSpec)spec).setStartChar(this.startChar);
-				((CodabarSpec)spec).setStopChar(this.stopChar);
+				((SpecCodabar)spec).setStartChar(this.startChar);
+				((SpecCodabar)spec).setStopChar(this.stopChar);
 			}
 
 			if (spec.getType() == 38
@@ -643,11 +642,11 @@ namespace OnBarcode.Barcode.Inner
 
 			if (spec.getType() == 101)
 			{	// PDF417
-				((Pdf417Spec)spec).dataMode = this.dataMode;
-				((Pdf417Spec)spec).ecl = this.ecl;
-				((Pdf417Spec)spec).rowCount = this.rowCount;
-				((Pdf417Spec)spec).columnCount = this.columnCount;
-				((Pdf417Spec)spec).truncated = this.truncated;
+				((SpecPDF417)spec).dataMode = this.dataMode;
+				((SpecPDF417)spec).ecl = this.ecl;
+				((SpecPDF417)spec).rowCount = this.rowCount;
+				((SpecPDF417)spec).columnCount = this.columnCount;
+				((SpecPDF417)spec).truncated = this.truncated;
 				if (this.macro)
 				{	// macro PDF417
 					// Packs segment index and segment count into one value as index * 100000 +
@@ -660,8 +659,8 @@ namespace OnBarcode.Barcode.Inner
 			}
 			else if (spec.getType() == 102)
 			{	// DataMatrix
-				((DataMatrixSpec)spec).dataMode = this.dataMode;
-				((DataMatrixSpec)spec).sizeMode = this.formatMode;
+				((SpecDataMatrix)spec).dataMode = this.dataMode;
+				((SpecDataMatrix)spec).sizeMode = this.formatMode;
 				// The application indicator is passed only when some FNC1 mode other than NO_FNC1
 				// is chosen. This branch does not pass which mode it is.
 				if (this.fnc1Mode != NO_FNC1)
@@ -680,10 +679,10 @@ namespace OnBarcode.Barcode.Inner
 			}
 			else if (spec.getType() == 103)
 			{	// QR Code
-				((QRCodeSpec)spec).dataMode = this.dataMode;
-				((QRCodeSpec)spec).version = this.version;
-				((QRCodeSpec)spec).ecl = this.ecl;
-				((QRCodeSpec)spec).parity = this.parity;
+				((SpecQRCode)spec).dataMode = this.dataMode;
+				((SpecQRCode)spec).version = this.version;
+				((SpecQRCode)spec).ecl = this.ecl;
+				((SpecQRCode)spec).parity = this.parity;
 				// An ECI item is added only when the value differs from the default of 3. Setting
 				// ECI back to 3 therefore adds no ECI item.
 				if (this.eci != DEFAULT_ECI)
@@ -692,7 +691,7 @@ namespace OnBarcode.Barcode.Inner
 				}
 				if (this.fnc1Mode != NO_FNC1)
 				{	// need FNC1 functionality processing
-					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == 1 ? MessageInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == 1 ? UserInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
 				}
 				if (this.structuredAppend)
 				{	// structure append
@@ -715,8 +714,8 @@ namespace OnBarcode.Barcode.Inner
 			}
 			else if (spec.getType() == 105)
 			{	// Micro QR Code
-				((QRCodeSpec)spec).dataMode = this.dataMode;
-				((QRCodeSpec)spec).version = this.version;
+				((SpecQRCode)spec).dataMode = this.dataMode;
+				((SpecQRCode)spec).version = this.version;
 			}
 			return 0;
 		}

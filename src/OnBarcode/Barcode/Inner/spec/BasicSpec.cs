@@ -1,12 +1,6 @@
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec.upcean;
-using OnBarcode.Barcode.Inner.spec.upcean.a;
-using OnBarcode.Barcode.Inner.spec.upcean.a.k;
-using OnBarcode.Barcode.Inner.spec.upcean.b;
-using OnBarcode.Barcode.Inner.spec.upcean.l;
-using OnBarcode.Barcode.Inner.spec.upcean.m;
-using OnBarcode.Barcode.Inner.spec.upcean.n;
 
 namespace OnBarcode.Barcode.Inner.spec {
 	/// <summary>

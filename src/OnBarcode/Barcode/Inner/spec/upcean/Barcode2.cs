@@ -1,8 +1,7 @@
 using OnBarcode.Barcode.Inner.core;
-using OnBarcode.Barcode.Inner.spec.upcean.a;
 using OnBarcode.Barcode.Inner.spec.util;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.a.k
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// EAN-8: seven data digits and a check digit.

@@ -1,10 +1,10 @@
-namespace C
+namespace Barcode.Codewords
 {
 	/// <summary>
 	/// Reed-Solomon error correction over a Galois field given by its size and prime polynomial,
 	/// with the generator roots alpha^1 to alpha^eccLen (Data Matrix ECC 200: 256 and 301).
 	/// </summary>
-	internal class ek
+	internal class ReedSolomon
 	{
 		/// <summary>
 		/// Writes eccLen error correction codewords after the dataLen data codewords of block.

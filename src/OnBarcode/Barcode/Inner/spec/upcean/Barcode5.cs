@@ -1,7 +1,5 @@
-using OnBarcode.Barcode.Inner.spec.upcean.a;
-using OnBarcode.Barcode.Inner.spec.upcean.a.k;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.b
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// EAN-8 with a 5-digit add-on.

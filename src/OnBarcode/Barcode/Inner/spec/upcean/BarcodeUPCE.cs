@@ -1,8 +1,7 @@
 using OnBarcode.Barcode.Inner.core;
-using OnBarcode.Barcode.Inner.spec.upcean.a;
 using OnBarcode.Barcode.Inner.spec.util;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.n
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// UPC-E: the number system digit (0 or 1, put before the data by Linear), six data digits,

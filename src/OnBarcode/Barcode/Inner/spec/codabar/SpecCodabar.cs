@@ -9,7 +9,7 @@ namespace OnBarcode.Barcode.Inner.spec.codabar
 	/// four bars and three spaces, narrow or wide, with an inter-character gap. The optional
 	/// check character makes the sum of all character values a multiple of 16.
 	/// </summary>
-	public class cq : BasicSpec
+	public class SpecCodabar : BasicSpec
 	{
 		private const string ALPHABET = "0123456789-$:/.+ABCD";
 		/// <summary>
@@ -26,7 +26,7 @@ namespace OnBarcode.Barcode.Inner.spec.codabar
 		/// <summary>
 		/// Create the specification of Codabar.
 		/// </summary>
-		public cq()
+		public SpecCodabar()
 		{
 			type = 0;
 			typeContinuous = false;

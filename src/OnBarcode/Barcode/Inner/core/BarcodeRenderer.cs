@@ -6,7 +6,7 @@ using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
 using Rendering;
 
-namespace OnBarcode.Barcode.Inner.core.a.b
+namespace OnBarcode.Barcode.Inner.core
 {
 	/// <summary>
 	/// Barcode renderer: lays out the bars, matrix rows, human readable text, quiet zones and
@@ -20,7 +20,7 @@ namespace OnBarcode.Barcode.Inner.core.a.b
 	/// its bottom and trackers sit in its middle, each at its height ratio. A 2D symbol is a matrix
 	/// of rows of such elements, each row one bar height high.
 	/// </remarks>
-	public class df
+	public class BarcodeRenderer
 	{
 		/// <summary>Width of the symbol in pixels: the requested width before layout.</summary>
 		public int width;
@@ -67,7 +67,7 @@ namespace OnBarcode.Barcode.Inner.core.a.b
 		/// <summary>
 		/// Create a renderer with black bars and text on white.
 		/// </summary>
-		public df()
+		public BarcodeRenderer()
 		{
 			this.textFont = new Font("Arial", 11, FontStyle.Regular);
 			this.topTextFont = new Font("Arial", 10, FontStyle.Regular);

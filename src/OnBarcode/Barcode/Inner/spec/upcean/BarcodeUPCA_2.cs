@@ -1,6 +1,5 @@
-using OnBarcode.Barcode.Inner.spec.upcean.l;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.m
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// UPC-A with a 2-digit add-on.

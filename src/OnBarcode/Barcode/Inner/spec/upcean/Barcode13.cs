@@ -2,7 +2,7 @@ using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec.util;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.a
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// EAN-13 (and ISBN): twelve data digits and a check digit. The base of the UPC/EAN family: the

@@ -5,7 +5,7 @@ namespace OnBarcode.Barcode.Inner.spec
 	/// <summary>
 	/// Specification factory: the barcode specification of each type code.
 	/// </summary>
-	public class cy
+	public class SpecFactory
 	{
 		/// <summary>
 		/// Get a new specification for a barcode type code.
@@ -21,27 +21,27 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.RM4SCC: return new Symbologies.AlphanumericSymbology();
 
 				// UPC/EAN family
-				case IBarcode.EAN8: return new upcean.a.k.Barcode2();
-				case IBarcode.EAN8_2: return new upcean.a.k.Barcode2_2();
-				case IBarcode.EAN8_5: return new upcean.b.Barcode2_5();
-				case IBarcode.EAN13: return new upcean.a.Barcode13();
-				case IBarcode.EAN13_2: return new upcean.a.Barcode13_2();
-				case IBarcode.EAN13_5: return new upcean.b.Barcode5();
-				case IBarcode.ISBN: return new upcean.a.Barcode13(IBarcode.ISBN);
+				case IBarcode.EAN8: return new upcean.Barcode2();
+				case IBarcode.EAN8_2: return new upcean.Barcode2_2();
+				case IBarcode.EAN8_5: return new upcean.Barcode2_5();
+				case IBarcode.EAN13: return new upcean.Barcode13();
+				case IBarcode.EAN13_2: return new upcean.Barcode13_2();
+				case IBarcode.EAN13_5: return new upcean.Barcode5();
+				case IBarcode.ISBN: return new upcean.Barcode13(IBarcode.ISBN);
 				case IBarcode.ISBN_2: return new Barcodes.Issn.ValidatingSymbology();
-				case IBarcode.ISBN_5: return new upcean.b.Barcode5(IBarcode.ISBN_5);
+				case IBarcode.ISBN_5: return new upcean.Barcode5(IBarcode.ISBN_5);
 				case IBarcode.ISSN: return new Barcodes.Issn.IssnBarcode();
-				case IBarcode.ISSN_2: return new upcean.l.Barcode5_2();
+				case IBarcode.ISSN_2: return new upcean.Barcode5_2();
 				case IBarcode.ISSN_5: return new Barcodes.Issn.IssnSupplementBarcode();
-				case IBarcode.UPCA: return new upcean.l.BarcodeUPCA();
-				case IBarcode.UPCA_2: return new upcean.m.BarcodeUPCA_2();
-				case IBarcode.UPCA_5: return new upcean.m.BarcodeUPCA_5();
-				case IBarcode.UPCE: return new upcean.n.BarcodeUPCE();
+				case IBarcode.UPCA: return new upcean.BarcodeUPCA();
+				case IBarcode.UPCA_2: return new upcean.BarcodeUPCA_2();
+				case IBarcode.UPCA_5: return new upcean.BarcodeUPCA_5();
+				case IBarcode.UPCE: return new upcean.BarcodeUPCE();
 				case IBarcode.UPCE_2: return new Barcodes.Issn.FilteredSymbology();
-				case IBarcode.UPCE_5: return new upcean.n.BarcodeUPCE_2();
+				case IBarcode.UPCE_5: return new upcean.BarcodeUPCE_2();
 
 				// Code 128, 2 of 5, Code 39, Code 93 and Codabar
-				case IBarcode.CODABAR: return new codabar.cq();
+				case IBarcode.CODABAR: return new codabar.SpecCodabar();
 				case IBarcode.CODE128: return new code128.SpecCode128();
 				case IBarcode.CODE128A: return new Code128.Code128Symbology();
 				case IBarcode.CODE128B: return new code128.SpecCode128B();

@@ -2,10 +2,9 @@ using System;
 using Barcodes.Issn;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
-using OnBarcode.Barcode.Inner.spec.upcean.a;
 using OnBarcode.Barcode.Inner.spec.util;
 
-namespace OnBarcode.Barcode.Inner.spec.upcean.l
+namespace OnBarcode.Barcode.Inner.spec.upcean
 {
 	/// <summary>
 	/// ISSN with a 2-digit add-on: nine digits, the add-on marker and two add-on digits.
