@@ -18,8 +18,8 @@ namespace Checksum
 
         public sealed override int[] appendCheckSum(int[] codewordSeq)
         {
-            int[] withFirstChecksum = mb(codewordSeq);
-            return mb(withFirstChecksum);
+            int[] withFirstChecksum = appendMod10(codewordSeq);
+            return appendMod10(withFirstChecksum);
         }
 
         public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)

@@ -110,7 +110,7 @@ namespace Code128
 			val = new int[len];
 			Array.Copy(tmpIntArr, 0, val, 0, len);
 
-            return Code128Utils.rf(val, true);
+            return Code128Utils.convertToCodewords(val, true);
 		}
 
         //calculate EAN128 checksum
@@ -178,24 +178,24 @@ namespace Code128
 			// the loop below still starts at index 1.
 			if (tmpVal[0] == 103)
 			{
-				pt = nt(ret, pt, Code128SymbologyBase.no, false);
+				pt = appendPattern(ret, pt, StartPatternA, false);
 			}
 			else if (tmpVal[0] == 104)
 			{
-				pt = nt(ret, pt, Code128SymbologyBase.np, false);
+				pt = appendPattern(ret, pt, StartPatternB, false);
 			}
             else if (tmpVal[0] == 105)
             {
-                pt = nt(ret, pt, Code128SymbologyBase.nq, false);
+                pt = appendPattern(ret, pt, StartPatternC, false);
             }
 
 			for (int i = 1; i < psn; i++)
 			{
-				pt = nt(ret, pt, Code128SymbologyBase.ns[tmpVal[i]], false);
+				pt = appendPattern(ret, pt, Patterns[tmpVal[i]], false);
 			}
 
 			// Written after every codeword, with the last flag set.
-			nt(ret, pt, Code128SymbologyBase.nr, true);
+			appendPattern(ret, pt, StopPattern, true);
 
 			return ret;
 		}
@@ -219,7 +219,7 @@ namespace Code128
         private int getModuleCount(int[] codewordSeq)
 		{
 			// Must cover every element that translate writes for the given sequence.
-			return (codewordSeq.Length) * Code128SymbologyBase.e + Code128SymbologyBase.nr.Length;
+			return (codewordSeq.Length) * ElementsPerCharacter + StopPattern.Length;
 		}
 
         //drop FNC1 characters and enclose each application identifier in parentheses

@@ -15,7 +15,7 @@ namespace Code128
 		/// <summary>
 		/// Bar and space widths, in modules, of the symbol values 0 to 105.
 		/// </summary>
-		internal static readonly int[][] ns = {
+		internal static readonly int[][] Patterns = {
 			new[] { 2, 1, 2, 2, 2, 2 }, new[] { 2, 2, 2, 1, 2, 2 }, new[] { 2, 2, 2, 2, 2, 1 }, new[] { 1, 2, 1, 2, 2, 3 }, new[] { 1, 2, 1, 3, 2, 2 },
 			new[] { 1, 3, 1, 2, 2, 2 }, new[] { 1, 2, 2, 2, 1, 3 }, new[] { 1, 2, 2, 3, 1, 2 }, new[] { 1, 3, 2, 2, 1, 2 }, new[] { 2, 2, 1, 2, 1, 3 },
 			new[] { 2, 2, 1, 3, 1, 2 }, new[] { 2, 3, 1, 2, 1, 2 }, new[] { 1, 1, 2, 2, 3, 2 }, new[] { 1, 2, 2, 1, 3, 2 }, new[] { 1, 2, 2, 2, 3, 1 },
@@ -43,27 +43,27 @@ namespace Code128
 		/// <summary>
 		/// Start pattern of code set A (value 103).
 		/// </summary>
-		internal static readonly int[] no = ns[103];
+		internal static readonly int[] StartPatternA = Patterns[103];
 
 		/// <summary>
 		/// Start pattern of code set B (value 104).
 		/// </summary>
-		internal static readonly int[] np = ns[104];
+		internal static readonly int[] StartPatternB = Patterns[104];
 
 		/// <summary>
 		/// Start pattern of code set C (value 105).
 		/// </summary>
-		internal static readonly int[] nq = ns[105];
+		internal static readonly int[] StartPatternC = Patterns[105];
 
 		/// <summary>
 		/// Stop pattern with its final bar.
 		/// </summary>
-		internal static readonly int[] nr = { 2, 3, 3, 1, 1, 1, 2 };
+		internal static readonly int[] StopPattern = { 2, 3, 3, 1, 1, 1, 2 };
 
 		/// <summary>
 		/// Elements (bars and spaces) of one symbol character.
 		/// </summary>
-		internal const int e = 6;
+		internal const int ElementsPerCharacter = 6;
 
 		/// <summary>
 		/// Set the features common to Code 128: modules of one to four widths, a required check
@@ -114,7 +114,7 @@ namespace Code128
 		/// </summary>
 		public override AbstractBar[] translate(int[] codewordSeq)
 		{
-			AbstractBar[] ret = new AbstractBar[codewordSeq.Length * e + nr.Length];
+			AbstractBar[] ret = new AbstractBar[codewordSeq.Length * ElementsPerCharacter + StopPattern.Length];
 			for (int i = 0; i < ret.Length; i++)
 			{
 				ret[i] = new AbstractBar();
@@ -122,9 +122,9 @@ namespace Code128
 			int pt = 0;
 			for (int i = 0; i < codewordSeq.Length; i++)
 			{
-				pt = nt(ret, pt, ns[codewordSeq[i]], false);
+				pt = appendPattern(ret, pt, Patterns[codewordSeq[i]], false);
 			}
-			nt(ret, pt, nr, true);
+			appendPattern(ret, pt, StopPattern, true);
 			return ret;
 		}
 
@@ -149,7 +149,7 @@ namespace Code128
 		/// <param name="last">Whether this pattern ends the symbol; in a symbology that is not
 		/// continuous every other pattern is followed by the inter-character gap.</param>
 		/// <returns>The position after the pattern.</returns>
-		protected int nt(AbstractBar[] ret, int pt, int[] pattern, bool last)
+		protected int appendPattern(AbstractBar[] ret, int pt, int[] pattern, bool last)
 		{
 			for (int k = 0; k < pattern.Length; k++)
 			{

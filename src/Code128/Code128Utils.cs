@@ -25,7 +25,7 @@ namespace Code128
 		/// <param name="ean128">Whether the symbol is GS1-128: FNC1 follows the start value.</param>
 		/// <returns>The codewords without the check value, or null for a value Code 128 cannot
 		/// encode.</returns>
-		public static int[] rf(int[] values, bool ean128)
+		public static int[] convertToCodewords(int[] values, bool ean128)
 		{
 			List<int> codewords = new List<int>();
 			// A leading FNC1 of the message is the one GS1-128 puts after the start value.

@@ -197,7 +197,7 @@ namespace OnBarcode.Barcode
         /// <summary>
         /// Pass every setting on to a new encoder.
         /// </summary>
-        internal void bau()
+        internal void ApplyEncoderSettings()
         {
             this._barcode = new TrialMessage();
             this._barcode.setType((int) this._Type);
@@ -270,7 +270,7 @@ namespace OnBarcode.Barcode
         /// </summary>
         public void drawBarcode(Graphics graphics)
         {
-            this.bau();
+            this.ApplyEncoderSettings();
             this._barcode.renderBarcode(graphics);
         }
 
@@ -279,7 +279,7 @@ namespace OnBarcode.Barcode
         /// </summary>
         public Bitmap drawBarcode()
         {
-            this.bau();
+            this.ApplyEncoderSettings();
             return this._barcode.renderBarcode();
         }
 
@@ -299,7 +299,7 @@ namespace OnBarcode.Barcode
         /// </summary>
         public void drawBarcode(Stream fileStream)
         {
-            this.bau();
+            this.ApplyEncoderSettings();
             this._barcode.renderBarcode(fileStream, this._Format);
         }
 

@@ -109,8 +109,8 @@ namespace OnBarcode.Barcode.ASPNET
         /// </summary>
         protected override void AddAttributesToRender(System.Web.UI.HtmlTextWriter output)
         {
-            // Every field is copied before bau runs and before the query string is built. A
-            // setting left out here does not reach the image URL.
+            // Every field is copied before ApplyEncoderSettings runs and before the query string is
+            // built. A setting left out here does not reach the image URL.
             genBarcode.Type = _type;
             genBarcode.Data = _Data;
             genBarcode.AddCheckSum = _AddCheckSum;
@@ -169,7 +169,7 @@ namespace OnBarcode.Barcode.ASPNET
 
 			// Runs after all settings are copied and before the query string is read from
 			// genBarcode.
-			genBarcode.bau();
+			genBarcode.ApplyEncoderSettings();
 
 			// base.AddAttributesToRender is not called, so the tag carries only src and no id,
 			// class or style. Passing false writes the value without HTML attribute encoding; only

@@ -21,7 +21,7 @@ namespace OnBarcode.Barcode.Inner.spec.code128
 		/// </summary>
 		public override int[] convertCodeword(UserInput userInput)
 		{
-			return Code128Utils.rf(userInput.getValidMsgValSeq(true), false);
+			return Code128Utils.convertToCodewords(userInput.getValidMsgValSeq(true), false);
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace OnBarcode.Barcode.Inner.spec.msi
 		/// the digits of all the products and of the other digits summed, and the check digit
 		/// brings the sum to a multiple of 10.
 		/// </summary>
-		protected int[] mb(int[] codewordSeq)
+		protected int[] appendMod10(int[] codewordSeq)
 		{
 			int sum = 0;
 			for (int i = 0; i < codewordSeq.Length; i++)

@@ -13,7 +13,7 @@ namespace OnBarcode.Barcode.Inner.spec.msi
 
 		public override int[] appendCheckSum(int[] codewordSeq)
 		{
-			return mb(codewordSeq);
+			return appendMod10(codewordSeq);
 		}
 	}
 }
