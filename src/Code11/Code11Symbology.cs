@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -122,18 +123,18 @@ namespace Code11
 
 		public Code11Symbology()
 		{
-			type = 1;
+			type = IBarcode.CODE11;
 			featureChecksum = BasicSpec.FEATURE_REQUIRED;
 			featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
 			featureBearerBar = BasicSpec.FEATURE_OPTIONAL;
 			featureHRI = BasicSpec.FEATURE_OPTIONAL;
-			quietZoneType = 2;
-			bearerBarType = 0;
+			quietZoneType = IBarcode.QUIETZONE_LEFTRIGHT;
+			bearerBarType = IBarcode.BEARERBAR_NONE;
 		}
 
 		protected override bool validate(int aCharVal)
 		{
-			return (aCharVal >= 48 && aCharVal <= 57) || (aCharVal == 45);
+			return (aCharVal >= '0' && aCharVal <= '9') || (aCharVal == '-');
 		}
 
 		public sealed override int[] validate(int[] srcValSeq)
@@ -158,57 +159,57 @@ namespace Code11
 
 		private int ComputeCheckCharacter(int[] values, char checkType)
 		{
-			int num = values.Length;
-			int num2 = 0;
-			int num3 = 1;
-			for (int i = 0; i < num; i++)
+			int count = values.Length;
+			int sum = 0;
+			int weight = 1;
+			for (int i = 0; i < count; i++)
 			{
-				int num4 = values[num - 1 - i];
-				if (num4 >= 48 && num4 <= 57)
+				int value = values[count - 1 - i];
+				if (value >= '0' && value <= '9')
 				{
-					num2 += (num4 - 48) * num3;
+					sum += (value - '0') * weight;
 				}
-				else if (num4 == 45)
+				else if (value == '-')
 				{
-					num2 += 10 * num3;
+					sum += 10 * weight;
 				}
-				num3++;
-				if ((checkType == 'C' && num3 > 10) || (checkType == 'K' && num3 > 9))
+				weight++;
+				if ((checkType == 'C' && weight > 10) || (checkType == 'K' && weight > 9))
 				{
-					num3 = 1;
+					weight = 1;
 				}
 			}
-			num2 %= 11;
-			if (num2 != 10)
+			sum %= 11;
+			if (sum != 10)
 			{
-				return 48 + num2;
+				return '0' + sum;
 			}
-			return 45;
+			return '-';
 		}
 
 		public sealed override AbstractBar[] translate(int[] codewordSeq)
 		{
-			AbstractBar[] array = new AbstractBar[CountBarElements(codewordSeq)];
-			for (int i = 0; i < array.Length; i++)
+			AbstractBar[] bars = new AbstractBar[CountBarElements(codewordSeq)];
+			for (int i = 0; i < bars.Length; i++)
 			{
-				array[i] = new AbstractBar();
+				bars[i] = new AbstractBar();
 			}
-			int num = 0;
-			num = AppendPattern(array, num, StartPattern, isLast: false);
+			int position = 0;
+			position = AppendPattern(bars, position, StartPattern, isLast: false);
 			for (int j = 0; j < codewordSeq.Length; j++)
 			{
-				int num2 = codewordSeq[j] - 48;
-				if (num2 < 0 || num2 > 9)
+				int digit = codewordSeq[j] - '0';
+				if (digit < 0 || digit > 9)
 				{
-					num = AppendPattern(array, num, DashPattern, isLast: false);
+					position = AppendPattern(bars, position, DashPattern, isLast: false);
 				}
 				else
 				{
-					num = AppendPattern(array, num, DigitPatterns[num2], isLast: false);
+					position = AppendPattern(bars, position, DigitPatterns[digit], isLast: false);
 				}
 			}
-			AppendPattern(array, num, StopPattern, isLast: true);
-			return array;
+			AppendPattern(bars, position, StopPattern, isLast: true);
+			return bars;
 		}
 
 		public override AbstractBar[][] translate2D(int[] codewordSeq)
@@ -224,22 +225,22 @@ namespace Code11
 
 		private int AppendPattern(AbstractBar[] elements, int position, int[] pattern, bool isLast)
 		{
-			int num = position;
+			int index = position;
 			for (int k = 0; k < pattern.Length; k++)
 			{
 				if (k % 2 == 0)
 				{
-					elements[num].setType(0);
+					elements[index].setType(AbstractBar.TYPE_BAR);
 				}
 				else
 				{
-					elements[num].setType(1);
+					elements[index].setType(AbstractBar.TYPE_SPACE);
 				}
-				elements[num].setModuleWidth(pattern[k]);
-				elements[num].setInterval(k == pattern.Length - 1 && !isLast);
-				num++;
+				elements[index].setModuleWidth(pattern[k]);
+				elements[index].setInterval(k == pattern.Length - 1 && !isLast);
+				index++;
 			}
-			return num;
+			return index;
 		}
 
 		public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
