@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -12,7 +13,7 @@ namespace Checksum
     {
         public ChecksumSymbology()
         {
-            type = 34;
+            type = IBarcode.MSI1010;
             featureChecksum = BasicSpec.FEATURE_REQUIRED;
         }
 

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -31,7 +32,7 @@ namespace Code128
 		/// </summary>
 		public Code128Encoder()
 		{			
-			type = 26;
+			type = IBarcode.EAN128;
             featureChecksum = BasicSpec.FEATURE_REQUIRED;
         }
 		
@@ -264,7 +265,7 @@ namespace Code128
                 if ((tmp[i] >= AI_BASE && tmp[i] <= AI_BASE_LAST) || 
                     (tmp[i] >= AI_COMPRESSED_BASE && tmp[i] <= AI_COMPRESSED_BASE_LAST))
                 {                    
-                    tpValArr[tpCount++] = 0x28; //left parenthesis
+                    tpValArr[tpCount++] = '(';
                     // Example: AI_BASE + 2 copies the next 4 values between 0x28 and 0x29. A
                     // marker followed by fewer than count1 values throws IndexOutOfRangeException.
                     int count1 = 2;
@@ -289,7 +290,7 @@ namespace Code128
                         tpValArr[tpCount++] = tmp[i + j + 1];
                     }
                     
-                    tpValArr[tpCount++] = 0x29; //right parenthesis
+                    tpValArr[tpCount++] = ')';
                     
                     // Together with the loop's own ++, this moves past the marker and its digits.
                     i += count1;

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -11,7 +12,7 @@ namespace Code128
     {
         public Code128Symbology()
         {
-            type = 23;
+            type = IBarcode.CODE128A;
         }
 
         protected override bool validate(int aCharVal)

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -76,7 +77,7 @@ namespace Code128
 			featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
 			featureBearerBar = BasicSpec.FEATURE_OPTIONAL;
 			featureHRI = BasicSpec.FEATURE_OPTIONAL;
-			quietZoneType = 2;
+			quietZoneType = IBarcode.QUIETZONE_LEFTRIGHT;
 		}
 
 		/// <summary>

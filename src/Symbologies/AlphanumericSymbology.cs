@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -64,7 +65,7 @@ namespace Symbologies
         public AlphanumericSymbology()
         {
             // Set the symbology default values
-            type = 39;
+            type = IBarcode.RM4SCC;
             heightWidthRatio = 7.4f;
             intervalWidthRatio = 1.24f;
             trackFullRatio = 0.333333f; // Tracker coordinate
@@ -74,14 +75,14 @@ namespace Symbologies
             featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
             featureBearerBar = BasicSpec.FEATURE_UNSUPPORTED;
             featureHRI = BasicSpec.FEATURE_OPTIONAL;
-            quietZoneType = 2;
-            bearerBarType = 0;
+            quietZoneType = IBarcode.QUIETZONE_LEFTRIGHT;
+            bearerBarType = IBarcode.BEARERBAR_NONE;
         }
 
         protected override bool validate(int aCharVal)
         {
-            return (aCharVal >= 48 && aCharVal <= 57)
-                || (aCharVal >= 65 && aCharVal <= 90);
+            return (aCharVal >= '0' && aCharVal <= '9')
+                || (aCharVal >= 'A' && aCharVal <= 'Z');
         }
 
         public sealed override int[] validate(int[] srcValSeq)
@@ -161,9 +162,9 @@ namespace Symbologies
         private int emitBars(AbstractBar[] barSeq, int count, int[] pattern, bool isStop) {
             int k = count;
             for (int l = 0; l < pattern.Length; l++) {
-                barSeq[k].setType(0);
+                barSeq[k].setType(AbstractBar.TYPE_BAR);
                 if (pattern[l] == FullBlock) {
-                    barSeq[k].setTypeEx(1); // full bar
+                    barSeq[k].setTypeEx(AbstractBar.TYPEEX_FULL);
                 }
                 else if (pattern[l] == Ascender) {
                     barSeq[k].setAscender(ascenderFullRatio);

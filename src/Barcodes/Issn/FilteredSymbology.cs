@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -16,15 +17,15 @@ namespace Barcodes.Issn
 
 		public FilteredSymbology()
 		{
-			type = 44;
+			type = IBarcode.UPCE_2;
 			typeWithAddOn = true;
 		}
 
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752513);
+			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, UserInput.ENCODE_SUPPLEMENTARY_MSG_2);
 			int[] array = null;
-			if (srcValSeq.Length == MainLength + 1 + AddOnLength && srcValSeq[MainLength] == 2752513)
+			if (srcValSeq.Length == MainLength + 1 + AddOnLength && srcValSeq[MainLength] == UserInput.ENCODE_SUPPLEMENTARY_MSG_2)
 			{
 				array = new int[MainLength + 1 + AddOnLength];
 				Array.Copy(srcValSeq, 0, array, 0, array.Length);

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -16,7 +17,7 @@ namespace Barcodes.Issn
 		
         public IssnBarcode()
         {
-            this.type = 15;
+            this.type = IBarcode.ISSN;
             this.showTopText = true;
         }
 

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -15,18 +16,18 @@ namespace Barcodes.Issn
 	{
 		public IssnSupplementBarcode()
 		{
-			this.type = 47;
+			this.type = IBarcode.ISSN_5;
 			this.typeWithAddOn = true;
 		}
 		
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, UserInput.ENCODE_SUPPLEMENTARY_MSG_5);
 			int[] retCode = null;
 			
 			// Accepts exactly 9 digits, then the marker, then 5 add-on digits, and returns null
 			// otherwise. The marker is kept in the output after the 977 prefix.
-			if (srcValSeq.Length == excepDataLen + 1 + addonCodeLen && srcValSeq[excepDataLen] == 2752514)
+			if (srcValSeq.Length == excepDataLen + 1 + addonCodeLen && srcValSeq[excepDataLen] == UserInput.ENCODE_SUPPLEMENTARY_MSG_5)
 			{
 				retCode = new int[excepDataLen + 1 + addonCodeLen];
 				Array.Copy(srcValSeq, 0, retCode, 0, retCode.Length);

@@ -1,3 +1,4 @@
+using OnBarcode.Barcode.Inner;
 using OnBarcode.Barcode.Inner.core;
 using OnBarcode.Barcode.Inner.message;
 using OnBarcode.Barcode.Inner.spec;
@@ -14,17 +15,17 @@ namespace Barcodes.Issn
     {
         public ValidatingSymbology()
         {
-            type = 46;
+            type = IBarcode.ISBN_2;
             typeWithAddOn = true;
         }
 
         public sealed override int[] validate(int[] srcValSeq)
         {
-            srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, 2752513);
+            srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, UserInput.ENCODE_SUPPLEMENTARY_MSG_2);
             int[] result = null;
-            if (srcValSeq.Length == mainDigitCount + 1 + addOnDigitCount && srcValSeq[mainDigitCount] == 2752513)
+            if (srcValSeq.Length == mainDigitCount + 1 + addOnDigitCount && srcValSeq[mainDigitCount] == UserInput.ENCODE_SUPPLEMENTARY_MSG_2)
             {
-                if (srcValSeq[0] != 57 || srcValSeq[1] != 55 || (srcValSeq[2] != 56 && srcValSeq[2] != 57))
+                if (srcValSeq[0] != '9' || srcValSeq[1] != '7' || (srcValSeq[2] != '8' && srcValSeq[2] != '9'))
                 {
                     return null;
                 }
