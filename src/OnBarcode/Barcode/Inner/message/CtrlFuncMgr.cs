@@ -43,7 +43,7 @@ namespace OnBarcode.Barcode.Inner.message
 		public CtrlItem getECICtrlItem(int pos){
 			for (int i = 0; i < items.Count; i++){
 				CtrlItem  obj = (CtrlItem)items[i];
-				if(obj.getType() == 0x2A0200 && obj.getPos() == pos){
+				if(obj.getType() == UserInput.ENCODE_ECI_VALUE && obj.getPos() == pos){
 					return obj;
 				}
 			}
@@ -55,9 +55,9 @@ namespace OnBarcode.Barcode.Inner.message
 		public CtrlItem getFNC1CtrlItem(){
 			for (int i = 0; i < items.Count; i++){
 				CtrlItem  obj = (CtrlItem)items[i];
-				if(obj.getType() == 0x2A0402 ||
-					obj.getType() == 0x2A0401 ||
-					obj.getType() == 0x2A0400){
+				if(obj.getType() == UserInput.ENCODE_FNC1_2ND_VALUE ||
+					obj.getType() == UserInput.ENCODE_FNC1_1ST_VALUE ||
+					obj.getType() == UserInput.ENCODE_FNC1_VALUE){
 					return obj;
 				}
 			}
@@ -66,7 +66,7 @@ namespace OnBarcode.Barcode.Inner.message
 		public CtrlItem getMacroCtrlItem(){
 			for (int i = 0; i < items.Count; i++){
 				CtrlItem  obj = (CtrlItem)items[i];
-				if(obj.getType() == 0x2A1000){
+				if(obj.getType() == UserInput.ENCODE_MACRO_VALUE){
 					return obj;
 				}
 			}
@@ -75,7 +75,7 @@ namespace OnBarcode.Barcode.Inner.message
 		public CtrlItem getFileIdCtrlItem(){
 			for (int i = 0; i < items.Count; i++){
 				CtrlItem  obj = (CtrlItem)items[i];
-				if(obj.getType() == 0x2A1001){
+				if(obj.getType() == UserInput.ENCODE_FILE_ID_VALUE){
 					return obj;
 				}
 			}
