@@ -51,9 +51,9 @@ namespace Barcode.Codewords
 			if (blockNum == 1)
 			{
 				result = new int[codewords.Length + errLen + 1];
-				Array.Copy((System.Array) codewords, 0, (System.Array) result, 0, codewords.Length);
+				Array.Copy(codewords, 0, result, 0, codewords.Length);
 				erc.process(result, codewords.Length, errLen, 256, 301);
-				Array.Copy((System.Array) result, 0, (System.Array) encoded, 0, encoded.Length);
+				Array.Copy(result, 0, encoded, 0, encoded.Length);
 				return encoded;
 			}
 			// Ten blocks use fixed sizes: blocks 0 to 7 hold 156 data codewords and blocks 8 and 9
