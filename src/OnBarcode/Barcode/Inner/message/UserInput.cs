@@ -129,36 +129,22 @@ namespace OnBarcode.Barcode.Inner.message {
 		}
 
 		private int _macroSymbol(int[] resMsgVal, int idx, int msgLen) {
-			int[] resMsgValA;
-			int[] resMsgValB;
-			int[] resMsgValC;
-			int[] resMsgValD;
-			int[] resMsgValE;
-			int[] resMsgValF;
-			int[] resMsgValG;
-
 			// The one-digit forms ~3, ~5 and ~6 are tried first, except that "~6" followed by a
 			// six-digit character form such as "~600065" is left to that form. For example, "~5"
 			// maps to ENCODE_MACRO_5_VALUE and returns offset 1.
 			if (idx < msgLen - 1 && _checkRange(idx + 1, 1)) {
 				int value = _getNumFromRawMsg(idx + 1, 1);
 				if (value == 3) {
-					resMsgValA = new int[2];
-					resMsgValA[0] = 1;
-					resMsgValA[1] = ENCODE_READER_PROG_VALUE;
-					Array.Copy(resMsgValA, 0, resMsgVal, 0, resMsgValA.Length);
+					resMsgVal[0] = 1;
+					resMsgVal[1] = ENCODE_READER_PROG_VALUE;
 					return 1;
 				} else if (value == 5) {
-					resMsgValB = new int[2];
-					resMsgValB[0] = 1;
-					resMsgValB[1] = ENCODE_MACRO_5_VALUE;
-					Array.Copy(resMsgValB, 0, resMsgVal, 0, resMsgValB.Length);
+					resMsgVal[0] = 1;
+					resMsgVal[1] = ENCODE_MACRO_5_VALUE;
 					return 1;
 				} else if (value == 6 && !(idx < msgLen - 6 && _checkRange(idx + 1, 6) && _isInRange(_getNumFromRawMsg(idx + 1, 6) - 600000))) {
-					resMsgValC = new int[2];
-					resMsgValC[0] = 1;
-					resMsgValC[1] = ENCODE_MACRO_6_VALUE;
-					Array.Copy(resMsgValC, 0, resMsgVal, 0, resMsgValC.Length);
+					resMsgVal[0] = 1;
+					resMsgVal[1] = ENCODE_MACRO_6_VALUE;
 					return 1;
 				}
 			}
@@ -169,11 +155,9 @@ namespace OnBarcode.Barcode.Inner.message {
 				// A three-digit value from 000 to 255 becomes that character. For example, "~065"
 				// gives the value 65 with offset 3.
 				if (_isCharVal(value)) {
-					resMsgValD = new int[3];
-					resMsgValD[0] = 2;
-					resMsgValD[1] = ENCODE_TILDE_VALUE;
-					resMsgValD[2] = value;
-					Array.Copy(resMsgValD, 0, resMsgVal, 0, resMsgValD.Length);
+					resMsgVal[0] = 2;
+					resMsgVal[1] = ENCODE_TILDE_VALUE;
+					resMsgVal[2] = value;
 					return 3;
 				}
 
@@ -182,31 +166,25 @@ namespace OnBarcode.Barcode.Inner.message {
 				if (idx < msgLen - 6 && _checkRange(idx + 1, 6) && (_getNumFromRawMsg(idx + 1, 1) == 6)) {
 					value = _getNumFromRawMsg(idx + 1, 6) - 600000;
 					if (_isInRange(value)) {
-						resMsgValE = new int[3];
-						resMsgValE[0] = 2;
-						resMsgValE[1] = ENCODE_TILDE_VALUE;
-						resMsgValE[2] = value;
-						Array.Copy(resMsgValE, 0, resMsgVal, 0, resMsgValE.Length);
+						resMsgVal[0] = 2;
+						resMsgVal[1] = ENCODE_TILDE_VALUE;
+						resMsgVal[2] = value;
 						return 6;
 					}
 				} else if (idx < msgLen - 6 && _checkRange(idx + 1, 6) && (_getNumFromRawMsg(idx + 1, 1) == 9)) {
 					value = _getNumFromRawMsg(idx + 1, 6) - 900000;
 					if (_isInRange(value)) {
-						resMsgValF = new int[3];
-						resMsgValF[0] = 2;
-						resMsgValF[1] = ENCODE_SJIS_VALUE;
-						resMsgValF[2] = value;
-						Array.Copy(resMsgValF, 0, resMsgVal, 0, resMsgValF.Length);
+						resMsgVal[0] = 2;
+						resMsgVal[1] = ENCODE_SJIS_VALUE;
+						resMsgVal[2] = value;
 						return 6;
 					}
 				} else if (idx < msgLen - 7 && _checkRange(idx + 1, 7) && (_getNumFromRawMsg(idx + 1, 1) == 7)) {
 					value = _getNumFromRawMsg(idx + 1, 7) - 7000000;
 
-					resMsgValG = new int[3];
-					resMsgValG[0] = 2;
-					resMsgValG[1] = ENCODE_ECI_VALUE;
-					resMsgValG[2] = value;
-					Array.Copy(resMsgValG, 0, resMsgVal, 0, resMsgValG.Length);
+					resMsgVal[0] = 2;
+					resMsgVal[1] = ENCODE_ECI_VALUE;
+					resMsgVal[2] = value;
 					return 7;
 				}
 			}
@@ -220,10 +198,8 @@ namespace OnBarcode.Barcode.Inner.message {
 			if (idx < msgLen - 5) {
 				String str = rawMsgStr.Substring(idx, FNC1_ESC.Length);
 				if (str.CompareTo(FNC1_ESC) == 0) {
-					int[] resMsgValA = new int[2];
-					resMsgValA[0] = 1;
-					resMsgValA[1] = ENCODE_FNC1_VALUE;
-					Array.Copy(resMsgValA, 0, resMsgVal, 0, resMsgValA.Length);
+					resMsgVal[0] = 1;
+					resMsgVal[1] = ENCODE_FNC1_VALUE;
 					return FNC1_ESC.Length - 1;
 				}
 
@@ -233,19 +209,15 @@ namespace OnBarcode.Barcode.Inner.message {
 					str = rawMsgStr.Substring(idx, FNC1_1ST_ESC_LENGTH + 2);
 
 					if (str.CompareTo(FNC1_1ST_ESC) == 0) {
-						int[] resMsgValB = new int[2];
-						resMsgValB[0] = 1;
-						resMsgValB[1] = ENCODE_FNC1_1ST_VALUE;
-						Array.Copy(resMsgValB, 0, resMsgVal, 0, resMsgValB.Length);
+						resMsgVal[0] = 1;
+						resMsgVal[1] = ENCODE_FNC1_1ST_VALUE;
 						return FNC1_1ST_ESC_LENGTH + 2 - 1;
 					} else if (str.CompareTo(FNC1_2ND_ESC) == 0) {
 						if (idx < msgLen - 10 && _checkRange(idx + FNC1_2ND_ESC_LENGTH, 3)) {
 							int value = _getNumFromRawMsg(idx + FNC1_2ND_ESC_LENGTH, 3);
-							int[] resMsgValC = new int[3];
-							resMsgValC[0] = 2;
-							resMsgValC[1] = ENCODE_FNC1_2ND_VALUE;
-							resMsgValC[2] = value;
-							Array.Copy(resMsgValC, 0, resMsgVal, 0, resMsgValC.Length);
+							resMsgVal[0] = 2;
+							resMsgVal[1] = ENCODE_FNC1_2ND_VALUE;
+							resMsgVal[2] = value;
 							return FNC1_2ND_ESC_LENGTH + 3 - 1;
 						}
 						// "[FNC1-2]" without three trailing digits still reports a match length
@@ -305,7 +277,7 @@ namespace OnBarcode.Barcode.Inner.message {
 			return chVal >= '0' && chVal <= '9';
 		}
 
-		private int _ct2V(char chVal) {
+		private int _charToDigit(char chVal) {
 			return _isDigit(chVal) ? chVal - '0' : -1;
 		}
 
@@ -325,7 +297,7 @@ namespace OnBarcode.Barcode.Inner.message {
 			int chVal = 0;
 			for (int i = 0; i < numOfDigits; i++) {
 				chVal *= 10;
-				chVal += _ct2V(rawMsgStr[idx + i]);
+				chVal += _charToDigit(rawMsgStr[idx + i]);
 			}
 			return chVal;
 		}
