@@ -16,7 +16,6 @@ namespace OnBarcode.Barcode.Inner.spec
 		{
 			switch (type)
 			{
-				// Code 11 and RM4SCC
 				case IBarcode.CODE11: return new Code11.Code11Symbology();
 				case IBarcode.RM4SCC: return new Symbologies.AlphanumericSymbology();
 
@@ -40,7 +39,6 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.UPCE_2: return new Barcodes.Issn.FilteredSymbology();
 				case IBarcode.UPCE_5: return new upcean.BarcodeUPCE_2();
 
-				// Code 128, 2 of 5, Code 39, Code 93 and Codabar
 				case IBarcode.CODABAR: return new codabar.SpecCodabar();
 				case IBarcode.CODE128: return new code128.SpecCode128();
 				case IBarcode.CODE128A: return new Code128.Code128Symbology();
@@ -57,7 +55,6 @@ namespace OnBarcode.Barcode.Inner.spec
 				case IBarcode.CODE39EX: return new code39.SpecCode39Ex();
 				case IBarcode.CODE93: return new code93.SpecCode93();
 
-				// MSI, postal symbologies and GS1 DataBar
 				case IBarcode.MSI: return new msi.SpecMSI();
 				case IBarcode.MSI10: return new msi.SpecMSI10();
 				case IBarcode.MSI11: return new msi.SpecMSI11();
