@@ -44,8 +44,8 @@ namespace OnBarcode.Barcode.Inner.spec {
 			this.intervalWidthRatio = 1;
 			this.ascenderFullRatio = (float) 0.4;
 			this.descenderFullRatio = (float) 0.4;
-			this.trackFullRatio = (float) 1;
-			this.supplementaryPrimeRatio = (float) 1;
+			this.trackFullRatio = 1;
+			this.supplementaryPrimeRatio = 1;
 			this.typeTwoWidth = true;
 			this.typeContinuous = true;
 			this.typeSingleColor = false;
@@ -58,8 +58,8 @@ namespace OnBarcode.Barcode.Inner.spec {
 			this.featureQuietZone = FEATURE_UNSPECIFIED;
 			this.featureBearerBar = FEATURE_UNSPECIFIED;
 			this.featureHRI = FEATURE_UNSPECIFIED;
-			this.quietZoneType = 0;
-			this.bearerBarType = 0;
+			this.quietZoneType = IBarcode.QUIETZONE_NONE;
+			this.bearerBarType = IBarcode.BEARERBAR_NONE;
 			this.defaultBarWidth = 1;
 			this.defaultBarHeight = 60;
 		}
@@ -99,17 +99,17 @@ namespace OnBarcode.Barcode.Inner.spec {
 		public int verify(UserInput userInput) {
 			int[] destSeq = userInput.getMsgValSeq();
 			if (destSeq == null || destSeq.Length == 0) {
-				return 2;
+				return IBarcode.ERR_INVALID_DATA_LENGTH;
 			}
 
 			for (int i = 0; i < destSeq.Length; i++) {
 				// Function values come from escape parsing and supplementary markers, so they pass
 				// here even though the symbology's own character check would reject them.
 				if (!this.validate(destSeq[i]) && !this.isFunctionValue(destSeq[i])) {
-					return 1;
+					return IBarcode.ERR_UNACCEPTABLE_CHARACTER;
 				}
 			}
-			return 0;
+			return IBarcode.ERR_NONE;
 		}
 
 		private bool isFunctionValue(int charVal) {
@@ -125,11 +125,11 @@ namespace OnBarcode.Barcode.Inner.spec {
 		public int validate(UserInput userInput) {
 			int[] validMsgSeq = this.validate(userInput.getMsgValSeq());
 			if (validMsgSeq == null || validMsgSeq.Length == 0) {
-				return 3;
+				return IBarcode.ERR_INVALID_DATA_INPUT;
 			}
 
 			userInput.setValidMsgValSeq(validMsgSeq);
-			return 0;
+			return IBarcode.ERR_NONE;
 		}
 
 		public abstract int[] validate(int[] srcValSeq);
@@ -206,7 +206,7 @@ namespace OnBarcode.Barcode.Inner.spec {
 
 		public abstract AbstractBar[] translate(int[] codewordSeq);
 
-		public virtual AbstractBar[][] translate2D(int[] codewordSeqg) {
+		public virtual AbstractBar[][] translate2D(int[] codewordSeq) {
 			return null;
 		}
 

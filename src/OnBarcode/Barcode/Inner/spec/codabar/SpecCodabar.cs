@@ -28,7 +28,7 @@ namespace OnBarcode.Barcode.Inner.spec.codabar
 		/// </summary>
 		public SpecCodabar()
 		{
-			type = 0;
+			type = IBarcode.CODABAR;
 			typeContinuous = false;
 			featureChecksum = BasicSpec.FEATURE_OPTIONAL;
 			featureQuietZone = BasicSpec.FEATURE_OPTIONAL;
