@@ -177,7 +177,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
 		{
 			int[][] patterns = set == SET_A ? ENCODE_CHAR_A : (set == SET_B ? ENCODE_CHAR_B : ENCODE_CHAR_C);
 			int stopId = assignBarValue(target, startId, patterns[digit - '0'], false, set == SET_C);
-			assignBarHeight(target, startId, stopId, 3, ascenderFullRatio);
+			assignBarHeight(target, startId, stopId, AbstractBar.TYPEEX_ASCENDER, ascenderFullRatio);
 			return stopId;
 		}
 

@@ -40,24 +40,24 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
 		/// </summary>
 		public override int[] appendCheckSum(int[] codewordSeq)
 		{
-			string s = ConvertUtil.convertToString(codewordSeq);
-			char last = s[6];
+			string digits = ConvertUtil.convertToString(codewordSeq);
+			char last = digits[6];
 			string upca;
 			if (last <= '2')
 			{
-				upca = s.Substring(0, 3) + last + "0000" + s.Substring(3, 3);
+				upca = digits.Substring(0, 3) + last + "0000" + digits.Substring(3, 3);
 			}
 			else if (last == '3')
 			{
-				upca = s.Substring(0, 4) + "00000" + s.Substring(4, 2);
+				upca = digits.Substring(0, 4) + "00000" + digits.Substring(4, 2);
 			}
 			else if (last == '4')
 			{
-				upca = s.Substring(0, 5) + "00000" + s[5];
+				upca = digits.Substring(0, 5) + "00000" + digits[5];
 			}
 			else
 			{
-				upca = s.Substring(0, 6) + "0000" + last;
+				upca = digits.Substring(0, 6) + "0000" + last;
 			}
 			return ConvertUtil.appendChecksum(codewordSeq, '0' + checkDigit(upca));
 		}

@@ -94,7 +94,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
         /// <summary>
         /// Height ratio passed as the descender for the add-on data bars.
         /// </summary>
-        private static float BAR_2D5 = 0.95f;
+        private static float ADDON_DESCENDER_RATIO = 0.95f;
 
         public Macrobject()
         {
@@ -132,7 +132,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
 
         protected override bool validate(int aCharVal)
         {
-            return aCharVal >= (int)'0' && aCharVal <= (int)'9';
+            return aCharVal >= '0' && aCharVal <= '9';
         }
 
         public override int[] convertCodeword(UserInput userInput)
@@ -142,7 +142,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
 
         /// <summary>
         /// Writes src into consecutive target slots from startId, alternating bar and space;
-        /// barFirst sets the type of the first element (0 when true, 1 when false). Returns the
+        /// barFirst sets the type of the first element (bar when true, space when false). Returns the
         /// next free index. lastChar is not read.
         /// </summary>
         protected int assignBarValue(AbstractBar[] target, int startId, int[] src, bool lastChar, bool barFirst)
@@ -152,11 +152,11 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             {
                 if (srcId % 2 == 0)
                 {
-                    target[targetId].setType(barFirst ? 0 : 1);
+                    target[targetId].setType(barFirst ? AbstractBar.TYPE_BAR : AbstractBar.TYPE_SPACE);
                 }
                 else
                 {
-                    target[targetId].setType(barFirst ? 1 : 0);
+                    target[targetId].setType(barFirst ? AbstractBar.TYPE_SPACE : AbstractBar.TYPE_BAR);
                 }
                 target[targetId].setModuleWidth(src[srcId]);
                 target[targetId].setInterval(false);
@@ -175,13 +175,13 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             {
                 switch (type)
                 {
-                    case 3:
+                    case AbstractBar.TYPEEX_ASCENDER:
                         target[i].setAscender(ratio);
                         break;
-                    case 4:
+                    case AbstractBar.TYPEEX_DESCENDER:
                         target[i].setDescender(ratio);
                         break;
-                    case 2:
+                    case AbstractBar.TYPEEX_TRACKER:
                         target[i].setTracker(ratio);
                         break;
                     default:
@@ -241,7 +241,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             }
             // Stop index barIndex - 1 leaves the last element of the second digit at its default
             // height.
-            assignBarHeight(target, mainHeightStartIndex, barIndex - 1, 4, BAR_2D5);
+            assignBarHeight(target, mainHeightStartIndex, barIndex - 1, AbstractBar.TYPEEX_DESCENDER, ADDON_DESCENDER_RATIO);
             return target;
         }
 
@@ -273,28 +273,28 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             }
             specialValue %= 10;
             mainHeightStartIndex = barIndex;
-            int chCounter;
+            int digit;
             // The first four digits are each followed by a delineator; the fifth is written after
             // this loop so it has none.
             for (int cId = 0; cId < 4; cId++)
             {
-                chCounter = sData[cId] - '0';
-                if ((chCounter >= 0) | (chCounter <= 9))
+                digit = sData[cId] - '0';
+                if ((digit >= 0) | (digit <= 9))
                 {
                     if (CODING_SET[specialValue][cId] == SET_A)
                     {
-                        barIndex = assignBarValue(target, barIndex, ENCODE_CHAR_A[chCounter], false, false);
+                        barIndex = assignBarValue(target, barIndex, ENCODE_CHAR_A[digit], false, false);
                     }
                     else
                     {
-                        barIndex = assignBarValue(target, barIndex, ENCODE_CHAR_B[chCounter], false, false);
+                        barIndex = assignBarValue(target, barIndex, ENCODE_CHAR_B[digit], false, false);
                     }
                 }
                 barIndex = assignBarValue(target, barIndex, ADDON_DELINEATOR, false, false);
             }
             // Descender is applied before the fifth digit is written, so that digit's bars keep
             // the default height.
-            assignBarHeight(target, mainHeightStartIndex, barIndex, 4, BAR_2D5);
+            assignBarHeight(target, mainHeightStartIndex, barIndex, AbstractBar.TYPEEX_DESCENDER, ADDON_DESCENDER_RATIO);
             int lastNum = sData[4] - '0';
             if ((lastNum >= 0) | (lastNum <= 9))
             {
@@ -316,9 +316,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
         /// </summary>
         private int calWidth(string sData)
         {
-            int w = ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (sData.Length - 1);
-            w += sData.Length * BAR_PER_CHAR;
-            return w;
+            return ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (sData.Length - 1) + sData.Length * BAR_PER_CHAR;
         }
 
         /// <summary>
@@ -336,28 +334,28 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             {
                 return null;
             }
-            PaintableText[] ps = new PaintableText[1];
-            ps[0] = new PaintableText();
-            ps[0].textStr = str;
-            ps[0].position = PaintableText.TEXT_POSITION_TOPCENTER;
+            PaintableText[] texts = new PaintableText[1];
+            texts[0] = new PaintableText();
+            texts[0].textStr = str;
+            texts[0].position = PaintableText.TEXT_POSITION_TOPCENTER;
             // Text range starts at the first element after the guard.
-            ps[0].startBarId = ADDON_GUARD.Length;
+            texts[0].startBarId = ADDON_GUARD.Length;
             // For 2 digits stop is 12, the last element. For other lengths besides 5, stopBarId
             // keeps its -1 default and updateLocation then spans the whole symbol.
             if (str.Length == 2)
             {
-                ps[0].stopBarId = ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (str.Length - 1) + str.Length * BAR_PER_CHAR - 1;
+                texts[0].stopBarId = ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (str.Length - 1) + str.Length * BAR_PER_CHAR - 1;
             }
             if (str.Length == 5)
             {
                 // For 5 digits stop is 28, two elements before the last.
-                ps[0].stopBarId = ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (str.Length - 1) + str.Length * BAR_PER_CHAR - 3;
+                texts[0].stopBarId = ADDON_GUARD.Length + ADDON_DELINEATOR.Length * (str.Length - 1) + str.Length * BAR_PER_CHAR - 3;
             }
-            ps[0].distanceX = 0;
+            texts[0].distanceX = 0;
             // Negative distance moves the text down from the default gap above the bars toward
             // them.
-            ps[0].distanceY = -2;
-            return ps;
+            texts[0].distanceY = -2;
+            return texts;
         }
     }
 
