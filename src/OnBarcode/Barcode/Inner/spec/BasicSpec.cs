@@ -23,7 +23,7 @@ namespace OnBarcode.Barcode.Inner.spec {
 		protected bool typeTwoWidth;
 		protected bool typeContinuous;
 		protected bool typeSingleColor;
-		protected bool typeSingelHeight;
+		protected bool typeSingleHeight;
 		protected bool typeWithAddOn;
 		protected bool showCheckSumChar;
 		protected int textMarginInPixel;
@@ -49,7 +49,7 @@ namespace OnBarcode.Barcode.Inner.spec {
 			this.typeTwoWidth = true;
 			this.typeContinuous = true;
 			this.typeSingleColor = false;
-			this.typeSingelHeight = true;
+			this.typeSingleHeight = true;
 			this.typeWithAddOn = false;
 			this.showCheckSumChar = true;
 			this.textMarginInPixel = 0;
@@ -84,8 +84,8 @@ namespace OnBarcode.Barcode.Inner.spec {
 			return typeSingleColor;
 		}
 
-		public bool isTypeSingelHeight() {
-			return typeSingelHeight;
+		public bool isTypeSingleHeight() {
+			return typeSingleHeight;
 		}
 
 		public bool isTypeWithAddOn() {

@@ -103,7 +103,7 @@ namespace OnBarcode.Barcode.Inner.spec.upcean
             typeTwoWidth = false;
             typeContinuous = true;
             typeSingleColor = false;
-            typeSingelHeight = false;
+            typeSingleHeight = false;
         }
 
         /// <summary>
