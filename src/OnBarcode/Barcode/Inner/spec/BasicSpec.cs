@@ -97,15 +97,15 @@ namespace OnBarcode.Barcode.Inner.spec {
 		/// symbology nor a function value, and 0 otherwise.
 		/// </summary>
 		public int verify(UserInput userInput) {
-			int[] destSeq = userInput.getMsgValSeq();
-			if (destSeq == null || destSeq.Length == 0) {
+			int[] msgValSeq = userInput.getMsgValSeq();
+			if (msgValSeq == null || msgValSeq.Length == 0) {
 				return IBarcode.ERR_INVALID_DATA_LENGTH;
 			}
 
-			for (int i = 0; i < destSeq.Length; i++) {
+			for (int i = 0; i < msgValSeq.Length; i++) {
 				// Function values come from escape parsing and supplementary markers, so they pass
 				// here even though the symbology's own character check would reject them.
-				if (!this.validate(destSeq[i]) && !this.isFunctionValue(destSeq[i])) {
+				if (!this.validate(msgValSeq[i]) && !this.isFunctionValue(msgValSeq[i])) {
 					return IBarcode.ERR_UNACCEPTABLE_CHARACTER;
 				}
 			}
