@@ -111,7 +111,7 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 		
 		public SpecDataMatrix():base()
 		{
-			type = 102;
+			type = IBarcode.DATAMATRIX;
 			defaultBarWidth = 3;
 			defaultBarHeight = 3;
 			
@@ -120,12 +120,12 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			featureBearerBar = BasicSpec.FEATURE_UNSUPPORTED;
 			featureHRI = BasicSpec.FEATURE_UNSUPPORTED;
 			
-			quietZoneType = 1;
-			bearerBarType = 0;
+			quietZoneType = IBarcode.QUIETZONE_ROUND;
+			bearerBarType = IBarcode.BEARERBAR_NONE;
 			
 			dataMode = MODE_ASCII;
 			sizeMode = FORMAT_10X10;
-			eci = 3;
+			eci = IBarcode.ECI_DEFAULT;
 		}
 		
 		protected override bool  validate(int aCharVal)
@@ -164,7 +164,7 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 				
 				// X12 accepts only digits, upper-case letters, CR, '*', '>' and space.
 				case MODE_X12:
-					if ((aCharVal >= 48 && aCharVal <= 57) || (aCharVal >= 65 && aCharVal <= 90))
+					if ((aCharVal >= '0' && aCharVal <= '9') || (aCharVal >= 'A' && aCharVal <= 'Z'))
 					{
 						return true;
 					}
@@ -172,9 +172,9 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 					{
 						
 						case 13: 
-						case 42: 
-						case 62: 
-						case 32: 
+						case '*': 
+						case '>': 
+						case ' ': 
 							break;
 						
 						default: 
@@ -207,20 +207,17 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 		
 		public override int[] convertCodeword(UserInput userInput)
 		{
-			DataMatrixEncoder lv_codewordDataMatrix = new DataMatrixEncoder();
-			lv_codewordDataMatrix.sysMode = this.dataMode;
+			DataMatrixEncoder encoder = new DataMatrixEncoder();
+			encoder.sysMode = this.dataMode;
 			
-			lv_codewordDataMatrix.processMessage(userInput);
+			encoder.processMessage(userInput);
 			
 			// A message that produces no codewords yields null instead of an empty symbol.
-			if (lv_codewordDataMatrix.getLength() == 0)
+			if (encoder.getLength() == 0)
 			{
 				return null;
 			}
-			int[] values = lv_codewordDataMatrix.getValues();
-			int[] val_array = new int[lv_codewordDataMatrix.getLength()];
-			Array.Copy(values, 0, val_array, 0, val_array.Length);
-			return val_array;
+			return encoder.getValues();
 		}
 		
 		/// <summary>
@@ -296,7 +293,7 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			{
 				// Square symbols have a square grid of regions, such as 16 giving 4x4. Rectangular
 				// symbols stack all their regions side by side in a single row.
-				num_data_row = (int) (System.Math.Sqrt((double) NUM_OF_DATA_REGION[sizeMode]));
+				num_data_row = (int) (System.Math.Sqrt(NUM_OF_DATA_REGION[sizeMode]));
 				num_data_col = num_data_row;
 			}
 			else
@@ -308,17 +305,17 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			{
 				for (int data_col = 0; data_col < num_data_col; data_col++)
 				{
-					createMacroBarObject(matrix, data_row, data_col);
+					drawRegionBorder(matrix, data_row, data_col);
 				}
 			}
 			
-			createMacroBarObject(matrix, codewords);
+			placeCodewords(matrix, codewords);
 			return matrix;
 		}
 		
 		
 		
-		private void  createMacroBarObject(AbstractBar[][] matrix, int data_row, int data_col)
+		private void  drawRegionBorder(AbstractBar[][] matrix, int data_row, int data_col)
 		{
 			// Each data region is framed by one module of border on every side, hence the +2. For
 			// 32x32 (region 14x14), region (1,0) starts at row 16 and stops at row 31.
@@ -329,20 +326,20 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 			//left and right borders
 			for (int row = start_row; row < stop_row; row++)
 			{
-				createMacroBarObject(matrix[row][start_col], MODULE_DARK);
+				setModule(matrix[row][start_col], MODULE_DARK);
 				int barsize = (row % 2) != 0?MODULE_DARK:MODULE_LIGHT;
-				createMacroBarObject(matrix[row][stop_col], barsize);
+				setModule(matrix[row][stop_col], barsize);
 			}
 			//top and bottom borders
 			for (int col = start_col; col < stop_col; col++)
 			{
 				int barsize = (col %2 ==0)?MODULE_DARK:MODULE_LIGHT;
-				createMacroBarObject(matrix[start_row][col], barsize);
-				createMacroBarObject(matrix[stop_row][col], MODULE_DARK);
+				setModule(matrix[start_row][col], barsize);
+				setModule(matrix[stop_row][col], MODULE_DARK);
 			}
 		}
 		
-		private int createMacroBarObject(AbstractBar[][] matrix, int[] codewords)
+		private int placeCodewords(AbstractBar[][] matrix, int[] codewords)
 		{
 			// The placement matrix covers the data area without borders, so it holds MAPPING_SIZE
 			// rows × cols / 8 codeword positions. For 10x10 that is 8 × 8 / 8 = 8 codewords, which
@@ -375,33 +372,33 @@ namespace OnBarcode.Barcode.Inner.spec.datamatrix
 					// significant bit first.
 					int bytepos = bytepos_matrix[cur_row - matrix_row_off][cur_col - matrix_col_off];
 					// then see which values to fill
-					int bits_in_byte = bytepos / 10 - 1;
+					int codeword_index = bytepos / 10 - 1;
 					int bar_size = 0;
 					// We're in a regular symbol
-					if (bits_in_byte >= 0)
+					if (codeword_index >= 0)
 					{
 						int bit_in_byte = 8 - (bytepos % 10);
-						bar_size = (((codewords[bits_in_byte] >> bit_in_byte) & 1) != 0)?MODULE_DARK:MODULE_LIGHT;
+						bar_size = (((codewords[codeword_index] >> bit_in_byte) & 1) != 0)?MODULE_DARK:MODULE_LIGHT;
 					}
 					else
 					{
 						bar_size = (bytepos != 0)?MODULE_DARK:MODULE_LIGHT;
 					}
-					createMacroBarObject(matrix[cur_row][cur_col], bar_size);
+					setModule(matrix[cur_row][cur_col], bar_size);
 				}
 			}
 			return 0;
 		}
 		
-		private void createMacroBarObject(AbstractBar bar, int barSize)
+		private void setModule(AbstractBar bar, int barSize)
 		{
 			if (barSize == MODULE_DARK)
 			{
-				bar.setType(0);
+				bar.setType(AbstractBar.TYPE_BAR);
 			}
 			else
 			{
-				bar.setType(1);
+				bar.setType(AbstractBar.TYPE_SPACE);
 			}
 			// Every module is one unit wide. MODULE_DARK equals 1 here and is used only as a
 			// width.
