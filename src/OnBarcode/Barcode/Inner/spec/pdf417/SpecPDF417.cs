@@ -91,7 +91,7 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 
 		public SpecPDF417()
 		{
-			type = 101;
+			type = IBarcode.PDF417;
 			typeTwoWidth = false;
 			featureChecksum = BasicSpec.FEATURE_REQUIRED;
 			featureQuietZone = BasicSpec.FEATURE_REQUIRED;

@@ -65,7 +65,7 @@ namespace OnBarcode.Barcode.Inner.spec.qrcode
 
 		public SpecQRCode()
 		{
-			type = 103;
+			type = IBarcode.QRCODE;
 			defaultBarWidth = 3;
 			defaultBarHeight = 3;
 			typeTwoWidth = false;
