@@ -373,18 +373,18 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			int subMode = SUB_ALPHA;
 			while (p < msg.Length)
 			{
-				int n = textOnly ? 0 : countDigits(msg, p);
-				if (n >= 13)
+				int digitCount = textOnly ? 0 : countDigits(msg, p);
+				if (digitCount >= 13)
 				{
 					cw.Add(LATCH_NUMERIC);
 					inText = false;
 					subMode = SUB_ALPHA;
-					encodeNumeric(msg, p, n, cw);
-					p += n;
+					encodeNumeric(msg, p, digitCount, cw);
+					p += digitCount;
 					continue;
 				}
-				int t = countText(msg, p, textOnly);
-				if (t >= 5 || (t > 0 && (textOnly || n == msg.Length)))
+				int textCount = countText(msg, p, textOnly);
+				if (textCount >= 5 || (textCount > 0 && (textOnly || digitCount == msg.Length)))
 				{
 					if (!inText)
 					{
@@ -392,22 +392,22 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 						inText = true;
 						subMode = SUB_ALPHA;
 					}
-					subMode = encodeText(msg, p, t, subMode, cw);
-					p += t;
+					subMode = encodeText(msg, p, textCount, subMode, cw);
+					p += textCount;
 					continue;
 				}
-				int b = textOnly ? 1 : Math.Max(1, countBytes(msg, p));
-				if (b == 1 && inText)
+				int byteCount = textOnly ? 1 : Math.Max(1, countBytes(msg, p));
+				if (byteCount == 1 && inText)
 				{
 					encodeByte(msg, p, 1, true, cw);
 				}
 				else
 				{
-					encodeByte(msg, p, b, false, cw);
+					encodeByte(msg, p, byteCount, false, cw);
 					inText = false;
 					subMode = SUB_ALPHA;
 				}
-				p += b;
+				p += byteCount;
 			}
 		}
 
@@ -485,7 +485,7 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 		/// </summary>
 		private static int encodeText(int[] msg, int p, int count, int subMode, ArrayList cw)
 		{
-			ArrayList tmp = new ArrayList();
+			ArrayList values = new ArrayList();
 			int idx = 0;
 			while (idx < count)
 			{
@@ -497,108 +497,108 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 				{
 					if (upper)
 					{
-						tmp.Add(ch == ' ' ? 26 : ch - 'A');
+						values.Add(ch == ' ' ? 26 : ch - 'A');
 					}
 					else if (lower)
 					{
 						subMode = SUB_LOWER;
-						tmp.Add(SW_LL);
+						values.Add(SW_LL);
 						continue;
 					}
 					else if (mixed)
 					{
 						subMode = SUB_MIXED;
-						tmp.Add(SW_ML);
+						values.Add(SW_ML);
 						continue;
 					}
 					else
 					{
-						tmp.Add(SW_PS);
-						tmp.Add(indexOf(PUNCT, ch));
+						values.Add(SW_PS);
+						values.Add(indexOf(PUNCT, ch));
 					}
 				}
 				else if (subMode == SUB_LOWER)
 				{
 					if (lower)
 					{
-						tmp.Add(ch == ' ' ? 26 : ch - 'a');
+						values.Add(ch == ' ' ? 26 : ch - 'a');
 					}
 					else if (upper && idx + 1 < count && msg[p + idx + 1] >= 'A' && msg[p + idx + 1] <= 'Z')
 					{	// two capitals or more: latch through mixed to alpha
 						subMode = SUB_ALPHA;
-						tmp.Add(SW_ML);
-						tmp.Add(SW_AL);
+						values.Add(SW_ML);
+						values.Add(SW_AL);
 						continue;
 					}
 					else if (upper)
 					{
-						tmp.Add(SW_AS);
-						tmp.Add(ch - 'A');
+						values.Add(SW_AS);
+						values.Add(ch - 'A');
 					}
 					else if (mixed)
 					{
 						subMode = SUB_MIXED;
-						tmp.Add(SW_ML);
+						values.Add(SW_ML);
 						continue;
 					}
 					else
 					{
-						tmp.Add(SW_PS);
-						tmp.Add(indexOf(PUNCT, ch));
+						values.Add(SW_PS);
+						values.Add(indexOf(PUNCT, ch));
 					}
 				}
 				else if (subMode == SUB_MIXED)
 				{
 					if (mixed)
 					{
-						tmp.Add(indexOf(MIXED, ch));
+						values.Add(indexOf(MIXED, ch));
 					}
 					else if (upper)
 					{
 						subMode = SUB_ALPHA;
-						tmp.Add(SW_AL);
+						values.Add(SW_AL);
 						continue;
 					}
 					else if (lower)
 					{
 						subMode = SUB_LOWER;
-						tmp.Add(SW_LL);
+						values.Add(SW_LL);
 						continue;
 					}
 					else if (idx + 1 < count && indexOf(PUNCT, msg[p + idx + 1]) >= 0)
 					{
 						subMode = SUB_PUNCT;
-						tmp.Add(SW_PL);
+						values.Add(SW_PL);
 						continue;
 					}
 					else
 					{
-						tmp.Add(SW_PS);
-						tmp.Add(indexOf(PUNCT, ch));
+						values.Add(SW_PS);
+						values.Add(indexOf(PUNCT, ch));
 					}
 				}
 				else
 				{
 					if (indexOf(PUNCT, ch) >= 0)
 					{
-						tmp.Add(indexOf(PUNCT, ch));
+						values.Add(indexOf(PUNCT, ch));
 					}
 					else
 					{
 						subMode = SUB_ALPHA;
-						tmp.Add(SW_PAL);
+						values.Add(SW_PAL);
 						continue;
 					}
 				}
 				idx++;
 			}
-			for (int i = 0; i + 1 < tmp.Count; i += 2)
+			for (int i = 0; i + 1 < values.Count; i += 2)
 			{
-				cw.Add((int)tmp[i] * 30 + (int)tmp[i + 1]);
+				cw.Add((int)values[i] * 30 + (int)values[i + 1]);
 			}
-			if (tmp.Count % 2 != 0)
+			if (values.Count % 2 != 0)
 			{
-				cw.Add((int)tmp[tmp.Count - 1] * 30 + SW_PS);
+				cw.Add((int)values[values.Count - 1] * 30 + SW_PS);
 				if (subMode == SUB_PUNCT)
 				{	// the pad is PAL in the punctuation sub-mode
 					subMode = SUB_ALPHA;
@@ -615,11 +615,11 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			for (int start = 0; start < count; start += 44)
 			{
 				int len = Math.Min(44, count - start);
-				int[] num = new int[len + 1];
-				num[0] = 1;
+				int[] digits = new int[len + 1];
+				digits[0] = 1;
 				for (int i = 0; i < len; i++)
 				{
-					num[i + 1] = msg[p + start + i] - '0';
+					digits[i + 1] = msg[p + start + i] - '0';
 				}
 				ArrayList group = new ArrayList();
 				bool zero = false;
@@ -627,12 +627,12 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 				{
 					int rem = 0;
 					zero = true;
-					for (int i = 0; i < num.Length; i++)
+					for (int i = 0; i < digits.Length; i++)
 					{
-						int cur = rem * 10 + num[i];
-						num[i] = cur / 900;
+						int cur = rem * 10 + digits[i];
+						digits[i] = cur / 900;
 						rem = cur % 900;
-						zero &= num[i] == 0;
+						zero &= digits[i] == 0;
 					}
 					group.Insert(0, rem);
 				}
