@@ -262,12 +262,12 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			int[] ecc = new int[eccCount];
 			for (int i = 0; i < data.Length; i++)
 			{
-				int t = (data[i] + ecc[eccCount - 1]) % 929;
+				int feedback = (data[i] + ecc[eccCount - 1]) % 929;
 				for (int j = eccCount - 1; j >= 1; j--)
 				{
-					ecc[j] = (ecc[j - 1] + 929 - t * coef[j] % 929) % 929;
+					ecc[j] = (ecc[j - 1] + 929 - feedback * coef[j] % 929) % 929;
 				}
-				ecc[0] = (929 - t * coef[0] % 929) % 929;
+				ecc[0] = (929 - feedback * coef[0] % 929) % 929;
 			}
 			int[] result = new int[data.Length + eccCount];
 			Array.Copy(data, 0, result, 0, data.Length);
@@ -437,14 +437,14 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			int idx = p;
 			while (idx < msg.Length)
 			{
-				int n = textOnly ? 0 : countDigits(msg, idx);
-				if (n >= 13)
+				int digitCount = textOnly ? 0 : countDigits(msg, idx);
+				if (digitCount >= 13)
 				{
 					break;
 				}
-				if (n > 0)
+				if (digitCount > 0)
 				{
-					idx += n;
+					idx += digitCount;
 					continue;
 				}
 				if (!isText(msg[idx]))
@@ -658,16 +658,16 @@ namespace OnBarcode.Barcode.Inner.spec.pdf417
 			int idx = p;
 			while (p + count - idx >= 6)
 			{
-				long t = 0;
+				long value = 0;
 				for (int i = 0; i < 6; i++)
 				{
-					t = (t << 8) + (msg[idx + i] & 0xff);
+					value = (value << 8) + (msg[idx + i] & 0xff);
 				}
 				int[] five = new int[5];
 				for (int i = 4; i >= 0; i--)
 				{
-					five[i] = (int)(t % 900);
-					t /= 900;
+					five[i] = (int)(value % 900);
+					value /= 900;
 				}
 				cw.AddRange(five);
 				idx += 6;
