@@ -360,8 +360,8 @@ namespace OnBarcode.Barcode.Inner
 			// one inch is 72 pixels.
 			this.resolution = 72;
 			this.rotate = ROTATION_0;
-			this.bearerBarBorder = -1;
-			this.bearerBar = 0;
+			this.bearerBarBorder = QUIETZONE_UNSPECIFIED;
+			this.bearerBar = BEARERBAR_NONE;
 
 			// initialization of text
 			this.showText = true;
@@ -613,34 +613,34 @@ namespace OnBarcode.Barcode.Inner
 
 			// The interval ratio and the start/stop text flag apply only to the types listed here.
 			// For other types they are ignored.
-			if (spec.getType() == 3
-				|| spec.getType() == 4
+			if (spec.getType() == CODE39
+				|| spec.getType() == CODE39EX
 				)
 			{
 				this.spec.setIntervalWidthRatio(this.intervalRatio);
 				this.spec.setShowStartStopInText(this.showStartStopInText);
 			}
 
-			if (spec.getType() == 0)
+			if (spec.getType() == CODABAR)
 			{	// Codabar
 				((SpecCodabar)spec).setStartChar(this.startChar);
 				((SpecCodabar)spec).setStopChar(this.stopChar);
 			}
 
-			if (spec.getType() == 38
-				|| spec.getType() == 37
+			if (spec.getType() == POSTNET
+				|| spec.getType() == PLANET
 				)
 			{
 				this.spec.setDescenderFullRatio(this.shortTallRatio);
 			}
 
-			if (spec.getType() == 48)
+			if (spec.getType() == DATABAR)
 			{	// GS1 DataBar
 				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).compositeSymbol = this.compositeSymbol;
 				((OnBarcode.Barcode.Inner.spec.databar.SpecDataBar)spec).segmentWidth = this.segmentWidth;
 			}
 
-			if (spec.getType() == 101)
+			if (spec.getType() == PDF417)
 			{	// PDF417
 				((SpecPDF417)spec).dataMode = this.dataMode;
 				((SpecPDF417)spec).ecl = this.ecl;
@@ -657,7 +657,7 @@ namespace OnBarcode.Barcode.Inner
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
 				}
 			}
-			else if (spec.getType() == 102)
+			else if (spec.getType() == DATAMATRIX)
 			{	// DataMatrix
 				((SpecDataMatrix)spec).dataMode = this.dataMode;
 				((SpecDataMatrix)spec).sizeMode = this.formatMode;
@@ -677,7 +677,7 @@ namespace OnBarcode.Barcode.Inner
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.fileID, 0);
 				}
 			}
-			else if (spec.getType() == 103)
+			else if (spec.getType() == QRCODE)
 			{	// QR Code
 				((SpecQRCode)spec).dataMode = this.dataMode;
 				((SpecQRCode)spec).version = this.version;
@@ -691,7 +691,7 @@ namespace OnBarcode.Barcode.Inner
 				}
 				if (this.fnc1Mode != NO_FNC1)
 				{	// need FNC1 functionality processing
-					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == 1 ? UserInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
+					this.userInput.getCtrlFuncMgr().addCtrlItem(this.fnc1Mode == FNC1_1ST_POS ? UserInput.ENCODE_FNC1_1ST_VALUE : CTRL_ITEM_FNC1, this.applicationIndicator, 0);
 				}
 				if (this.structuredAppend)
 				{	// structure append
