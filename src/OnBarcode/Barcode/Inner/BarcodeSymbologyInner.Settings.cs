@@ -149,14 +149,14 @@ namespace OnBarcode.Barcode.Inner
 			{
 				return null;
 			}
-			SizeF text;
+			SizeF textSize;
 			using (Bitmap scratch = new Bitmap(1, 1))
 			using (Graphics measure = Graphics.FromImage(scratch))
 			{
-				text = measure.MeasureString(this.exceptionMessage, this.textFont);
+				textSize = measure.MeasureString(this.exceptionMessage, this.textFont);
 			}
-			int width = Math.Max((int) Math.Ceiling(text.Width) + 10, this.getSizeInPixel(barcodeWidth, true));
-			int height = Math.Max((int) Math.Ceiling(text.Height) + 10, this.getSizeInPixel(barcodeHeight, true));
+			int width = Math.Max((int) Math.Ceiling(textSize.Width) + 10, this.getSizeInPixel(barcodeWidth, true));
+			int height = Math.Max((int) Math.Ceiling(textSize.Height) + 10, this.getSizeInPixel(barcodeHeight, true));
 			Bitmap errorImage = new Bitmap(width, height, PixelFormat.Format24bppRgb);
 			using (Graphics g = Graphics.FromImage(errorImage))
 			using (SolidBrush brush = new SolidBrush(this.renderer.foreColor))
@@ -165,11 +165,11 @@ namespace OnBarcode.Barcode.Inner
 				float y = 5;
 				if (this.exceptionPosition == 1)
 				{
-					y = (height - text.Height) / 2;
+					y = (height - textSize.Height) / 2;
 				}
 				else if (this.exceptionPosition == 2)
 				{
-					y = height - text.Height - 5;
+					y = height - textSize.Height - 5;
 				}
 				g.DrawString(this.exceptionMessage, this.textFont, brush, 5, y);
 			}

@@ -268,9 +268,9 @@ namespace OnBarcode.Barcode.Inner
 		/// </summary>
 		int rotate;
 		/// <summary>
-		/// Bearer bar enclosed the barcode image like a border.
+		/// Quiet zone type.
 		/// </summary>
-		int bearerBarBorder;
+		int quietZone;
 		/// <summary>
 		/// Bearer bar type.
 		/// </summary>
@@ -360,7 +360,7 @@ namespace OnBarcode.Barcode.Inner
 			// one inch is 72 pixels.
 			this.resolution = 72;
 			this.rotate = ROTATION_0;
-			this.bearerBarBorder = QUIETZONE_UNSPECIFIED;
+			this.quietZone = QUIETZONE_UNSPECIFIED;
 			this.bearerBar = BEARERBAR_NONE;
 
 			// initialization of text
@@ -586,24 +586,24 @@ namespace OnBarcode.Barcode.Inner
 			// The constructor sets textMargin to -10000 to mean "auto". Any value above -1000
 			// counts as explicit and is converted from the current unit. Otherwise a fixed 5
 			// pixels is used.
-			int intValue = 5; // 5 pixel in margin.
+			int textMarginInPixel = 5; // 5 pixel in margin.
 			if (textMargin > -1000)
 			{
-				intValue = this.getSizeInPixel(textMargin, true);
+				textMarginInPixel = this.getSizeInPixel(textMargin, true);
 			}
 			if (!(this.spec is Macrobject))
 			{
 				// barcodes other than the UPC/EAN family
-				intValue -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
-				this.spec.setTextMarginInPixel(intValue);
+				textMarginInPixel -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
+				this.spec.setTextMarginInPixel(textMarginInPixel);
 			}
 			else
 			{
 				// special process for UPCEAN barcode, which has special HRI layout
-				double CharHeight = (1 - this.spec.getAscenderFullRatio()) * (this.getSizeInPixel(barHeight, true)) + 0.9;
-				intValue -= (int)CharHeight;
-				intValue -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
-				this.spec.setTextMarginInPixel(intValue);
+				double charHeight = (1 - this.spec.getAscenderFullRatio()) * (this.getSizeInPixel(barHeight, true)) + 0.9;
+				textMarginInPixel -= (int)charHeight;
+				textMarginInPixel -= (int)(UtilFont.GetFontTopMargin(this.textFont) + 0.5);
+				this.spec.setTextMarginInPixel(textMarginInPixel);
 			}
 			// The supplementary height ratio is applied only to types that take an add-on.
 			if (this.spec.isTypeWithAddOn())
@@ -652,8 +652,8 @@ namespace OnBarcode.Barcode.Inner
 					// Packs segment index and segment count into one value as index * 100000 +
 					// count, so index 2 of 5 gives 200005. The two fields only stay apart while
 					// the segment count is below 100000.
-					int at = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					int appendPosition = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, appendPosition, 0);
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
 				}
 			}
@@ -672,8 +672,8 @@ namespace OnBarcode.Barcode.Inner
 					// Packs symbol index and symbol count into one value as (index << 16) + count,
 					// so symbol 2 of 5 gives 131077. The count must stay below 65536, or it spills
 					// into the index bits.
-					int at = (this.symbolIndex << 16) + this.symbolCount;
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					int appendPosition = (this.symbolIndex << 16) + this.symbolCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, appendPosition, 0);
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.fileID, 0);
 				}
 			}
@@ -697,8 +697,8 @@ namespace OnBarcode.Barcode.Inner
 				{	// structure append
 					// Same packing as the DataMatrix branch: index 2 of 5 gives (2 << 16) + 5 =
 					// 131077. QR Code adds no file ID item here.
-					int at = (this.symbolIndex << 16) + this.symbolCount;
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					int appendPosition = (this.symbolIndex << 16) + this.symbolCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, appendPosition, 0);
 				}
 			}
 			else if (spec.getType() == 104)
@@ -707,8 +707,8 @@ namespace OnBarcode.Barcode.Inner
 				((OnBarcode.Barcode.Inner.spec.pdf417.SpecMicroPDF417)spec).version = this.version;
 				if (this.macro)
 				{	// macro MicroPDF417, packed as for PDF417
-					int at = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
-					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, at, 0);
+					int appendPosition = this.macroSegmentIndex * 100000 + this.macroSegmentCount;
+					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND, appendPosition, 0);
 					this.userInput.getCtrlFuncMgr().addCtrlItem(CTRL_ITEM_APPEND_FILE, this.macroFileIndex, 0);
 				}
 			}
@@ -744,7 +744,7 @@ namespace OnBarcode.Barcode.Inner
 
 			// setup barcode's feature
 			this.renderer.textFont = this.textFont;
-			this.renderer.updateFeatureStatus(this.addCheckSum, this.bearerBarBorder, this.bearerBar, this.showText);
+			this.renderer.updateFeatureStatus(this.addCheckSum, this.quietZone, this.bearerBar, this.showText);
 			// translate message into bar sequence
 			ret = this.renderer.translateMessage(this.userInput);
 			if (ret != 0)
@@ -767,7 +767,7 @@ namespace OnBarcode.Barcode.Inner
 
 			// external features in pixel
 			this.syncParameters();
-			this.renderer.assignFeatureParameters(this.addCheckSum, this.bearerBarBorder, this.bearerBar, this.showText);
+			this.renderer.assignFeatureParameters(this.addCheckSum, this.quietZone, this.bearerBar, this.showText);
 			this.renderer.updateBarcodeDimensionParameters();
 			// Fitting runs only when a total width or height was given. The two flags tell it
 			// whether the bar width and bar height were fixed by the caller or may be derived.
@@ -1049,10 +1049,10 @@ namespace OnBarcode.Barcode.Inner
 		/// <summary>
 		/// Set the ratio that used for setting the interval (space) width.
 		/// </summary>
-		/// <param name="I">I value</param>
-		public void setI(float I)
+		/// <param name="intervalRatio">The interval ratio</param>
+		public void setI(float intervalRatio)
 		{
-			this.intervalRatio = I;
+			this.intervalRatio = intervalRatio;
 		}
 
 		/// <summary>
@@ -1083,10 +1083,10 @@ namespace OnBarcode.Barcode.Inner
 		/// <summary>
 		/// Set the ratio that used for setting the ratio between wide bar and narrow bar.
 		/// </summary>
-		/// <param name="N">The ratio</param>
-		public void setN(float N)
+		/// <param name="wideNarrowRatio">The ratio</param>
+		public void setN(float wideNarrowRatio)
 		{
-			this.wideNarrowRatio = N;
+			this.wideNarrowRatio = wideNarrowRatio;
 		}
 
 		/// <summary>
@@ -1501,14 +1501,14 @@ namespace OnBarcode.Barcode.Inner
 		/// <summary>
 		/// Set the FNC1 mode of the barcode.
 		/// </summary>
-		/// <param name="func1Mode">The FNC1 mode of the barcode. It's one of values in:
+		/// <param name="fnc1Mode">The FNC1 mode of the barcode. It's one of values in:
 		/// FB means FNC1 at the 1st character,
 		/// FS means FNC1 after any 2 digit,
 		/// FIS means FNC1 after any AIS
 		/// </param>
-		public void setFnc1Mode(int func1Mode)
+		public void setFnc1Mode(int fnc1Mode)
 		{
-			this.fnc1Mode = func1Mode;
+			this.fnc1Mode = fnc1Mode;
 		}
 
 		/// <summary>
