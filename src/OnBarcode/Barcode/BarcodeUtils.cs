@@ -74,11 +74,11 @@ namespace OnBarcode.Barcode
                 float dpc = convertDPI2PPC((float)resolution);
                 if (to == UnitOfMeasure_CM)
                 {
-                    result = (float)(size / dpc);
+                    result = size / dpc;
                 }
                 else
                 {
-                    result = (float)(size / resolution);
+                    result = size / resolution;
                 }
             }
             return result;
