@@ -11,17 +11,17 @@ namespace OnBarcode.Barcode
 			{
 				// Only numeric input is accepted; a name such as "CODE128" throws and falls back
 				// to CODE128.
-				int i = Int32.Parse(strType);
+				int typeCode = Int32.Parse(strType);
 				
 				// Values outside 0 to 47 become CODE128 instead of being cast to an undefined enum
 				// value.
-				if (i < 0 || i > 47)
+				if (typeCode < 0 || typeCode > 47)
 				{
 					return BarcodeType.CODE128;
 				}
 				else
 				{
-					return (BarcodeType) i;
+					return (BarcodeType) typeCode;
 				}
 			}
 			catch (System.Exception)
