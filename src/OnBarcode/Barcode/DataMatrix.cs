@@ -207,7 +207,7 @@ namespace OnBarcode.Barcode
 				// The stream is not disposed here; ToArray still works on a MemoryStream after
 				// writing.
 				System.IO.MemoryStream outStream = new System.IO.MemoryStream();
-				this.drawBarcode(((System.IO.Stream) outStream));
+				this.drawBarcode(outStream);
 				
 				return outStream.ToArray();
 			}
@@ -276,7 +276,7 @@ namespace OnBarcode.Barcode
 			// even when drawing throws.
 			using (System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
 			{
-				this.drawBarcode(((System.IO.Stream) fs));
+				this.drawBarcode(fs);
 			}
 		}
 		

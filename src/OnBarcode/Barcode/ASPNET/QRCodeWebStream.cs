@@ -76,16 +76,16 @@ namespace OnBarcode.Barcode.ASPNET
                 qrcode.FNC1 = EnumUtil.parseFNC1(queryString.Get("FNC1"), QRCode.DefaultFNC1);
             }
             if (queryString.Get("AI") != null) {
-                qrcode.ApplicationIndicator = (int)WebUtils.parseInt(queryString.Get("AI"), QRCode.DefaultApplicationIndicator);
+                qrcode.ApplicationIndicator = WebUtils.parseInt(queryString.Get("AI"), QRCode.DefaultApplicationIndicator);
             }
             if (queryString.Get("STRUCTURED-APPEND") != null) {
                 qrcode.StructuredAppend = WebUtils.parseBool(queryString.Get("STRUCTURED-APPEND"), QRCode.DefaultStructuredAppend);
             }
             if (queryString.Get("SYMBOL-COUNT") != null) {
-                qrcode.SymbolCount = (int)WebUtils.parseInt(queryString.Get("SYMBOL-COUNT"), QRCode.DefaultSymbolCount);
+                qrcode.SymbolCount = WebUtils.parseInt(queryString.Get("SYMBOL-COUNT"), QRCode.DefaultSymbolCount);
             }
             if (queryString.Get("SYMBOL-INDEX") != null) {
-                qrcode.SymbolIndex = (int)WebUtils.parseInt(queryString.Get("SYMBOL-INDEX"), QRCode.DefaultSymbolIndex);
+                qrcode.SymbolIndex = WebUtils.parseInt(queryString.Get("SYMBOL-INDEX"), QRCode.DefaultSymbolIndex);
             }
             if (queryString.Get("PARITY") != null) {
                 qrcode.Parity = WebUtils.parseInt(queryString.Get("PARITY"), QRCode.DefaultParity);
@@ -106,22 +106,22 @@ namespace OnBarcode.Barcode.ASPNET
                 qrcode.UOM = EnumUtil.parseUnitOfMeasure(queryString.Get("UOM"), QRCode.DefaultUOM);
             }
             if (queryString.Get("X") != null) {
-                qrcode.X = (float)WebUtils.parseFloat(queryString.Get("X"), QRCode.DefaultX);
+                qrcode.X = WebUtils.parseFloat(queryString.Get("X"), QRCode.DefaultX);
             }
             if (queryString.Get("LEFT-MARGIN") != null) {
-                qrcode.LeftMargin = (float)WebUtils.parseFloat(queryString.Get("LEFT-MARGIN"), QRCode.DefaultLeftMargin);
+                qrcode.LeftMargin = WebUtils.parseFloat(queryString.Get("LEFT-MARGIN"), QRCode.DefaultLeftMargin);
             }
             if (queryString.Get("RIGHT-MARGIN") != null) {
-                qrcode.RightMargin = (float)WebUtils.parseFloat(queryString.Get("RIGHT-MARGIN"), QRCode.DefaultRightMargin);
+                qrcode.RightMargin = WebUtils.parseFloat(queryString.Get("RIGHT-MARGIN"), QRCode.DefaultRightMargin);
             }
             if (queryString.Get("TOP-MARGIN") != null) {
-                qrcode.TopMargin = (float)WebUtils.parseFloat(queryString.Get("TOP-MARGIN"), QRCode.DefaultTopMargin);
+                qrcode.TopMargin = WebUtils.parseFloat(queryString.Get("TOP-MARGIN"), QRCode.DefaultTopMargin);
             }
             if (queryString.Get("BOTTOM-MARGIN") != null) {
-                qrcode.BottomMargin = (float)WebUtils.parseFloat(queryString.Get("BOTTOM-MARGIN"), QRCode.DefaultBottomMargin);
+                qrcode.BottomMargin = WebUtils.parseFloat(queryString.Get("BOTTOM-MARGIN"), QRCode.DefaultBottomMargin);
             }            
             if (queryString.Get("RESOLUTION") != null) {
-                qrcode.Resolution = (int)WebUtils.parseInt(queryString.Get("RESOLUTION"), QRCode.DefaultResolution);
+                qrcode.Resolution = WebUtils.parseInt(queryString.Get("RESOLUTION"), QRCode.DefaultResolution);
             }
             if (queryString.Get("ROTATE") != null) {
                 qrcode.Rotate = EnumUtil.parseRotate(queryString.Get("ROTATE"), QRCode.DefaultRotate);
