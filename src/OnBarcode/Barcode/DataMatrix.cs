@@ -152,8 +152,8 @@ namespace OnBarcode.Barcode
 
 			this._barcode.setAutoResizing(this._autoResize);
 			this._barcode.setBarAlignment((int) this._barAlignment);
-			// Unit and rotation are translated through BarcodeUtils.apz rather than cast directly,
-			// unlike the other enums here.
+			// Unit and rotation are translated through BarcodeUtils.getIntUOM and getIntRotate rather
+			// than cast directly, unlike the other enums here.
 			this._barcode.setUOM(BarcodeUtils.getIntUOM(this._uom));
 			
 			// Data Matrix modules are square, so the same X value is used for both bar width and

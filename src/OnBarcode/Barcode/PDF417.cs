@@ -143,8 +143,8 @@ namespace OnBarcode.Barcode {
             this.fBarcode.setMacroFileIndex (this.fMacroFileIndex);
             this.fBarcode.setAutoResizing (this.fAutoResize);
             this.fBarcode.setBarAlignment ((int) this.fBarAlignment);
-            // UnitOfMeasure and Rotate go through BarcodeUtils.convert rather than a cast, so
-            // their numbering is not tied to the encoder's.
+            // UnitOfMeasure and Rotate go through BarcodeUtils.getIntUOM and getIntRotate rather than
+            // a cast, so their numbering is not tied to the encoder's.
             this.fBarcode.setUOM (BarcodeUtils.getIntUOM (this.fUOM));
             this.fBarcode.setBarWidth (this.fX);
             // The bar height is derived here rather than stored, as X divided by XtoYRatio. With
