@@ -12,7 +12,7 @@ namespace OnBarcode.Barcode.ASPNET
         public static void drawBarcode(HttpRequest request, HttpResponse response)
         {
             MicroPDF417 micropdf417 = parseRequest(request);
-            bool flag = false;
+            bool isPNG = false;
             if (micropdf417.ImageFormat == ImageFormat.Gif)
             {
                 response.ContentType = "image/gif";
@@ -28,7 +28,7 @@ namespace OnBarcode.Barcode.ASPNET
             else if (micropdf417.ImageFormat == ImageFormat.Png)
             {
                 response.ContentType = "image/png";
-                flag = true;
+                isPNG = true;
             }
             else if (micropdf417.ImageFormat == ImageFormat.Bmp)
             {
@@ -38,9 +38,9 @@ namespace OnBarcode.Barcode.ASPNET
             {
                 micropdf417.ImageFormat = ImageFormat.Png;
                 response.ContentType = "image/png";
-                flag = true;
+                isPNG = true;
             }
-            if (flag)
+            if (isPNG)
             {
                 using (MemoryStream stream = new MemoryStream())
                 {
@@ -58,105 +58,105 @@ namespace OnBarcode.Barcode.ASPNET
 
         private static MicroPDF417 parseRequest(HttpRequest request)
         {
-            MicroPDF417 qr = new MicroPDF417();
+            MicroPDF417 barcode = new MicroPDF417();
             System.Collections.Specialized.NameValueCollection parameters = request.QueryString;
             if (parameters.Get("DATA") != null)
             {
-                qr.Data = parameters.Get("DATA");
+                barcode.Data = parameters.Get("DATA");
             }
             if (parameters.Get("PROCESS-TILDE") != null)
             {
-                qr.ProcessTilde = WebUtils.parseBool(parameters.Get("PROCESS-TILDE"), MicroPDF417.DefaultProcessTilde);
+                barcode.ProcessTilde = WebUtils.parseBool(parameters.Get("PROCESS-TILDE"), MicroPDF417.DefaultProcessTilde);
             }
             if (parameters.Get("DATA-MODE") != null)
             {
-                qr.DataMode = EnumUtil.parsePDF417DataMode(parameters.Get("DATA-MODE"), MicroPDF417.DefaultDataMode);
+                barcode.DataMode = EnumUtil.parsePDF417DataMode(parameters.Get("DATA-MODE"), MicroPDF417.DefaultDataMode);
             }
             if (parameters.Get("VERSION") != null)
             {
-                qr.Version = EnumUtil.parseMicroPDF417Version(parameters.Get("VERSION"), MicroPDF417.DefaultVersion);
+                barcode.Version = EnumUtil.parseMicroPDF417Version(parameters.Get("VERSION"), MicroPDF417.DefaultVersion);
             }
             if (parameters.Get("MACRO") != null)
             {
-                qr.Macro = WebUtils.parseBool(parameters.Get("MACRO"), MicroPDF417.DefaultMacro);
+                barcode.Macro = WebUtils.parseBool(parameters.Get("MACRO"), MicroPDF417.DefaultMacro);
             }
             if (parameters.Get("MACRO-SEGMENT-INDEX") != null)
             {
-                qr.MacroSegmentIndex = WebUtils.parseInt(parameters.Get("MACRO-SEGMENT-INDEX"), MicroPDF417.DefaultMacroSegmentIndex);
+                barcode.MacroSegmentIndex = WebUtils.parseInt(parameters.Get("MACRO-SEGMENT-INDEX"), MicroPDF417.DefaultMacroSegmentIndex);
             }
             if (parameters.Get("MACRO-SEGMENT-COUNT") != null)
             {
-                qr.MacroSegmentCount = WebUtils.parseInt(parameters.Get("MACRO-SEGMENT-COUNT"), MicroPDF417.DefaultMacroSegmentCount);
+                barcode.MacroSegmentCount = WebUtils.parseInt(parameters.Get("MACRO-SEGMENT-COUNT"), MicroPDF417.DefaultMacroSegmentCount);
             }
             if (parameters.Get("MACRO-FILE-INDEX") != null)
             {
-                qr.MacroFileIndex = WebUtils.parseInt(parameters.Get("MACRO-FILE-INDEX"), MicroPDF417.DefaultMacroFileIndex);
+                barcode.MacroFileIndex = WebUtils.parseInt(parameters.Get("MACRO-FILE-INDEX"), MicroPDF417.DefaultMacroFileIndex);
             }
             if (parameters.Get("IMAGE-FORMAT") != null)
             {
-                qr.ImageFormat = WebUtils.parseImageFormat(parameters.Get("IMAGE-FORMAT"), MicroPDF417.DefaultImageFormat);
+                barcode.ImageFormat = WebUtils.parseImageFormat(parameters.Get("IMAGE-FORMAT"), MicroPDF417.DefaultImageFormat);
             }
             if (parameters.Get("AUTO-RESIZE") != null)
             {
-                qr.AutoResize = WebUtils.parseBool(parameters.Get("AUTO-RESIZE"), MicroPDF417.DefaultAutoResize);
+                barcode.AutoResize = WebUtils.parseBool(parameters.Get("AUTO-RESIZE"), MicroPDF417.DefaultAutoResize);
             }
             if (parameters.Get("BAR-ALIGNMENT") != null)
             {
-                qr.BarAlignment = (AlignmentHori) WebUtils.parseInt(parameters.Get("BAR-ALIGNMENT"), (int) MicroPDF417.DefaultBarAlignment);
+                barcode.BarAlignment = (AlignmentHori) WebUtils.parseInt(parameters.Get("BAR-ALIGNMENT"), (int) MicroPDF417.DefaultBarAlignment);
             }
             if (parameters.Get("UOM") != null)
             {
-                qr.UOM = EnumUtil.parseUnitOfMeasure(parameters.Get("UOM"), MicroPDF417.DefaultUOM);
+                barcode.UOM = EnumUtil.parseUnitOfMeasure(parameters.Get("UOM"), MicroPDF417.DefaultUOM);
             }
             if (parameters.Get("X") != null)
             {
-                qr.X = WebUtils.parseFloat(parameters.Get("X"), MicroPDF417.DefaultX);
+                barcode.X = WebUtils.parseFloat(parameters.Get("X"), MicroPDF417.DefaultX);
             }
             if (parameters.Get("X-Y-RATIO") != null)
             {
-                qr.XtoYRatio = WebUtils.parseFloat(parameters.Get("X-Y-RATIO"), MicroPDF417.DefaultXtoYRatio);
+                barcode.XtoYRatio = WebUtils.parseFloat(parameters.Get("X-Y-RATIO"), MicroPDF417.DefaultXtoYRatio);
             }
             if (parameters.Get("LEFT-MARGIN") != null)
             {
-                qr.LeftMargin = WebUtils.parseFloat(parameters.Get("LEFT-MARGIN"), MicroPDF417.DefaultLeftMargin);
+                barcode.LeftMargin = WebUtils.parseFloat(parameters.Get("LEFT-MARGIN"), MicroPDF417.DefaultLeftMargin);
             }
             if (parameters.Get("RIGHT-MARGIN") != null)
             {
-                qr.RightMargin = WebUtils.parseFloat(parameters.Get("RIGHT-MARGIN"), MicroPDF417.DefaultRightMargin);
+                barcode.RightMargin = WebUtils.parseFloat(parameters.Get("RIGHT-MARGIN"), MicroPDF417.DefaultRightMargin);
             }
             if (parameters.Get("TOP-MARGIN") != null)
             {
-                qr.TopMargin = WebUtils.parseFloat(parameters.Get("TOP-MARGIN"), MicroPDF417.DefaultTopMargin);
+                barcode.TopMargin = WebUtils.parseFloat(parameters.Get("TOP-MARGIN"), MicroPDF417.DefaultTopMargin);
             }
             if (parameters.Get("BOTTOM-MARGIN") != null)
             {
-                qr.BottomMargin = WebUtils.parseFloat(parameters.Get("BOTTOM-MARGIN"), MicroPDF417.DefaultBottomMargin);
+                barcode.BottomMargin = WebUtils.parseFloat(parameters.Get("BOTTOM-MARGIN"), MicroPDF417.DefaultBottomMargin);
             }
             if (parameters.Get("RESOLUTION") != null)
             {
-                qr.Resolution = WebUtils.parseInt(parameters.Get("RESOLUTION"), MicroPDF417.DefaultResolution);
+                barcode.Resolution = WebUtils.parseInt(parameters.Get("RESOLUTION"), MicroPDF417.DefaultResolution);
             }
             if (parameters.Get("ROTATE") != null)
             {
-                qr.Rotate = EnumUtil.parseRotate(parameters.Get("ROTATE"), MicroPDF417.DefaultRotate);
+                barcode.Rotate = EnumUtil.parseRotate(parameters.Get("ROTATE"), MicroPDF417.DefaultRotate);
             }
             if (parameters.Get("BARCODE-WIDTH") != null)
             {
-                qr.BarcodeWidth = WebUtils.parseFloat(parameters.Get("BARCODE-WIDTH"), MicroPDF417.DefaultBarcodeWidth);
+                barcode.BarcodeWidth = WebUtils.parseFloat(parameters.Get("BARCODE-WIDTH"), MicroPDF417.DefaultBarcodeWidth);
             }
             if (parameters.Get("BARCODE-HEIGHT") != null)
             {
-                qr.BarcodeHeight = WebUtils.parseFloat(parameters.Get("BARCODE-HEIGHT"), MicroPDF417.DefaultBarcodeHeight);
+                barcode.BarcodeHeight = WebUtils.parseFloat(parameters.Get("BARCODE-HEIGHT"), MicroPDF417.DefaultBarcodeHeight);
             }
             if (parameters.Get("BACK-COLOR") != null)
             {
-                qr.BackColor = WebUtils.parseColor(parameters.Get("BACK-COLOR"), MicroPDF417.DefaultBackColor);
+                barcode.BackColor = WebUtils.parseColor(parameters.Get("BACK-COLOR"), MicroPDF417.DefaultBackColor);
             }
             if (parameters.Get("FORE-COLOR") != null)
             {
-                qr.ForeColor = WebUtils.parseColor(parameters.Get("FORE-COLOR"), MicroPDF417.DefaultForeColor);
+                barcode.ForeColor = WebUtils.parseColor(parameters.Get("FORE-COLOR"), MicroPDF417.DefaultForeColor);
             }
-            return qr;
+            return barcode;
         }
 
         public static System.Collections.Specialized.NameValueCollection MakeHttpQueryString(MicroPDF417 barcode)
