@@ -180,17 +180,17 @@ namespace OnBarcode.Barcode.ASPNET
         /// <summary>
 		/// Form url string for http request.
 		/// </summary>
-        private string FormURL(string s)
+        private string FormURL(string url)
 		{
-			string p = MakeImageUrlParams();
+			string query = MakeImageUrlParams();
 			// With no parameters the bare address is returned, with no '?'.
-			if (p != "")
+			if (query != "")
             {
-                return s + "?" + p;
+                return url + "?" + query;
             } 
             else
             {
-                return s;
+                return url;
             }
 		}
 
@@ -200,16 +200,16 @@ namespace OnBarcode.Barcode.ASPNET
 			// This method is public, so it can run outside rendering. Before AddAttributesToRender
 			// has run, it reflects the generator's earlier or default state, not this control's
 			// properties.
-			NameValueCollection tempCol = LinearWebStream.MakeHttpParametersString(genBarcode);
+			NameValueCollection parameters = LinearWebStream.MakeHttpParametersString(genBarcode);
 			StringBuilder sb = new StringBuilder();
-			for(int i = 0; i < tempCol.Count; i++)
+			for(int i = 0; i < parameters.Count; i++)
 			{
 				if (i != 0) sb.Append("&");
 				// Keys go in as they are and only values are URL-encoded; a value of "AB 12" is
 				// sent as "AB+12".
-				sb.Append(tempCol.GetKey(i));
+				sb.Append(parameters.GetKey(i));
 				sb.Append("=");
-				sb.Append(System.Web.HttpUtility.UrlEncode(tempCol.Get(i)) );
+				sb.Append(System.Web.HttpUtility.UrlEncode(parameters.Get(i)) );
 			}
 			return sb.ToString();
 		}

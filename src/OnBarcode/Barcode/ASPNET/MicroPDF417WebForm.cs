@@ -28,17 +28,17 @@ namespace OnBarcode.Barcode.ASPNET
         private UnitOfMeasure _uom;
         private float _x;
         private float _xToYRatio;
-        private float _leftMagin;
+        private float _leftMargin;
         private float _rightMargin;
         private float _topMargin;
         private float _bottomMargin;
         private int _resolution;
         private Rotate _rotate;
-        private float _barWidthSpecified;
-        private float _barHeightSpecified;
+        private float _barcodeWidth;
+        private float _barcodeHeight;
         private Color _backColor;
         private Color _foreColor;
-        private MicroPDF417 _tmpBarcode;
+        private MicroPDF417 _barcode;
         private string urlpath = "micro-pdf417.aspx";
 
         public MicroPDF417WebForm() : base(HtmlTextWriterTag.Img)
@@ -57,17 +57,17 @@ namespace OnBarcode.Barcode.ASPNET
             this._uom = MicroPDF417.DefaultUOM;
             this._x = MicroPDF417.DefaultX;
             this._xToYRatio = MicroPDF417.DefaultXtoYRatio;
-            this._leftMagin = MicroPDF417.DefaultLeftMargin;
+            this._leftMargin = MicroPDF417.DefaultLeftMargin;
             this._rightMargin = MicroPDF417.DefaultRightMargin;
             this._topMargin = MicroPDF417.DefaultTopMargin;
             this._bottomMargin = MicroPDF417.DefaultBottomMargin;
             this._resolution = MicroPDF417.DefaultResolution;
             this._rotate = MicroPDF417.DefaultRotate;
-            this._barWidthSpecified = MicroPDF417.DefaultBarcodeWidth;
-            this._barHeightSpecified = MicroPDF417.DefaultBarcodeHeight;
+            this._barcodeWidth = MicroPDF417.DefaultBarcodeWidth;
+            this._barcodeHeight = MicroPDF417.DefaultBarcodeHeight;
             this._foreColor = MicroPDF417.DefaultForeColor;
             this._backColor = MicroPDF417.DefaultBackColor;
-            this._tmpBarcode = new MicroPDF417();
+            this._barcode = new MicroPDF417();
         }
 
         public override void Dispose()
@@ -77,31 +77,31 @@ namespace OnBarcode.Barcode.ASPNET
 
         protected override void AddAttributesToRender(HtmlTextWriter output)
         {
-            this._tmpBarcode.Data = this._data;
-            this._tmpBarcode.ProcessTilde = this._processTilde;
-            this._tmpBarcode.DataMode = this._dataMode;
-            this._tmpBarcode.Version = this._version;
-            this._tmpBarcode.Macro = this._macro;
-            this._tmpBarcode.MacroSegmentIndex = this._macroSegIndex;
-            this._tmpBarcode.MacroSegmentCount = this._macroSegCount;
-            this._tmpBarcode.MacroFileIndex = this._macroFileIndex;
-            this._tmpBarcode.ImageFormat = this._imageFormat;
-            this._tmpBarcode.AutoResize = this._autoResize;
-            this._tmpBarcode.BarAlignment = this._barAlignment;
-            this._tmpBarcode.UOM = this._uom;
-            this._tmpBarcode.X = this._x;
-            this._tmpBarcode.XtoYRatio = this._xToYRatio;
-            this._tmpBarcode.LeftMargin = this._leftMagin;
-            this._tmpBarcode.RightMargin = this._rightMargin;
-            this._tmpBarcode.TopMargin = this._topMargin;
-            this._tmpBarcode.BottomMargin = this._bottomMargin;
-            this._tmpBarcode.Resolution = this._resolution;
-            this._tmpBarcode.Rotate = this._rotate;
-            this._tmpBarcode.BarcodeWidth = this._barWidthSpecified;
-            this._tmpBarcode.BarcodeHeight = this._barHeightSpecified;
-            this._tmpBarcode.BackColor = this._backColor;
-            this._tmpBarcode.ForeColor = this._foreColor;
-            this._tmpBarcode.ApplySettings();
+            this._barcode.Data = this._data;
+            this._barcode.ProcessTilde = this._processTilde;
+            this._barcode.DataMode = this._dataMode;
+            this._barcode.Version = this._version;
+            this._barcode.Macro = this._macro;
+            this._barcode.MacroSegmentIndex = this._macroSegIndex;
+            this._barcode.MacroSegmentCount = this._macroSegCount;
+            this._barcode.MacroFileIndex = this._macroFileIndex;
+            this._barcode.ImageFormat = this._imageFormat;
+            this._barcode.AutoResize = this._autoResize;
+            this._barcode.BarAlignment = this._barAlignment;
+            this._barcode.UOM = this._uom;
+            this._barcode.X = this._x;
+            this._barcode.XtoYRatio = this._xToYRatio;
+            this._barcode.LeftMargin = this._leftMargin;
+            this._barcode.RightMargin = this._rightMargin;
+            this._barcode.TopMargin = this._topMargin;
+            this._barcode.BottomMargin = this._bottomMargin;
+            this._barcode.Resolution = this._resolution;
+            this._barcode.Rotate = this._rotate;
+            this._barcode.BarcodeWidth = this._barcodeWidth;
+            this._barcode.BarcodeHeight = this._barcodeHeight;
+            this._barcode.BackColor = this._backColor;
+            this._barcode.ForeColor = this._foreColor;
+            this._barcode.ApplySettings();
             output.AddAttribute(HtmlTextWriterAttribute.Src, this.convertURI(this.urlpath), false);
         }
 
@@ -117,7 +117,7 @@ namespace OnBarcode.Barcode.ASPNET
 
         public string MakeImageUrlParams()
         {
-            NameValueCollection collection = MicroPDF417WebStream.MakeHttpQueryString(this._tmpBarcode);
+            NameValueCollection collection = MicroPDF417WebStream.MakeHttpQueryString(this._barcode);
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < collection.Count; i++)
             {
@@ -329,11 +329,11 @@ namespace OnBarcode.Barcode.ASPNET
         {
             get
             {
-                return this._leftMagin;
+                return this._leftMargin;
             }
             set
             {
-                this._leftMagin = value;
+                this._leftMargin = value;
             }
         }
 
@@ -407,11 +407,11 @@ namespace OnBarcode.Barcode.ASPNET
         {
             get
             {
-                return this._barWidthSpecified;
+                return this._barcodeWidth;
             }
             set
             {
-                this._barWidthSpecified = value;
+                this._barcodeWidth = value;
             }
         }
 
@@ -420,11 +420,11 @@ namespace OnBarcode.Barcode.ASPNET
         {
             get
             {
-                return this._barHeightSpecified;
+                return this._barcodeHeight;
             }
             set
             {
-                this._barHeightSpecified = value;
+                this._barcodeHeight = value;
             }
         }
 
