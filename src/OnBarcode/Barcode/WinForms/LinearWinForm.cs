@@ -216,14 +216,14 @@ namespace OnBarcode.Barcode.WinForms
             // transform left on the context cannot stretch the encoder's pixel output.
             graphics.PageScale = 1.0f;
             //	draw the barcode in the resolution of the graphics context
-            int rss = lb.Resolution;
+            int oldResolution = lb.Resolution;
             lb.Resolution = (int)graphics.DpiX;        // set as screen dpi
             Bitmap image = lb.drawBarcode();
             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             // Restoring puts the encoder back to the Resolution property. For example, Resolution
             // 300 on a 96 dpi screen draws at 96 here, while drawBarcode() and SaveAsImage still
             // render at 300.
-            lb.Resolution = rss;
+            lb.Resolution = oldResolution;
             // The image is already turned for 90 and 270 degrees, so its sides are the control's.
             base.Width = image.Width;
             base.Height = image.Height;

@@ -122,7 +122,7 @@ namespace OnBarcode.Barcode.WinForms
             // With pixel units at scale 1, each pixel the barcode library draws lands on exactly
             // one device pixel.
             graphics.PageScale = 1;
-            int orgDpi = _barcode.Resolution;
+            int oldResolution = _barcode.Resolution;
             // Swap in the target surface's DPI only for this draw so on-screen output matches the
             // device. The configured value is restored afterwards, so bitmaps and saved files
             // still use Resolution.
@@ -131,7 +131,7 @@ namespace OnBarcode.Barcode.WinForms
             Bitmap image = _barcode.drawBarcode();
             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
 
-            _barcode.Resolution = orgDpi;
+            _barcode.Resolution = oldResolution;
 
             // The image is already turned for 90 and 270 degrees, so its sides are the control's.
             this.Width = image.Width;
