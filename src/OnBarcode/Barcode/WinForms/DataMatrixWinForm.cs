@@ -40,7 +40,7 @@ namespace OnBarcode.Barcode.WinForms
         /// One encoder serves every render of this control. prepareBarcode overwrites all of its
         /// settings before each use, so the fields above always decide the output.
         /// </summary>
-        private DataMatrix dm;
+        private DataMatrix dataMatrix;
 
         #endregion
 
@@ -84,7 +84,7 @@ namespace OnBarcode.Barcode.WinForms
             _ForeColor = DataMatrix.DefaultForeColor;
             _BackColor = DataMatrix.DefaultBackColor;
 
-            dm = new DataMatrix();
+            dataMatrix = new DataMatrix();
         }
         #endregion
 
@@ -111,35 +111,35 @@ namespace OnBarcode.Barcode.WinForms
         /// </summary>
         void prepareBarcode()
         {
-            dm.Data = _Data;
-            dm.ProcessTilde = _ProcessTilde;
-            dm.DataMode = _DataMode;
-            dm.FormatMode = _FormatMode;
-            dm.FNC1 = _FNC1;
-            dm.ApplicationIndicator = _ApplicationIndicator;
-            dm.StructuredAppend = _StructuredAppend;
-            dm.SymbolCount = _SymbolCount;
-            dm.SymbolIndex = _SymbolIndex;
-            dm.FileId = _FileId;
-            dm.ImageFormat = _Format;
-            dm.AutoResize = _AutoResize;
-            dm.BarAlignment = _BarAlignment;
-            dm.UOM = _UOM;
-            dm.X = _X;
-            dm.LeftMargin = _LeftMargin;
-            dm.RightMargin = _RightMargin;
-            dm.TopMargin = _TopMargin;
-            dm.BottomMargin = _BottomMargin;
+            dataMatrix.Data = _Data;
+            dataMatrix.ProcessTilde = _ProcessTilde;
+            dataMatrix.DataMode = _DataMode;
+            dataMatrix.FormatMode = _FormatMode;
+            dataMatrix.FNC1 = _FNC1;
+            dataMatrix.ApplicationIndicator = _ApplicationIndicator;
+            dataMatrix.StructuredAppend = _StructuredAppend;
+            dataMatrix.SymbolCount = _SymbolCount;
+            dataMatrix.SymbolIndex = _SymbolIndex;
+            dataMatrix.FileId = _FileId;
+            dataMatrix.ImageFormat = _Format;
+            dataMatrix.AutoResize = _AutoResize;
+            dataMatrix.BarAlignment = _BarAlignment;
+            dataMatrix.UOM = _UOM;
+            dataMatrix.X = _X;
+            dataMatrix.LeftMargin = _LeftMargin;
+            dataMatrix.RightMargin = _RightMargin;
+            dataMatrix.TopMargin = _TopMargin;
+            dataMatrix.BottomMargin = _BottomMargin;
             // Bitmaps and saved files use this value. drawBarcode(Graphics) replaces it with the
             // target's DPI only for the duration of the on-screen draw.
-            dm.Resolution = _Resolution;
-            dm.Rotate = _Rotate;
-            dm.BarcodeWidth = _BarcodeWidth;
-            dm.BarcodeHeight = _BarcodeHeight;
+            dataMatrix.Resolution = _Resolution;
+            dataMatrix.Rotate = _Rotate;
+            dataMatrix.BarcodeWidth = _BarcodeWidth;
+            dataMatrix.BarcodeHeight = _BarcodeHeight;
             // Only BackgroundColor and ForegroundColor reach the encoder. The control's inherited
             // BackColor and ForeColor have no effect on the barcode.
-            dm.BackColor = _BackColor;
-            dm.ForeColor = _ForeColor;
+            dataMatrix.BackColor = _BackColor;
+            dataMatrix.ForeColor = _ForeColor;
         }
 
         /// <summary>
@@ -156,14 +156,14 @@ namespace OnBarcode.Barcode.WinForms
             // transform left on the context cannot stretch the encoder's pixel output.
             graphics.PageScale = 1.0f;
             //	draw the barcode in the resolution of the graphics context
-            int oldResolution = dm.Resolution;
-            dm.Resolution = (int)graphics.DpiX;        // set as screen dpi
-            Bitmap image = dm.drawBarcode();
+            int oldResolution = dataMatrix.Resolution;
+            dataMatrix.Resolution = (int)graphics.DpiX;        // set as screen dpi
+            Bitmap image = dataMatrix.drawBarcode();
             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             // Restoring puts the encoder back to the Resolution property. For example, Resolution
             // 300 on a 96 dpi screen draws at 96 here, while drawBarcode() and SaveAsImage still
             // render at 300.
-            dm.Resolution = oldResolution;
+            dataMatrix.Resolution = oldResolution;
             // The image is already turned for 90 and 270 degrees, so its sides are the control's.
             base.Width = image.Width;
             base.Height = image.Height;
@@ -176,7 +176,7 @@ namespace OnBarcode.Barcode.WinForms
         public Bitmap drawBarcode()
         {
             prepareBarcode();
-            return dm.drawBarcode();
+            return dataMatrix.drawBarcode();
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace OnBarcode.Barcode.WinForms
         public void SaveAsImage(Stream fileStream)
         {
             prepareBarcode();
-            dm.drawBarcode(fileStream);
+            dataMatrix.drawBarcode(fileStream);
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace OnBarcode.Barcode.WinForms
         public void SaveAsImage(string filename)
         {
             prepareBarcode();
-            dm.drawBarcode(filename);
+            dataMatrix.drawBarcode(filename);
         }
         #endregion
 

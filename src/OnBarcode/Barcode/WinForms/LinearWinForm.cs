@@ -59,7 +59,7 @@ namespace OnBarcode.Barcode.WinForms
         /// One encoder serves every render of this control. prepareBarcode overwrites all of its
         /// settings before each use, so the fields above always decide the output.
         /// </summary>
-        private Linear lb;
+        private Linear linear;
         #endregion
 
         #region Public Constructor
@@ -119,7 +119,7 @@ namespace OnBarcode.Barcode.WinForms
             _CompositeSymbol = Linear.DefaultCompositeSymbol;
             _SegmentWidth = Linear.DefaultSegmentWidth;
 
-            lb = new Linear();
+            linear = new Linear();
         }
         #endregion
 
@@ -152,54 +152,54 @@ namespace OnBarcode.Barcode.WinForms
         /// </summary>
         void prepareBarcode()
         {
-            lb.Type = _Type;
-            lb.Data = _Data;
-            lb.AddCheckSum = _AddCheckSum;
-            lb.AutoResize = _AutoResize;
-            lb.BarAlignment = _BarAlignment;
-            lb.UOM = _UOM;
-            lb.X = _X;
-            lb.Y = _Y;
-            lb.LeftMargin = _LeftMargin;
-            lb.RightMargin = _RightMargin;
-            lb.TopMargin = _TopMargin;
-            lb.BottomMargin = _BottomMargin;
+            linear.Type = _Type;
+            linear.Data = _Data;
+            linear.AddCheckSum = _AddCheckSum;
+            linear.AutoResize = _AutoResize;
+            linear.BarAlignment = _BarAlignment;
+            linear.UOM = _UOM;
+            linear.X = _X;
+            linear.Y = _Y;
+            linear.LeftMargin = _LeftMargin;
+            linear.RightMargin = _RightMargin;
+            linear.TopMargin = _TopMargin;
+            linear.BottomMargin = _BottomMargin;
             // Bitmaps and saved files use this value. drawBarcode(Graphics) replaces it with the
             // target's DPI only during the on-screen draw.
-            lb.Resolution = _Resolution;
-            lb.Rotate = _Rotate;
-            lb.BarcodeWidth = _BarcodeWidth;
-            lb.BarcodeHeight = _BarcodeHeight;
+            linear.Resolution = _Resolution;
+            linear.Rotate = _Rotate;
+            linear.BarcodeWidth = _BarcodeWidth;
+            linear.BarcodeHeight = _BarcodeHeight;
             // Only BackgroundColor and ForegroundColor reach the encoder. The control's inherited
             // BackColor and ForeColor have no effect on the bars.
-            lb.BackColor = _BackColor;
-            lb.ForeColor = _ForeColor;
-            lb.TopTextFont = _TopTextFont;
-            lb.TopTextColor = _TopTextColor;
-            lb.ShowText = _ShowText;
-            lb.ShowCheckSumChar = _ShowCheckSumChar;
-            lb.TextFont = _TextFont;
-            lb.TextMargin = _TextMargin;
-            lb.TextColor = _TextColor;
+            linear.BackColor = _BackColor;
+            linear.ForeColor = _ForeColor;
+            linear.TopTextFont = _TopTextFont;
+            linear.TopTextColor = _TopTextColor;
+            linear.ShowText = _ShowText;
+            linear.ShowCheckSumChar = _ShowCheckSumChar;
+            linear.TextFont = _TextFont;
+            linear.TextMargin = _TextMargin;
+            linear.TextColor = _TextColor;
             // The encoder receives this on every render, including on-screen drawing.
-            lb.Format = _Format;
-            lb.SupData = _SupData;
-            lb.SupHeight = _SupHeight;
-            lb.SupSpace = _SupSpace;
-            lb.UPCENumber = _UPCENumber;
-            lb.I = _I;
-            lb.N = _N;
-            lb.ShowStartStopInText = _ShowStartStopInText;
-            lb.BearerBarHori = _BearerBarHori;
-            lb.BearerBarVert = _BearerBarVert;
-            lb.ProcessTilde = _ProcessTilde;
-            lb.FNC1 = _FNC1;
-            lb.ApplicationIndicator = _ApplicationIndicator;
-            lb.CodabarStartChar = _CodabarStartChar;
-            lb.CodabarStopChar = _CodabarStopChar;
-            lb.ShortTallRatio = _ShortTallRatio;
-            lb.CompositeSymbol = _CompositeSymbol;
-            lb.SegmentWidth = _SegmentWidth;
+            linear.Format = _Format;
+            linear.SupData = _SupData;
+            linear.SupHeight = _SupHeight;
+            linear.SupSpace = _SupSpace;
+            linear.UPCENumber = _UPCENumber;
+            linear.I = _I;
+            linear.N = _N;
+            linear.ShowStartStopInText = _ShowStartStopInText;
+            linear.BearerBarHori = _BearerBarHori;
+            linear.BearerBarVert = _BearerBarVert;
+            linear.ProcessTilde = _ProcessTilde;
+            linear.FNC1 = _FNC1;
+            linear.ApplicationIndicator = _ApplicationIndicator;
+            linear.CodabarStartChar = _CodabarStartChar;
+            linear.CodabarStopChar = _CodabarStopChar;
+            linear.ShortTallRatio = _ShortTallRatio;
+            linear.CompositeSymbol = _CompositeSymbol;
+            linear.SegmentWidth = _SegmentWidth;
         }
 
         /// <summary>
@@ -216,14 +216,14 @@ namespace OnBarcode.Barcode.WinForms
             // transform left on the context cannot stretch the encoder's pixel output.
             graphics.PageScale = 1.0f;
             //	draw the barcode in the resolution of the graphics context
-            int oldResolution = lb.Resolution;
-            lb.Resolution = (int)graphics.DpiX;        // set as screen dpi
-            Bitmap image = lb.drawBarcode();
+            int oldResolution = linear.Resolution;
+            linear.Resolution = (int)graphics.DpiX;        // set as screen dpi
+            Bitmap image = linear.drawBarcode();
             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
             // Restoring puts the encoder back to the Resolution property. For example, Resolution
             // 300 on a 96 dpi screen draws at 96 here, while drawBarcode() and SaveAsImage still
             // render at 300.
-            lb.Resolution = oldResolution;
+            linear.Resolution = oldResolution;
             // The image is already turned for 90 and 270 degrees, so its sides are the control's.
             base.Width = image.Width;
             base.Height = image.Height;
@@ -236,7 +236,7 @@ namespace OnBarcode.Barcode.WinForms
         public Bitmap drawBarcode()
         {
             prepareBarcode();
-            return lb.drawBarcode();
+            return linear.drawBarcode();
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace OnBarcode.Barcode.WinForms
         public void SaveAsImage(Stream fileStream)
         {
             prepareBarcode();
-            lb.drawBarcode(fileStream);
+            linear.drawBarcode(fileStream);
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace OnBarcode.Barcode.WinForms
         public void SaveAsImage(string filename)
         {
             prepareBarcode();
-            lb.drawBarcode(filename);
+            linear.drawBarcode(filename);
         }
         #endregion
 
