@@ -134,7 +134,7 @@ namespace OnBarcode.Barcode
 
 			// Type code 102 selects the Data Matrix symbology in the renderer and must be set
 			// before the symbol-specific options.
-			this._barcode.setType(102);
+			this._barcode.setType(Inner.IBarcode.DATAMATRIX);
 			
 			this._barcode.setData(_data);
 			this._barcode.setProcessTilde(this._processTilde);

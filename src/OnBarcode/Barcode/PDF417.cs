@@ -126,7 +126,7 @@ namespace OnBarcode.Barcode {
             // last call take effect. Nothing set on a previous instance carries over.
             this.fBarcode = new TrialWatermark ();
             // The symbology is selected by this fixed code, which is passed through unchanged.
-            this.fBarcode.setType (101);
+            this.fBarcode.setType (Inner.IBarcode.PDF417);
             this.fBarcode.setData (this.fData);
             this.fBarcode.setProcessTilde (this.fProcessTilde);
             // Enum values reach the encoder as their underlying integers. Reordering or

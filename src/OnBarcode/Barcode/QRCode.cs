@@ -25,17 +25,17 @@ namespace OnBarcode.Barcode
         private AlignmentHori _barAlignment;
         private UnitOfMeasure _uom;
         private float _x;
-        private float _leftMagin;
+        private float _leftMargin;
         private float _rightMargin;
         private float _topMargin;
         private float _bottomMargin;
         private int _resolution;
         private Rotate _rotate;
-        private float _barWidthSpecified;
-        private float _barHeightSpecified;
+        private float _barcodeWidth;
+        private float _barcodeHeight;
         private Color _backColor;
         private Color _foreColor;
-        private TrialMessage _bc2d;
+        private TrialMessage _barcode;
         public static string DefaultData = "QRCode";
         public static bool DefaultProcessTilde = true;
         public static QRCodeDataMode DefaultDataMode = QRCodeDataMode.Auto;
@@ -83,50 +83,50 @@ namespace OnBarcode.Barcode
             this._barAlignment = DefaultBarAlignment;
             this._uom = DefaultUOM;
             this._x = DefaultX;
-            this._leftMagin = DefaultLeftMargin;
+            this._leftMargin = DefaultLeftMargin;
             this._rightMargin = DefaultRightMargin;
             this._topMargin = DefaultTopMargin;
             this._bottomMargin = DefaultBottomMargin;
             this._resolution = DefaultResolution;
             this._rotate = DefaultRotate;
-            this._barWidthSpecified = DefaultBarcodeWidth;
-            this._barHeightSpecified = DefaultBarcodeHeight;
+            this._barcodeWidth = DefaultBarcodeWidth;
+            this._barcodeHeight = DefaultBarcodeHeight;
             this._foreColor = DefaultForeColor;
             this._backColor = DefaultBackColor;
-            this._bc2d = new TrialMessage();
+            this._barcode = new TrialMessage();
         }
 
         internal void ApplyEncoderSettings()
         {
-            this._bc2d = new TrialMessage();
-            this._bc2d.setType(103);
-            this._bc2d.setData(this._data);
-            this._bc2d.setProcessTilde(this._processTilde);
-            this._bc2d.setDataMode((int) this._dataMode);
-            this._bc2d.setEcl((int) this._ecl);
-            this._bc2d.setEci(this._eci);
-            this._bc2d.setFnc1Mode((int) this._fnc1);
-            this._bc2d.setApplicationIndicator(this._applicationIndicator);
-            this._bc2d.setStructuredAppend(this._structuredAppend);
-            this._bc2d.setSymbolCount(this._symbolCount);
-            this._bc2d.setSymbolIndex(this._symbolIndex);
-            this._bc2d.setParity(this._parity);
-            this._bc2d.setVersion((int) this._version);
-            this._bc2d.setAutoResizing(this._autoResize);
-            this._bc2d.setBarAlignment((int) this._barAlignment);
-            this._bc2d.setUOM(BarcodeUtils.getIntUOM(this._uom));
-            this._bc2d.setBarWidth(this._x);
-            this._bc2d.setBarHeight(this._x);
-            this._bc2d.setLeftMargin(this._leftMagin);
-            this._bc2d.setRightMargin(this._rightMargin);
-            this._bc2d.setTopMargin(this._topMargin);
-            this._bc2d.setBottomMargin(this._bottomMargin);
-            this._bc2d.setResolution(this._resolution);
-            this._bc2d.setRotate(BarcodeUtils.getIntRotate(this._rotate));
-            this._bc2d.setBarcodeWidth(this._barWidthSpecified);
-            this._bc2d.setBarcodeHeight(this._barHeightSpecified);
-            this._bc2d.setForeColor(this._foreColor);
-            this._bc2d.setBackgroundColor(this._backColor);
+            this._barcode = new TrialMessage();
+            this._barcode.setType(Inner.IBarcode.QRCODE);
+            this._barcode.setData(this._data);
+            this._barcode.setProcessTilde(this._processTilde);
+            this._barcode.setDataMode((int) this._dataMode);
+            this._barcode.setEcl((int) this._ecl);
+            this._barcode.setEci(this._eci);
+            this._barcode.setFnc1Mode((int) this._fnc1);
+            this._barcode.setApplicationIndicator(this._applicationIndicator);
+            this._barcode.setStructuredAppend(this._structuredAppend);
+            this._barcode.setSymbolCount(this._symbolCount);
+            this._barcode.setSymbolIndex(this._symbolIndex);
+            this._barcode.setParity(this._parity);
+            this._barcode.setVersion((int) this._version);
+            this._barcode.setAutoResizing(this._autoResize);
+            this._barcode.setBarAlignment((int) this._barAlignment);
+            this._barcode.setUOM(BarcodeUtils.getIntUOM(this._uom));
+            this._barcode.setBarWidth(this._x);
+            this._barcode.setBarHeight(this._x);
+            this._barcode.setLeftMargin(this._leftMargin);
+            this._barcode.setRightMargin(this._rightMargin);
+            this._barcode.setTopMargin(this._topMargin);
+            this._barcode.setBottomMargin(this._bottomMargin);
+            this._barcode.setResolution(this._resolution);
+            this._barcode.setRotate(BarcodeUtils.getIntRotate(this._rotate));
+            this._barcode.setBarcodeWidth(this._barcodeWidth);
+            this._barcode.setBarcodeHeight(this._barcodeHeight);
+            this._barcode.setForeColor(this._foreColor);
+            this._barcode.setBackgroundColor(this._backColor);
         }
 
         public byte[] drawBarcodeAsBytes()
@@ -146,13 +146,13 @@ namespace OnBarcode.Barcode
         public void drawBarcode(Graphics graphics)
         {
             this.ApplyEncoderSettings();
-            this._bc2d.renderBarcode(graphics);
+            this._barcode.renderBarcode(graphics);
         }
 
         public Bitmap drawBarcode()
         {
             this.ApplyEncoderSettings();
-            return this._bc2d.renderBarcode();
+            return this._barcode.renderBarcode();
         }
 
         public void drawBarcode(string filename)
@@ -166,7 +166,7 @@ namespace OnBarcode.Barcode
         public void drawBarcode(Stream fileStream)
         {
             this.ApplyEncoderSettings();
-            this._bc2d.renderBarcode(fileStream, this._imageFormat);
+            this._barcode.renderBarcode(fileStream, this._imageFormat);
         }
 
         public string Data
@@ -381,11 +381,11 @@ namespace OnBarcode.Barcode
         {
             get
             {
-                return this._leftMagin;
+                return this._leftMargin;
             }
             set
             {
-                this._leftMagin = value;
+                this._leftMargin = value;
             }
         }
 
@@ -453,11 +453,11 @@ namespace OnBarcode.Barcode
         {
             get
             {
-                return this._barWidthSpecified;
+                return this._barcodeWidth;
             }
             set
             {
-                this._barWidthSpecified = value;
+                this._barcodeWidth = value;
             }
         }
 
@@ -465,11 +465,11 @@ namespace OnBarcode.Barcode
         {
             get
             {
-                return this._barHeightSpecified;
+                return this._barcodeHeight;
             }
             set
             {
-                this._barHeightSpecified = value;
+                this._barcodeHeight = value;
             }
         }
 
@@ -499,23 +499,23 @@ namespace OnBarcode.Barcode
 
         public int getGeneratedImageWidthInPixel()
         {
-            return this._bc2d.getGeneratedBarcodeImageWidthInPixel();
+            return this._barcode.getGeneratedBarcodeImageWidthInPixel();
         }
 
         public int getGeneratedImageHeightInPixel()
         {
-            return this._bc2d.getGeneratedBarcodeImageHeightInPixel();
+            return this._barcode.getGeneratedBarcodeImageHeightInPixel();
         }
 
         private void onUOMChanged(UnitOfMeasure oldUOM, UnitOfMeasure newUOM)
         {
             this._x = BarcodeUtils.getSize(oldUOM, newUOM, this._x, this._resolution, false);
-            this._leftMagin = BarcodeUtils.getSize(oldUOM, newUOM, this._leftMagin, this._resolution, true);
+            this._leftMargin = BarcodeUtils.getSize(oldUOM, newUOM, this._leftMargin, this._resolution, true);
             this._rightMargin = BarcodeUtils.getSize(oldUOM, newUOM, this._rightMargin, this._resolution, true);
             this._topMargin = BarcodeUtils.getSize(oldUOM, newUOM, this._topMargin, this._resolution, true);
             this._bottomMargin = BarcodeUtils.getSize(oldUOM, newUOM, this._bottomMargin, this._resolution, true);
-            this._barWidthSpecified = BarcodeUtils.getSize(oldUOM, newUOM, this._barWidthSpecified, this._resolution, true);
-            this._barHeightSpecified = BarcodeUtils.getSize(oldUOM, newUOM, this._barHeightSpecified, this._resolution, true);
+            this._barcodeWidth = BarcodeUtils.getSize(oldUOM, newUOM, this._barcodeWidth, this._resolution, true);
+            this._barcodeHeight = BarcodeUtils.getSize(oldUOM, newUOM, this._barcodeHeight, this._resolution, true);
         }
     }
 }
