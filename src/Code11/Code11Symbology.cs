@@ -149,12 +149,12 @@ namespace Code11
 
 		public override int[] appendCheckSum(int[] codewordSeq)
 		{
-			int[] array = ConvertUtil.appendChecksum(codewordSeq, ComputeCheckCharacter(codewordSeq, 'C'));
+			int[] codewords = ConvertUtil.appendChecksum(codewordSeq, ComputeCheckCharacter(codewordSeq, 'C'));
 			if (codewordSeq.Length > 9)
 			{
-				array = ConvertUtil.appendChecksum(array, ComputeCheckCharacter(array, 'K'));
+				codewords = ConvertUtil.appendChecksum(codewords, ComputeCheckCharacter(codewords, 'K'));
 			}
-			return array;
+			return codewords;
 		}
 
 		private int ComputeCheckCharacter(int[] values, char checkType)
@@ -245,7 +245,7 @@ namespace Code11
 
 		public override PaintableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			PaintableText[] array = new PaintableText[1]
+			PaintableText[] texts = new PaintableText[1]
 			{
 				new PaintableText()
 			};
@@ -253,9 +253,9 @@ namespace Code11
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
-			array[0].textStr = ConvertUtil.convertToString(msgSeqVal);
-			array[0].distanceY = textMarginInPixel;
-			return array;
+			texts[0].textStr = ConvertUtil.convertToString(msgSeqVal);
+			texts[0].distanceY = textMarginInPixel;
+			return texts;
 		}
 	}
 }

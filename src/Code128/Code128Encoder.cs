@@ -266,26 +266,26 @@ namespace Code128
                     (tmp[i] >= AI_COMPRESSED_BASE && tmp[i] <= AI_COMPRESSED_BASE_LAST))
                 {                    
                     tpValArr[tpCount++] = '(';
-                    // Example: AI_BASE + 2 copies the next 4 values between 0x28 and 0x29. A
-                    // marker followed by fewer than count1 values throws IndexOutOfRangeException.
-                    int count1 = 2;
+                    // Example: AI_BASE + 2 copies the next 4 values between '(' and ')'. A marker
+                    // followed by fewer than digitCount values throws IndexOutOfRangeException.
+                    int digitCount = 2;
                     switch (tmp[i])
                     {
-                        case AI_BASE: count1 = 2; break;
-                        case AI_BASE + 1: count1 = 3; break;
-                        case AI_BASE + 2: count1 = 4; break;
-                        case AI_BASE + 3: count1 = 5; break;
-                        case AI_BASE + 4: count1 = 6; break;
-                        case AI_BASE + 5: count1 = 7; break;
-                        case AI_COMPRESSED_BASE: count1 = 2; break;
-                        case AI_COMPRESSED_BASE + 1: count1 = 3; break;
-                        case AI_COMPRESSED_BASE + 2: count1 = 4; break;
-                        case AI_COMPRESSED_BASE + 3: count1 = 5; break;
-                        case AI_COMPRESSED_BASE + 4: count1 = 6; break;
-                        case AI_COMPRESSED_BASE + 5: count1 = 7; break;
+                        case AI_BASE: digitCount = 2; break;
+                        case AI_BASE + 1: digitCount = 3; break;
+                        case AI_BASE + 2: digitCount = 4; break;
+                        case AI_BASE + 3: digitCount = 5; break;
+                        case AI_BASE + 4: digitCount = 6; break;
+                        case AI_BASE + 5: digitCount = 7; break;
+                        case AI_COMPRESSED_BASE: digitCount = 2; break;
+                        case AI_COMPRESSED_BASE + 1: digitCount = 3; break;
+                        case AI_COMPRESSED_BASE + 2: digitCount = 4; break;
+                        case AI_COMPRESSED_BASE + 3: digitCount = 5; break;
+                        case AI_COMPRESSED_BASE + 4: digitCount = 6; break;
+                        case AI_COMPRESSED_BASE + 5: digitCount = 7; break;
                         default: break;
                     }
-                    for (int j = 0; j < count1; j++)
+                    for (int j = 0; j < digitCount; j++)
                     {
                         tpValArr[tpCount++] = tmp[i + j + 1];
                     }
@@ -293,7 +293,7 @@ namespace Code128
                     tpValArr[tpCount++] = ')';
                     
                     // Together with the loop's own ++, this moves past the marker and its digits.
-                    i += count1;
+                    i += digitCount;
                 }
                 else
                 {

@@ -24,13 +24,13 @@ namespace Barcodes.Issn
 		public sealed override int[] validate(int[] srcValSeq)
 		{
 			srcValSeq = UserInput.filterFunctionCharacter(srcValSeq, UserInput.ENCODE_SUPPLEMENTARY_MSG_2);
-			int[] array = null;
+			int[] result = null;
 			if (srcValSeq.Length == MainLength + 1 + AddOnLength && srcValSeq[MainLength] == UserInput.ENCODE_SUPPLEMENTARY_MSG_2)
 			{
-				array = new int[MainLength + 1 + AddOnLength];
-				Array.Copy(srcValSeq, 0, array, 0, array.Length);
+				result = new int[MainLength + 1 + AddOnLength];
+				Array.Copy(srcValSeq, 0, result, 0, result.Length);
 			}
-			return array;
+			return result;
 		}
 
 		public AbstractBar[] translate(int[] codewordSeq, int index)

@@ -89,12 +89,11 @@ namespace OnBarcode.Barcode.Inner.core
                 startBarId = 0;
                 stopBarId = parentSymbol.Length - 1;
             }
-            int maxH = 0, barMaxH;
+            int maxH = 0;
             // Inclusive range; both ids must be valid indexes of parentSymbol.
             for (int i = startBarId; i <= stopBarId; i++)
             {
-                barMaxH = Math.Max(parentSymbol[i].height, maxH);
-                maxH = barMaxH;
+                maxH = Math.Max(parentSymbol[i].height, maxH);
             }
             //find location
             Rectangle r = new Rectangle(parentSymbol[startBarId].x, parentSymbol[startBarId].y,

@@ -18,9 +18,9 @@ namespace OnBarcode.Barcode.Inner.images
  
 			// The division and the multiplication on the next line cancel, so this returns the
 			// measured height rounded up, e.g. 14.3 becomes 15.
-			double ascent = ( height / (double)fontFamily.GetLineSpacing(fontStyle) ); 
+			double scale = ( height / (double)fontFamily.GetLineSpacing(fontStyle) ); 
 
-			return (int)Math.Ceiling(ascent * fontFamily.GetLineSpacing(fontStyle)); 
+			return (int)Math.Ceiling(scale * fontFamily.GetLineSpacing(fontStyle)); 
 		}
 
 		public static int GetFontTopMargin(Font font) 
@@ -32,13 +32,13 @@ namespace OnBarcode.Barcode.Inner.images
 			FontStyle fontStyle = FontStyle.Regular; 
  
 			// Metrics always come from the Regular style, whatever style the font has.
-			double ascent = ( height / (double)fontFamily.GetLineSpacing(fontStyle) ); 
+			double scale = ( height / (double)fontFamily.GetLineSpacing(fontStyle) ); 
 
 			// Scales the measured height by the share of line spacing left over above the em
 			// height.
 			double margin = fontFamily.GetLineSpacing(fontStyle) - fontFamily.GetEmHeight(fontStyle); 
 
-			return (int)Math.Ceiling(ascent * margin); 
+			return (int)Math.Ceiling(scale * margin); 
 		}
 
 		private static float getFontHeight(Font font)

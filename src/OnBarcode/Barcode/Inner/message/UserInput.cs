@@ -294,12 +294,12 @@ namespace OnBarcode.Barcode.Inner.message {
 		/// Call only after _checkRange has passed; a non-digit would add -1 into the result.
 		/// </summary>
 		private int _getNumFromRawMsg(int idx, int numOfDigits) {
-			int chVal = 0;
+			int value = 0;
 			for (int i = 0; i < numOfDigits; i++) {
-				chVal *= 10;
-				chVal += _charToDigit(rawMsgStr[idx + i]);
+				value *= 10;
+				value += _charToDigit(rawMsgStr[idx + i]);
 			}
-			return chVal;
+			return value;
 		}
 
 		public FeatureSupport getFeatureSupport() {
