@@ -120,7 +120,7 @@ namespace OnBarcode.Barcode
         public static float getSizeCM(int resolution, int sizePixel)
         {
             float dpc = convertDPI2PPC((float)resolution);
-            return (float)(sizePixel * ((double)1) / dpc);
+            return (float)(sizePixel * 1.0 / dpc);
         }
 
         public static float getSizeCMfromPixel(int resolution, int sizePixel)
@@ -132,7 +132,7 @@ namespace OnBarcode.Barcode
         public static float geSizeInchfromPixel(int resolution, int sizePixel)
         {
             float sizeCM = getSizeCMfromPixel(resolution, sizePixel);
-            return sizeCM / (float)2.54;
+            return sizeCM / 2.54F;
         }
         /// <summary>
         /// Get the renderer's unit code of a unit of measure.

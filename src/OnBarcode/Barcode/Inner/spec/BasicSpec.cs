@@ -42,8 +42,8 @@ namespace OnBarcode.Barcode.Inner.spec {
 			this.heightWidthRatio = 0;
 			this.wideNarrowRatio = 2;
 			this.intervalWidthRatio = 1;
-			this.ascenderFullRatio = (float) 0.4;
-			this.descenderFullRatio = (float) 0.4;
+			this.ascenderFullRatio = 0.4f;
+			this.descenderFullRatio = 0.4f;
 			this.trackFullRatio = 1;
 			this.supplementaryPrimeRatio = 1;
 			this.typeTwoWidth = true;
@@ -363,7 +363,7 @@ namespace OnBarcode.Barcode.Inner.spec {
 			if (0 < supplementaryPrimeRatio && supplementaryPrimeRatio < 1) {
 				this.supplementaryPrimeRatio = supplementaryPrimeRatio;
 			} else {
-				this.supplementaryPrimeRatio = (float) 0.8;
+				this.supplementaryPrimeRatio = 0.8f;
 			}
 		}
 
